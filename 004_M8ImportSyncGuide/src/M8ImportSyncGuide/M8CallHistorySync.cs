@@ -1,0 +1,29 @@
+using System;
+using MobileSyncGuide;
+using System.IO;
+using M8Device;
+
+
+namespace M8ImportSyncGuide
+{
+    /// <summary>
+    /// Imports call history from callhistory.xml in the given folder.
+    /// </summary>
+    public class M8CallHistorySync : SyncInterface
+    {
+        public event EventHandler<SyncProgressEventArgs> SyncProgress;
+        public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
+
+        private Device mobile = null;
+        private string tmpFolder = string.Empty;
+        /// <summary>
+        /// 构造函数，初始化信息
+        /// </summary>
+        public M8CallHistorySync(Device mobile, string tmpFolder)
+        {
+            this.mobile = mobile;
+            // tmpFolder holds the full file path, not the folder itself.
+            this.tmpFolder = Path.Combine(tmpFolder, "callhistory.xml");
+        }
+    }
+}

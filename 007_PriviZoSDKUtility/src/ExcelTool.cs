@@ -1,0 +1,37 @@
+using System;
+
+namespace PriviZo.SDK.Utility
+{
+    /// <summary>
+    ///     ExcelClient 的摘要描述。
+    ///     操作Excel類
+    /// </summary>
+    public partial class ExcelTool
+        : IDisposable
+    {
+        private object xlApp;
+        private object xlBooks;
+        private object xlSheet;
+        protected bool disposed;
+
+        public ExcelTool()
+        {
+            xlApp = null;
+            xlBooks = null;
+            xlSheet = null;
+            disposed = false;
+        }
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            // Dispose(true) runs the managed cleanup path; suppressing finalization keeps it from
+            // running again from a finalizer.
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+}

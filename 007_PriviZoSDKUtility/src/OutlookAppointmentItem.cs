@@ -1,0 +1,35 @@
+using System;
+
+
+namespace PriviZo.SDK.Utility
+{
+    /// <summary>
+    ///     建立OutlookAppointment
+    /// </summary>
+    public partial class OutlookAppointmentItem
+        : IDisposable
+    {
+        private object mOutlookApp;
+        private object mOutlookNamespace;
+        private object mCalendarFolders;
+
+        public OutlookAppointmentItem()
+        {
+            mOutlookApp = null;
+            mOutlookNamespace = null;
+            mCalendarFolders = null;
+        }
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            // Releases the automation references first, then stops finalization so they are not
+            // released a second time.
+            FreeComObject();
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+}
