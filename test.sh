@@ -1,0 +1,24 @@
+#!/usr/bin/env bash
+# Builds the suite and runs its tests under mono (windows on an Xvfb display).
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build PriviZo.sln -nologo -v:q
+if [ -z "${DISPLAY:-}" ]; then
+  Xvfb :97 -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+  XVFB=$!
+  trap 'kill $XVFB 2>/dev/null || true' EXIT
+  export DISPLAY=:97
+  sleep 1
+fi
+export MONO_IOMAP=all
+RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+LOG=$(mktemp)
+set +e
+mono "$RUNNER" tests/PriviZo.Tests/bin/Debug/PriviZo.Tests.dll -noshadow -parallel none "$@" 2>&1 | tee "$LOG"
+RC=${PIPESTATUS[0]}
+set -e
+# The plain closing line: N passed, N failed.
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$LOG" | tail -1 |
+  { read -r TOTAL ERRORS FAILED SKIPPED && echo "tests: $((TOTAL - FAILED - SKIPPED)) passed, $((FAILED + ERRORS)) failed, $SKIPPED skipped"; } || true
+rm -f "$LOG"
+exit $RC
