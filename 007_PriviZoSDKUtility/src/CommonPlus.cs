@@ -26,6 +26,18 @@ namespace PriviZo.SDK.Utility
         [DllImport("CoreFoundation.dll", ExactSpelling = true, SetLastError = true, CharSet = CharSet.Ansi)]
         internal static extern int CFPropertyListToXML([MarshalAs(UnmanagedType.VBByRefStr)] ref string srcFile, [MarshalAs(UnmanagedType.VBByRefStr)] ref string tarFile);
 
+        /// <summary>
+        /// 釋放後期綁定的COM對象並置空
+        /// </summary>
+        internal static void ReleaseComObject(ref object obj)
+        {
+            if (obj != null && Marshal.IsComObject(obj))
+            {
+                Marshal.ReleaseComObject(obj);
+            }
+            obj = null;
+        }
+
         static CommonPlus()
         {
             PriviZo.Startup();

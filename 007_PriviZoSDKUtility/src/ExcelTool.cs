@@ -33,5 +33,17 @@ namespace PriviZo.SDK.Utility
         }
 
         #endregion
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposed)
+            {
+                // 先釋放工作表，再釋放工作簿和Excel程序
+                CommonPlus.ReleaseComObject(ref xlSheet);
+                CommonPlus.ReleaseComObject(ref xlBooks);
+                CommonPlus.ReleaseComObject(ref xlApp);
+                disposed = true;
+            }
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Net;
+
 namespace PriviZo.SDK.Utility
 {
     /// <summary>
@@ -66,8 +69,8 @@ namespace PriviZo.SDK.Utility
         /// </summary>
         public bool Cancel
         {
-            // Write-only: a handler sets it to ask for the download to stop; nothing outside the
-            // class can read it back.
+            // A handler sets it to ask for the download to stop; Http reads it back after each report.
+            get { return m_Cancel; }
             set { m_Cancel = value; }
         }
 
@@ -143,6 +146,46 @@ namespace PriviZo.SDK.Utility
             add { ProgressChangedEvent += value; }
             // Removing a handler that was never added leaves the list unchanged.
             remove { ProgressChangedEvent -= value; }
+        }
+
+        #endregion
+
+        #region 下載方法
+
+        /// <summary>
+        ///     下載文件到指定路徑，每收到一段數據觸發一次ProgressChanged
+        /// </summary>
+        /// <param name="requestUrl">文件下載地址</param>
+        /// <param name="fullFilePath">文件全路徑</param>
+        /// <returns>下載完成返回true；被取消返回false，並刪除未完成的文件</returns>
+        public bool DownloadFile(string requestUrl, string fullFilePath)
+        {
+            bool finished = true;
+            string fileName = Path.GetFileName(fullFilePath);
+            using (WebResponse response = WebRequest.Create(requestUrl).GetResponse())
+            using (Stream input = response.GetResponseStream())
+            using (FileStream output = new FileStream(fullFilePath, FileMode.Create))
+            {
+                byte[] buffer = new byte[8192];
+                long receiveLength = 0;
+                int count;
+                while (finished && (count = input.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    output.Write(buffer, 0, count);
+                    receiveLength += count;
+                    DownLoadEventArgs e = new DownLoadEventArgs(requestUrl, fullFilePath, fileName, response.ContentLength, receiveLength);
+                    if (ProgressChangedEvent != null)
+                    {
+                        ProgressChangedEvent(this, e);
+                    }
+                    finished = !e.Cancel;
+                }
+            }
+            if (!finished)
+            {
+                File.Delete(fullFilePath);
+            }
+            return finished;
         }
 
         #endregion

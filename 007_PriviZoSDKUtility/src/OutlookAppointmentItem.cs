@@ -31,5 +31,15 @@ namespace PriviZo.SDK.Utility
         }
 
         #endregion
+
+        /// <summary>
+        ///     釋放Outlook的COM對象
+        /// </summary>
+        private void FreeComObject()
+        {
+            CommonPlus.ReleaseComObject(ref mCalendarFolders);
+            CommonPlus.ReleaseComObject(ref mOutlookNamespace);
+            CommonPlus.ReleaseComObject(ref mOutlookApp);
+        }
     }
 }

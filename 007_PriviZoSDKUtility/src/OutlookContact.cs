@@ -64,6 +64,18 @@ namespace PriviZo.SDK.Utility
 
         #endregion
 
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposed)
+            {
+                // 先釋放聯繫人文件夾，再釋放MAPI命名空間和Outlook程序
+                CommonPlus.ReleaseComObject(ref objContactFolders);
+                CommonPlus.ReleaseComObject(ref objOutlookNamespace);
+                CommonPlus.ReleaseComObject(ref objOutlook);
+                disposed = true;
+            }
+        }
+
         /// <summary>
         ///     枚举文件夹内所有Item
         /// </summary>

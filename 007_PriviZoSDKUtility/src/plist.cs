@@ -75,6 +75,41 @@ namespace PriviZo.SDK.Utility
             // and a null root.
             this.Load(file);
         }
+
+        /// <summary>
+        /// 載入plist來源，根節點為plist標簽內的首個節點
+        /// </summary>
+        /// <param name="file">plist來源文檔</param>
+        public void Load(string file)
+        {
+            string xml = System.IO.File.ReadAllText(file);
+            if (xml.StartsWith("bplist"))
+            {
+                // 二進制plist先經CoreFoundation轉為XML
+                string tarFile = System.IO.Path.GetTempFileName();
+                CommonPlus.CFPropertyListToXML(ref file, ref tarFile);
+                xml = System.IO.File.ReadAllText(tarFile);
+                System.IO.File.Delete(tarFile);
+            }
+
+            // 跳過<?xml?>和<!DOCTYPE>，找到<plist>標簽
+            plistSeek sk = new plistSeek(xml);
+            string elem;
+            do
+            {
+                elem = sk.GetElement;
+            }
+            while (elem.Length > 0 && !elem.StartsWith("<plist"));
+
+            int j = Strings.InStrRev(xml, "</plist>", -1, Microsoft.VisualBasic.CompareMethod.Binary);
+            if (j == 0)
+            {
+                j = xml.Length + 1;
+            }
+            m_InnerXML = xml;
+            m_Title = elem.Trim(new char[] { '<', '>' });
+            m_DocumentElement = new plistNode(Strings.Mid(xml, sk.SeekPosition, j - sk.SeekPosition));
+        }
     }
 
     /// <summary>
@@ -340,7 +375,18 @@ namespace PriviZo.SDK.Utility
         /// </summary>
         public plistNode this[string key]
         {
-            get { return null; }
+            get
+            {
+                // key的值是緊隨<key>之後的子節點
+                for (int n = 0; n < m_ChildNodes.Count - 1; n++)
+                {
+                    if (m_ChildNodes[n].Name.ToLower() == "key" && m_ChildNodes[n].InnerXML == key)
+                    {
+                        return m_ChildNodes[n + 1];
+                    }
+                }
+                return null;
+            }
         }
 
         /// <summary>
@@ -408,7 +454,16 @@ namespace PriviZo.SDK.Utility
         /// </summary>
         public string GetElement
         {
-            get { return null; }
+            get
+            {
+                // 讀取下一個標簽並移到其後
+                string elem = GetNextElement;
+                if (elem.Length > 0)
+                {
+                    m_SeekPosition = m_Memo.IndexOf('<', m_SeekPosition) + elem.Length;
+                }
+                return elem;
+            }
         }
 
         /// <summary>
@@ -416,7 +471,13 @@ namespace PriviZo.SDK.Utility
         /// </summary>
         public string GetNextElement
         {
-            get { return null; }
+            get
+            {
+                // 只查看下一個標簽，不移動搜索位置；已到結尾時返回""
+                int start = m_Memo.IndexOf('<', m_SeekPosition);
+                int end = start < 0 ? -1 : m_Memo.IndexOf('>', start);
+                return end < 0 ? "" : m_Memo.Substring(start, end - start + 1);
+            }
         }
 
         /// <summary>
@@ -428,9 +489,12 @@ namespace PriviZo.SDK.Utility
             m_SeekPosition = 0;
         }
 
+        /// <summary>
+        /// 下一個未讀字符的位置，從1起算（供Strings.Mid使用）
+        /// </summary>
         public int SeekPosition
         {
-            get { return 0; }
+            get { return m_SeekPosition + 1; }
         }
     }
 
@@ -453,7 +517,7 @@ namespace PriviZo.SDK.Utility
         /// </summary>
         public plistKey()
         {
-            // Name and Value start empty, never null; both are write-only.
+            // Name and Value start empty, never null.
             m_Name = "";
             m_Value = "";
         }
@@ -462,6 +526,7 @@ namespace PriviZo.SDK.Utility
         /// </summary>
         public string Name
         {
+            get { return m_Name; }
             set { m_Name = value; }
         }
 
@@ -470,6 +535,7 @@ namespace PriviZo.SDK.Utility
         /// </summary>
         public string Value
         {
+            get { return m_Value; }
             set { m_Value = value; }
         }
     }
