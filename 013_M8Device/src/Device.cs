@@ -211,3 +211,129 @@ namespace M8Device
         }
     }
 }
+
+namespace M8Device
+{
+    /// <summary>
+    /// Raised when the phone goes away.
+    /// </summary>
+    public delegate void InactiveHandler();
+
+    /// <summary>
+    /// The connected phone: the command channel over the agent socket, the RAPI session and the
+    /// agent DLL on the phone. The socket is opened when the instance is first used.
+    /// </summary>
+    public class Device
+    {
+        private static Device instance = null;
+        private static readonly object instanceLock = new object();
+
+        private readonly Command command = new Command();
+        private readonly Agent agent = new Agent();
+
+        public event InactiveHandler Disconnect;
+
+        private Device()
+        {
+            // SocketMessage subscribes to the socket before it opens, so the AgentConnect push
+            // that follows the connection is not lost.
+            SocketMessage message = SocketMessage.Instance;
+            SocketAgent.Instance.Disconnected += delegate
+            {
+                InactiveHandler handler = Disconnect;
+                if (handler != null)
+                    handler();
+            };
+            SocketAgent.Instance.Connect();
+        }
+
+        public static Device Instance
+        {
+            get
+            {
+                lock (instanceLock)
+                {
+                    if (instance == null)
+                        instance = new Device();
+                    return instance;
+                }
+            }
+        }
+
+        public Command Command
+        {
+            get { return command; }
+        }
+
+        public RAPI RAPI
+        {
+            get { return RAPI.Instance; }
+        }
+
+        public Agent Agent
+        {
+            get { return agent; }
+        }
+
+        public bool IsConnected
+        {
+            get { return SocketAgent.Instance.IsConnected; }
+        }
+
+        /// <summary>
+        /// Closes the socket and the RAPI session; Disconnect is raised when the socket closes.
+        /// </summary>
+        public void Shutdown()
+        {
+            SocketAgent.Instance.Close();
+            RAPI.Instance.Disconnect();
+        }
+    }
+
+    /// <summary>
+    /// The agent DLL on the phone that RAPI.Invoke (CeRapiInvoke) calls into.
+    /// </summary>
+    public class Agent
+    {
+        public string AgentDevicePath
+        {
+            get { return @"\Windows\M8Agent.dll"; }
+        }
+    }
+
+    /// <summary>
+    /// Sends one request to the phone agent and waits for its reply.
+    /// </summary>
+    public class Command
+    {
+        private int timeout = 30000;
+
+        /// <summary>
+        /// Milliseconds to wait for a reply.
+        /// </summary>
+        public int Timeout
+        {
+            get { return timeout; }
+            set { timeout = value; }
+        }
+
+        /// <summary>
+        /// Returns the reply payload, or null when the phone did not answer.
+        /// </summary>
+        public byte[] Invoke(Function function, byte[] data)
+        {
+            byte[] reply;
+            Invoke(function, data, out reply);
+            return reply;
+        }
+
+        /// <summary>
+        /// Returns the status the phone sent with its reply, or Error.Failed (reply null) when it
+        /// is not connected or did not answer in time.
+        /// </summary>
+        public int Invoke(Function function, byte[] data, out byte[] reply)
+        {
+            return SocketAgent.Instance.Request((int)function, data, timeout, out reply);
+        }
+    }
+}

@@ -25,4 +25,14 @@ namespace M8Device
             Confidential = 3,
             None = 4
       }
+
+      /// <summary>
+      /// POOM task importance.
+      /// </summary>
+      public enum OlImportance
+      {
+            olImportanceLow = 0,
+            olImportanceNormal = 1,
+            olImportanceHigh = 2
+      }
 }

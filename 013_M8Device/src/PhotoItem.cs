@@ -249,4 +249,11 @@ namespace M8Device
         #endregion
 
     }
+
+    /// <summary>
+    /// A photo album folder on the phone.
+    /// </summary>
+    public class PhotoFolderItem
+    {
+    }
 }

@@ -63,4 +63,22 @@ namespace M8Device
             public Int16 wProcessorLevel;	// CPU level
             public Int16 wProcessorRevision;	// Internal CPU revision
       }
+
+      public enum ProcessorArchitecture : ushort
+      {
+            Intel = 0,
+            MIPS = 1,
+            SHX = 4,
+            ARM = 5,
+            Unknown = 0xFFFF
+      }
+
+      public enum ProcessorType
+      {
+            Intel_Pentium = 586,
+            ARM720 = 1824,
+            ARM820 = 2080,
+            ARM920 = 2336,
+            StrongARM = 2577
+      }
 }

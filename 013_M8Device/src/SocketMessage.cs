@@ -337,9 +337,7 @@ namespace M8Device
                 byte[] newbytes = read.ReadByteArray();
                 if (!string.IsNullOrEmpty(info.NewFileName) && newbytes != null && newbytes.Length > 0)
                 {
-                    // The new file's item is also stored in OldItem, so when both parts are
-                    // present it replaces the old one.
-                    info.OldItem = new FileItem(newbytes, info.NewFileName); 
+                    info.NewItem = new FileItem(newbytes, info.NewFileName); 
                 }
                 this.FileChangeEvent(this, info);
             }

@@ -1,4 +1,5 @@
 using System;
+using M8Device.PocketOutlook;
 
 namespace M8Device
 {
@@ -16,11 +17,11 @@ namespace M8Device
 		private DateTime? dueDate;
 		private OlImportance importance;
 		private int oID;
-		private OlReminderOptions reminderOptions;
+		private ReminderOptions reminderOptions;
 		private string reminderSoundFile;
 		private bool reminderSet;
 		private DateTime? reminderTime;
-		private OlSensitivity sensitivity;
+		private olSensitivity sensitivity;
 		private DateTime? startDate;
 		private string subject;
 		private bool teamTask;
@@ -118,7 +119,7 @@ namespace M8Device
 				reminderSet = value;
 			}
 		}
-		public override OlReminderOptions ReminderOptions
+		public override ReminderOptions ReminderOptions
 		{
 			get
 			{
@@ -151,7 +152,7 @@ namespace M8Device
 				reminderTime = value;
 			}
 		}
-		public override OlSensitivity Sensitivity
+		public override olSensitivity Sensitivity
 		{
 			get
 			{

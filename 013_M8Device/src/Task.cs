@@ -65,7 +65,7 @@ namespace M8Device
             set;
         }
 
-        public abstract OlReminderOptions ReminderOptions
+        public abstract ReminderOptions ReminderOptions
         {
             get;
             set;
@@ -89,7 +89,7 @@ namespace M8Device
             set;
         }
 
-        public abstract OlSensitivity Sensitivity
+        public abstract olSensitivity Sensitivity
         {
             get;
             set;
@@ -383,7 +383,7 @@ namespace M8Device
 						task.Complete=reader.ReadInt32()==0?false:true;
 						break;
 					case SENSITIVITY:
-						task.Sensitivity=(OlSensitivity)reader.ReadInt32();
+						task.Sensitivity=(olSensitivity)reader.ReadInt32();
 						break;
 					case TEAMTASK:
 						task.TeamTask=reader.ReadInt32()==0?false:true;
@@ -414,7 +414,7 @@ namespace M8Device
 						string option=Convert.ToString(reader.ReadInt32());
 						// Enum.ToObject accepts any int, so values outside the named members pass
 						// through unchecked.
-						task.ReminderOptions=(OlReminderOptions)Enum.ToObject(typeof(OlReminderOptions),Convert.ToInt32(option));
+						task.ReminderOptions=(ReminderOptions)Enum.ToObject(typeof(ReminderOptions),Convert.ToInt32(option));
 						break;
                     case ISRECURRING:
 						task.IsRecurring=reader.ReadInt32()==0?false:true;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
+using M8Device.Generic;
 
 #endregion
 

@@ -456,9 +456,7 @@ namespace M8Device.PocketOutlook
                             {
                                 Net.Sgoliver.NRtfTree.Core.RTFWriter rtfWriter = new Net.Sgoliver.NRtfTree.Core.RTFWriter(memoryStream, myCodePageEncoding);
                                 rtfWriter.Writer(tString);
-                                // GetBuffer returns the whole internal buffer, which can include
-                                // unused bytes after the written RTF, not only the written length.
-                                subWriter.Write(memoryStream.GetBuffer()); 
+                                subWriter.Write(memoryStream.ToArray()); 
                             }
                         }
 

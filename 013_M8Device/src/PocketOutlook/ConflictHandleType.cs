@@ -11,7 +11,7 @@ namespace M8Device.PocketOutlook
             // Delegate the responsibility of resolving conflicts to SyncML. These elements will be returned as new items by the adapter. SyncML will try to match them up against the items in the database and then merge them in the database.
             New = 0,
             // Apply the changes on the PC to the PPC database, overwriting the changes made on the PPC.
-            Conver = 1,
+            Cover = 1,
             // Skip - Ignore the changes on the PC. Keep the changes made on the PPC.
             Skip = 2,
             // Edit - Display the changes that were made on the PC and on the PPC, so that the user can choose which changes to keep.

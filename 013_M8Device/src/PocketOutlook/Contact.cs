@@ -1067,10 +1067,11 @@ namespace M8Device.PocketOutlook
                     inner.Write((int)M8_CONTACT_PROPERTY.DISPLAYAS);
                     inner.Write(displayAs);
                     inner.Write((int)M8_CONTACT_PROPERTY.BIRTHDAY);
-                    // A null birthday gives an empty string, and a set one is written in the
-                    // current culture's format, so TryParse must read it back under the same
-                    // culture.
-                    inner.Write(birthday.ToString());
+                    // A null birthday gives an empty string, and a set one the wire date.
+                    if (birthday.HasValue)
+                        inner.Write(birthday.Value);
+                    else
+                        inner.Write(string.Empty);
                     inner.Write((int)M8_CONTACT_PROPERTY.NOTE);
                     // Code page 936 (GB2312) is used to encode the note as RTF, the same code page
                     // TryParse uses to decode it.
@@ -1079,9 +1080,7 @@ namespace M8Device.PocketOutlook
                     {
                         RTFWriter rtw = new RTFWriter(ms, gb2312Encoding);
                         rtw.Writer(note);
-                        // GetBuffer returns the whole backing array, which can be longer than the
-                        // data written, so trailing zero bytes may be sent after the RTF text.
-                        inner.Write(ms.GetBuffer());
+                        inner.Write(ms.ToArray());
                     }
 
                     // Each list is written as ID, item count, then one byte block of label and
@@ -1232,11 +1231,9 @@ namespace M8Device.PocketOutlook
                             break;
                         case M8_CONTACT_PROPERTY.BIRTHDAY:
                             string strBirthday = br.ReadString();
-                            // A birthday that cannot be parsed becomes DateTime.MinValue instead
-                            // of null.
+                            // A birthday that cannot be parsed, or is empty, becomes null.
                             DateTime birthday = new DateTime();
-                            DateTime.TryParse(strBirthday, out birthday);
-                            this.Birthday = birthday;
+                            this.Birthday = DateTime.TryParse(strBirthday, out birthday) ? birthday : (DateTime?)null;
                             break;
                         case M8_CONTACT_PROPERTY.NOTE:
                             byte[] noteBuffer = br.ReadByteArray();

@@ -213,7 +213,10 @@ namespace M8Device.PocketOutlook
                         w.Write((Int32)M8_CONTACT_PROPERTY.DISPLAYAS);
                         w.Write(contact.DisplayAs);
                         w.Write((Int32)M8_CONTACT_PROPERTY.BIRTHDAY);
-                        w.Write(contact.Birthday.ToString());
+                        if (contact.Birthday.HasValue)
+                            w.Write(contact.Birthday.Value);
+                        else
+                            w.Write(string.Empty);
                         w.Write((Int32)M8_CONTACT_PROPERTY.NOTE);
                         // Code page 936 is used so the note is encoded the same way the device
                         // decodes it. Changing this alters how non-ASCII note text reaches the
@@ -223,7 +226,7 @@ namespace M8Device.PocketOutlook
                         {
                             Net.Sgoliver.NRtfTree.Core.RTFWriter writer1 = new Net.Sgoliver.NRtfTree.Core.RTFWriter(stream, enc);
                             writer1.Writer(contact.Note);
-                            w.Write(stream.GetBuffer());
+                            w.Write(stream.ToArray());
                         }
                         // Multi-valued properties are sent only when present. Each is written as
                         // the tag, the entry count, then the packed entries.
@@ -584,7 +587,7 @@ namespace M8Device.PocketOutlook
                     break;
                 // The existing contact takes the incoming data. It is pushed to the device at once
                 // only if it already exists there; new contacts wait for the bulk update.
-                case ConflictHandleType.Conver:
+                case ConflictHandleType.Cover:
                     conflict.Cover(_contact, false);
                     if (!conflict.isNew)
                         conflict.Update();

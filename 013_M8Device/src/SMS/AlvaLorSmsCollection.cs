@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using M8Device.PocketOutlook;
+using M8Device.Generic;
 
 namespace M8Device.SMS
 {
@@ -436,65 +437,73 @@ namespace M8Device.SMS
                         // Records loaded from the phone are not new, so a later update does not
                         // send them again as adds.
                         item.isNew = false;
-                        ByteReader reader2 = new ByteReader(ref buffer);
-                        while (!reader2.IsEnd)
-                        {
-                            AlvalorSmsField field = (AlvalorSmsField)reader2.ReadInt32();
-                            switch (field)
-                            {
-                                case AlvalorSmsField.Content:
-                                    item.Content = reader2.ReadString();
-                                    break;
-                                case AlvalorSmsField.ExtraInfo:
-                                    item.ExtraInfo = reader2.ReadString();
-                                    break;
-                                case AlvalorSmsField.GroupName:
-                                    item.GroupName = reader2.ReadString();
-                                    break;
-                                case AlvalorSmsField.MobileNumber:
-                                    item.MobileNumber = reader2.ReadString();
-                                    break;
-                                case AlvalorSmsField.NetTime:
-                                    string s_NetTime = reader2.ReadString();
-                                    DateTime netTime;
-                                    // Time strings that fail to parse leave the field unset rather
-                                    // than failing the record.
-                                    if (DateTime.TryParse(s_NetTime, out netTime))
-                                    {
-                                        item.NetTime = netTime;
-                                    }
-                                    break;
-                                case AlvalorSmsField.SendRecvFlag:
-                                    item.IsSendOrRecv = reader2.ReadInt32() == 0 ? false : true;
-                                    break;
-                                case AlvalorSmsField.SendState:
-                                    item.SendState = (SmsSendState)reader2.ReadInt32();
-                                    break;
-                                case AlvalorSmsField.Time:
-                                    string s_time = reader2.ReadString();
-                                    DateTime time;
-                                    if (DateTime.TryParse(s_time, out time))
-                                        item.Time = time;
-                                    break;
-                                case AlvalorSmsField.Type:
-                                    item.SmsType = (SmsType)reader2.ReadInt32();
-                                    break;
-                                case AlvalorSmsField.ItemID:
-                                    item.ItemId = reader2.ReadInt32();
-                                    break;
-                                case AlvalorSmsField.AutoIndex:
-                                    item.AutoIndex = reader2.ReadInt32();
-                                    break;
-                                default:
-                                    System.Console.WriteLine((int)field);
-                                    break;
-                            }
-                        }
+                        TryParse(item, buffer);
                         this.Add(item);
                     }
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// Reads the (field id, value) pairs of one record into item.
+        /// </summary>
+        internal static void TryParse(AlvaLorSms item, byte[] buffer)
+        {
+            ByteReader reader2 = new ByteReader(ref buffer);
+            while (!reader2.IsEnd)
+            {
+                AlvalorSmsField field = (AlvalorSmsField)reader2.ReadInt32();
+                switch (field)
+                {
+                    case AlvalorSmsField.Content:
+                        item.Content = reader2.ReadString();
+                        break;
+                    case AlvalorSmsField.ExtraInfo:
+                        item.ExtraInfo = reader2.ReadString();
+                        break;
+                    case AlvalorSmsField.GroupName:
+                        item.GroupName = reader2.ReadString();
+                        break;
+                    case AlvalorSmsField.MobileNumber:
+                        item.MobileNumber = reader2.ReadString();
+                        break;
+                    case AlvalorSmsField.NetTime:
+                        string s_NetTime = reader2.ReadString();
+                        DateTime netTime;
+                        // Time strings that fail to parse leave the field unset rather
+                        // than failing the record.
+                        if (DateTime.TryParse(s_NetTime, out netTime))
+                        {
+                            item.NetTime = netTime;
+                        }
+                        break;
+                    case AlvalorSmsField.SendRecvFlag:
+                        item.IsSendOrRecv = reader2.ReadInt32() == 0 ? false : true;
+                        break;
+                    case AlvalorSmsField.SendState:
+                        item.SendState = (SmsSendState)reader2.ReadInt32();
+                        break;
+                    case AlvalorSmsField.Time:
+                        string s_time = reader2.ReadString();
+                        DateTime time;
+                        if (DateTime.TryParse(s_time, out time))
+                            item.Time = time;
+                        break;
+                    case AlvalorSmsField.Type:
+                        item.SmsType = (SmsType)reader2.ReadInt32();
+                        break;
+                    case AlvalorSmsField.ItemID:
+                        item.ItemId = reader2.ReadInt32();
+                        break;
+                    case AlvalorSmsField.AutoIndex:
+                        item.AutoIndex = reader2.ReadInt32();
+                        break;
+                    default:
+                        System.Console.WriteLine((int)field);
+                        break;
+                }
+            }
         }
 
         internal override bool DoBulkDelete()

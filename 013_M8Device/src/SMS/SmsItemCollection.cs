@@ -81,7 +81,7 @@ namespace M8Device.SMS
             }
             else
             {
-                this[e.Index].isDeleted = true;
+                this[e.Index].isChanged = true;
             }
         }
 
