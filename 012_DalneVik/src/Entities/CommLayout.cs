@@ -151,14 +151,53 @@ namespace DalneVik.Entities
 			get { return mVisialbe; }
 			set { mVisialbe = value; }
 		}
+		public void WriteStream(Stream stream)
+		{
+			SkinStremHelper.WriteStringStream(stream, _name);
+			OnWriteStream(stream);
+		}
+		public void ReadStream(Stream stream)
+		{
+			_name = SkinStremHelper.ReadStringStream(stream);
+			OnReadStream(stream);
+		}
 		/// <summary>
-		/// Empty hooks; a derived layout overrides them to save or load its own fields.
+		/// Saves or loads this layout's fields; a derived layout adds its own after calling the
+		/// base.
 		/// </summary>
 		protected virtual void OnWriteStream(System.IO.Stream stream)
 		{
+			SkinStremHelper.WriteNumbers(stream, mLocation.X, mLocation.Y, mSize.Width, mSize.Height, (int)mAnchor, (int)mDock,
+				mPadding.Left, mPadding.Top, mPadding.Right, mPadding.Bottom, mMargin.Left, mMargin.Top, mMargin.Right, mMargin.Bottom,
+				mMaximumSize.Width, mMaximumSize.Height, mMinimumSize.Width, mMinimumSize.Height, mVisialbe ? 1 : 0);
 		}
 		protected virtual void OnReadStream(System.IO.Stream stream)
 		{
+			int[] n = SkinStremHelper.ReadNumbers(stream, 19);
+			mLocation = new Point(n[0], n[1]);
+			mSize = new Size(n[2], n[3]);
+			mAnchor = (AnchorStyles)n[4];
+			mDock = (DockStyle)n[5];
+			mPadding = new Padding(n[6], n[7], n[8], n[9]);
+			mMargin = new Padding(n[10], n[11], n[12], n[13]);
+			mMaximumSize = new Size(n[14], n[15]);
+			mMinimumSize = new Size(n[16], n[17]);
+			mVisialbe = n[18] != 0;
+		}
+		/// <summary>
+		/// 将此布局赋予控件。
+		/// </summary>
+		public virtual void ApplyTo(Control control)
+		{
+			control.Location = mLocation;
+			control.Size = mSize;
+			control.Anchor = mAnchor;
+			control.Dock = mDock;
+			control.Padding = mPadding;
+			control.Margin = mMargin;
+			control.MaximumSize = mMaximumSize;
+			control.MinimumSize = mMinimumSize;
+			control.Visible = mVisialbe;
 		}
 	}
 }

@@ -105,5 +105,36 @@ namespace DalneVik.Entities
 			get { return mTransparencyKey; }
 			set { mTransparencyKey = value; }
 		}
+		protected override void OnWriteStream(System.IO.Stream stream)
+		{
+			base.OnWriteStream(stream);
+			SkinStremHelper.WriteNumbers(stream, mTopMost ? 1 : 0, mShowIcon ? 1 : 0, mShowInTaskbar ? 1 : 0,
+				mTransparencyKey.ToArgb(), (int)mWindowState, (int)mStartPosition);
+		}
+		protected override void OnReadStream(System.IO.Stream stream)
+		{
+			base.OnReadStream(stream);
+			int[] n = SkinStremHelper.ReadNumbers(stream, 6);
+			mTopMost = n[0] != 0;
+			mShowIcon = n[1] != 0;
+			mShowInTaskbar = n[2] != 0;
+			mTransparencyKey = n[3] == 0 ? Color.Empty : Color.FromArgb(n[3]);
+			mWindowState = (FormWindowState)n[4];
+			mStartPosition = (FormStartPosition)n[5];
+		}
+		public override void ApplyTo(Control control)
+		{
+			base.ApplyTo(control);
+			Form form = control as Form;
+			if (form != null)
+			{
+				form.TopMost = mTopMost;
+				form.ShowIcon = mShowIcon;
+				form.ShowInTaskbar = mShowInTaskbar;
+				form.TransparencyKey = mTransparencyKey;
+				form.WindowState = mWindowState;
+				form.StartPosition = mStartPosition;
+			}
+		}
 	}
 }

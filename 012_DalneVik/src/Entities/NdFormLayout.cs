@@ -127,6 +127,43 @@ namespace DalneVik.Entities
 			get { return mCaptionButtonsAnchorTo; }
 			set { mCaptionButtonsAnchorTo = value; }
 		}
+		protected override void OnWriteStream(System.IO.Stream stream)
+		{
+			base.OnWriteStream(stream);
+			SkinStremHelper.WriteNumbers(stream, mCloseBox ? 1 : 0, mMaximizeBox ? 1 : 0, mMinimizeBox ? 1 : 0, mResizeable ? 1 : 0,
+				mUseSystemDrag ? 1 : 0, mResizeActiveRegion.Width, mResizeActiveRegion.Height,
+				mCaptionButtonRelativeLocation.X, mCaptionButtonRelativeLocation.Y, (int)mCaptionButtonsAnchorTo);
+		}
+		protected override void OnReadStream(System.IO.Stream stream)
+		{
+			base.OnReadStream(stream);
+			int[] n = SkinStremHelper.ReadNumbers(stream, 10);
+			mCloseBox = n[0] != 0;
+			mMaximizeBox = n[1] != 0;
+			mMinimizeBox = n[2] != 0;
+			mResizeable = n[3] != 0;
+			mUseSystemDrag = n[4] != 0;
+			mResizeActiveRegion = new Size(n[5], n[6]);
+			mCaptionButtonRelativeLocation = new Point(n[7], n[8]);
+			mCaptionButtonsAnchorTo = (QuariNexForm.CaptionButtonAnchorTo)n[9];
+		}
+		public override void ApplyTo(System.Windows.Forms.Control control)
+		{
+			base.ApplyTo(control);
+			QuariNexForm form = control as QuariNexForm;
+			if (form != null)
+			{
+				form.ControlBox = mCloseBox;
+				form.MaximizeBox = mMaximizeBox;
+				form.MinimizeBox = mMinimizeBox;
+				form.Resizeable = mResizeable;
+				if (!mResizeActiveRegion.IsEmpty)
+					form.ResizeActiveRegion = mResizeActiveRegion;
+				form.UseSystemDrag = mUseSystemDrag;
+				form.CaptionButtonRelativeLocation = mCaptionButtonRelativeLocation;
+				form.CaptionButtonsAnchorTo = mCaptionButtonsAnchorTo;
+			}
+		}
 
 	}
 }

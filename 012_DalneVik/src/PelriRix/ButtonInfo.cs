@@ -23,6 +23,7 @@ namespace DalneVik.PelriRix
 
         public bool ButtonEnable
         {
+            get { return _buttonEnable; }
             set
             {
                 _buttonEnable = value;
@@ -31,6 +32,7 @@ namespace DalneVik.PelriRix
 
         public Color BackColor
         {
+            get { return _backColor; }
             set
             {
                 _backColor = value;
@@ -39,6 +41,7 @@ namespace DalneVik.PelriRix
 
         public Color TextColor
         {
+            get { return _textColor; }
             set
             {
                 _textColor = value;
@@ -47,6 +50,7 @@ namespace DalneVik.PelriRix
 
         public Font TextFont
         {
+            get { return _font; }
             set
             {
                 _font = value;
@@ -55,6 +59,7 @@ namespace DalneVik.PelriRix
 
         public System.Drawing.ContentAlignment TextAlignment
         {
+            get { return _textAlignment; }
             set
             {
                 _textAlignment = value;
@@ -63,6 +68,7 @@ namespace DalneVik.PelriRix
 
         public Rectangle ButtonRect
         {
+            get { return _rect; }
             set
             {
                 _rect = value;
@@ -72,6 +78,7 @@ namespace DalneVik.PelriRix
 
         public String ButtonText
         {
+            get { return _text; }
             set
             {
                 _text = value;
@@ -80,6 +87,7 @@ namespace DalneVik.PelriRix
 
         public PushButtonState ButtonState
         {
+            get { return _buttonState; }
             set
             {
                 _buttonState = value;
@@ -88,7 +96,7 @@ namespace DalneVik.PelriRix
 
         public DialogResult ButtonResult
         {
-            get;
+            get { return _buttonResult; }
         }
 
         /// <summary>

@@ -23,6 +23,7 @@ namespace DalneVik.PelriRix
 
         public bool CheckBoxEnable
         {
+            get { return _checkboxEnable; }
             set
             {
                 _checkboxEnable = value;
@@ -31,6 +32,7 @@ namespace DalneVik.PelriRix
 
         public Color BackColor
         {
+            get { return _backColor; }
             set
             {
                 _backColor = value;
@@ -39,6 +41,7 @@ namespace DalneVik.PelriRix
 
         public Color TextColor
         {
+            get { return _textColor; }
             set
             {
                 _textColor = value;
@@ -47,6 +50,7 @@ namespace DalneVik.PelriRix
 
         public Font TextFont
         {
+            get { return _font; }
             set
             {
                 _font = value;
@@ -55,6 +59,7 @@ namespace DalneVik.PelriRix
 
         public System.Drawing.ContentAlignment TextAlignment
         {
+            get { return _textAlignment; }
             set
             {
                 _textAlignment = value;
@@ -63,6 +68,7 @@ namespace DalneVik.PelriRix
 
         public Rectangle CheckBoxRect
         {
+            get { return _rect; }
             set
             {
                 _rect = value;
@@ -72,6 +78,7 @@ namespace DalneVik.PelriRix
 
         public String CheckBoxText
         {
+            get { return _text; }
             set
             {
                 _text = value;
@@ -84,6 +91,7 @@ namespace DalneVik.PelriRix
         /// </summary>
         public CheckBoxState CheckBoxState
         {
+            get { return _checkboxState; }
             set
             {
                 _checkboxState = value;
@@ -92,6 +100,7 @@ namespace DalneVik.PelriRix
 
         public CheckState CheckState
         {
+            get { return _checkState; }
             set
             {
                 _checkState = value;

@@ -858,7 +858,7 @@ namespace DalneVik
 
         /// <summary>
         /// Generates a name of the form &lt;type name&gt;&lt;n&gt;, where n is one more than the
-        /// largest single-digit suffix already used by a key that contains the type name. With keys
+        /// largest number suffix already used by a key that contains the type name. With keys
         /// "NdPanelSkin1" and "NdPanelSkin3" the result is "NdPanelSkin4". On an empty collection
         /// it is "NdPanelSkin1". The name is written to item.Name, not returned.
         /// </summary>
@@ -876,14 +876,11 @@ namespace DalneVik
                 if (index > -1)
                 {
                     string str2 = name.Replace(newName, "");
-                    // Only a remainder of exactly one character counts. "NdPanelSkin12" leaves
-                    // "12" and is skipped, so suffixes of two or more digits never raise the
-                    // maximum.
-                    if (str2.Length == 1)
+                    // Only a remainder that is a number counts; "NdPanelSkin12" gives 12 and
+                    // "NdPanelSkinA" is skipped.
+                    int p;
+                    if (int.TryParse(str2, out p))
                     {
-                        // Convert.ToInt32 throws FormatException when that single remaining
-                        // character is not a digit, for example a key "NdPanelSkinA".
-                        int p = Convert.ToInt32(str2[0].ToString());
                         if (p > i)
                         {
                             i = p;

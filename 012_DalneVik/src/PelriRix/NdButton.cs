@@ -14,7 +14,7 @@ namespace DalneVik.PelriRix
     /// 表示一个Button控件。
     /// </summary>
     [ToolboxItem(true)]
-    public class NdButton : Control, IButtonControl, ISkinSupportable
+    public partial class NdButton : Control, IButtonControl, ISkinSupportable
     {
         private NdButtonSkin mSkin = null;
         private System.Drawing.ContentAlignment mContentAlignment = System.Drawing.ContentAlignment.MiddleCenter;
@@ -57,7 +57,11 @@ namespace DalneVik.PelriRix
             }
             set
             {
+                if (mSkin != null)
+                    mSkin.PropertyChanged -= new PropertyChangedEventHandler(mSkin_PropertyChanged);
                 mSkin = value;
+                if (mSkin != null)
+                    mSkin.PropertyChanged += new PropertyChangedEventHandler(mSkin_PropertyChanged);
                 // Every assignment repaints, including assigning null or the same skin.
                 Invalidate();
             }
@@ -78,28 +82,32 @@ namespace DalneVik.PelriRix
         /// </summary>
         public Image Image
         {
-            set { mImage = value; }
+            get { return mImage; }
+            set { mImage = value; Invalidate(); }
         }
         /// <summary>
         /// 获取或设置与控件关联的图像列表。
         /// </summary>
         public ImageList ImageList
         {
-            set { mImageList = value; }
+            get { return mImageList; }
+            set { mImageList = value; Invalidate(); }
         }
         /// <summary>
         /// 获取或设置附加的索引。
         /// </summary>
         public int ImageIndex
         {
-            set { mImageIndex = value; }
+            get { return mImageIndex; }
+            set { mImageIndex = value; Invalidate(); }
         }
         /// <summary>
         /// 获取或设置图像相对于该控件的文本的显示位置。
         /// </summary>
         public TextImageRelation TextImageRelation
         {
-            set { mTextImageRelation = value; }
+            get { return mTextImageRelation; }
+            set { mTextImageRelation = value; Invalidate(); }
         }
         /// <summary>
         /// 获取当前按钮的状态。	
@@ -127,6 +135,7 @@ namespace DalneVik.PelriRix
         /// </summary>
         public DialogResult DialogResult
         {
+            get { return mDialogResult; }
             set { mDialogResult = value; }
         }
 

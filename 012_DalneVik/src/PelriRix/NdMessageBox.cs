@@ -118,8 +118,6 @@ namespace DalneVik.PelriRix
             // The static skin is copied at construction time, so changing MessageBoxSkin later
             // does not affect dialogs that already exist.
             mSkin = MessageBoxSkin;
-            if (mSkin == null)
-                DialogResult = MessageBox.Show(message, title, messageButton, messageIcon, defaultButton);
             _showCheckBox = false;
             _checkValue = false;
             // InitDialog runs after the message, title, buttons and checkbox flag are set, because
@@ -153,8 +151,6 @@ namespace DalneVik.PelriRix
             // Skin handling matches the constructor without a checkbox. The system fallback cannot
             // show the checkbox.
             mSkin = MessageBoxSkin;
-            if (mSkin == null)
-                DialogResult = MessageBox.Show(message, title, messageButton, messageIcon, defaultButton);
             // This overload always shows the checkbox, and it starts with the caller's current
             // value.
             _showCheckBox = true;
@@ -188,69 +184,77 @@ namespace DalneVik.PelriRix
         [Category("NdMessageBox")]
         public NdMessageBoxSkin Skin
         {
-            get;
-            set;
+            get { return mSkin; }
+            set
+            {
+                if (mSkin != null)
+                    mSkin.PropertyChanged -= mSkin_PropertyChanged;
+                mSkin = value;
+                if (mSkin != null)
+                    mSkin.PropertyChanged += mSkin_PropertyChanged;
+                Invalidate();
+            }
         }
         [Category("NdMessageBox")]
         [Description("获取或设置是否显示关闭按钮")]
         [Browsable(true)]
         public bool CloseBox
         {
-            get;
-            set;
+            get { return closeBox; }
+            set { closeBox = value; }
         }
         [Category("NdMessageBox")]
         [Description("获取或设置标题栏按钮对其方式")]
         [Browsable(true)]
         public ButtonAnchorTo DailogButtonsAnchorTo
         {
-            get;
-            set;
+            get { return m_DialogButtonsAnchorTo; }
+            set { m_DialogButtonsAnchorTo = value; }
         }
         [Category("NdMessageBox")]
         [Description("标题栏按钮区域的相对位置")]
         [Browsable(true)]
         public Point DailogButtonRelativeLocation
         {
-            get;
-            set;
+            get { return m_DialogButtonRelativeLocation; }
+            set { m_DialogButtonRelativeLocation = value; }
         }
         [Category("NdMessageBox")]
         [Description("获取或设置标题栏按钮对其方式")]
         [Browsable(true)]
         public ButtonAnchorTo CaptionButtonsAnchorTo
         {
-            get;
-            set;
+            get { return m_CaptionButtonsAnchorTo; }
+            set { m_CaptionButtonsAnchorTo = value; }
         }
         [Category("NdMessageBox")]
         [Description("标题栏按钮区域的相对位置")]
         [Browsable(true)]
         public Point CaptionButtonRelativeLocation
         {
-            get;
-            set;
+            get { return m_CaptionButtonRelativeLocation; }
+            set { m_CaptionButtonRelativeLocation = value; }
         }
         [Category("NdMessageBox")]
         [Description("获取或设置标题栏关闭按钮的状态")]
         [Browsable(false)]
         public PushButtonState CloseBoxState
         {
-            get;
-            set;
+            get { return m_CloseBoxState; }
+            set { m_CloseBoxState = value; Invalidate(); }
         }
         [Category("NdMessageBox")]
         [Description("获取或设置窗体的字体")]
         [Browsable(true)]
         public Font Font
         {
-            get;
-            set;
+            get { return base.Font; }
+            set { base.Font = value; }
         }
         /// <summary>
         /// 获取复选框的值
         /// </summary>
-        public Boolean CheckValue { get; }
+        public Boolean CheckValue { get { return _checkValue; } }
         #endregion
         #region 从父类继承的关于UI的属性
         [Browsable(false)]

@@ -62,7 +62,7 @@ namespace DalneVik.PelriRix
 
         public int Count
         {
-            get;
+            get { return owner.TabPages.Count; }
         }
 
         bool ICollection.IsSynchronized

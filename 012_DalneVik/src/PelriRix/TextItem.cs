@@ -11,7 +11,7 @@ namespace DalneVik.PelriRix
     /// One line of text with its own font, colour and alignment. The defaults here match the
     /// DefaultValue attributes, so the designer does not serialise unchanged values.
     /// </summary>
-    public class TextItem
+    public class TextItem : INotifyPropertyChanged
     {
         private string mText = String.Empty;
 
@@ -35,7 +35,8 @@ namespace DalneVik.PelriRix
         [Category("TextItem")]
         public string Text
         {
-            set { mText = value; }
+            get { return mText; }
+            set { mText = value; OnPropertyChanged("Text"); }
         }
 
         [DefaultValue(null)]
@@ -43,7 +44,8 @@ namespace DalneVik.PelriRix
         [Category("TextItem")]
         public Font Font
         {
-            set { mFont = value; }
+            get { return mFont; }
+            set { mFont = value; OnPropertyChanged("Font"); }
         }
 
         [Category("TextItem")]
@@ -51,7 +53,8 @@ namespace DalneVik.PelriRix
         [DefaultValue(typeof(Color), "WindowText")]
         public Color ForeColor
         {
-            set { mForeColor = value; }
+            get { return mForeColor; }
+            set { mForeColor = value; OnPropertyChanged("ForeColor"); }
         }
 
         [Category("TextItem")]
@@ -59,10 +62,19 @@ namespace DalneVik.PelriRix
         [DefaultValue(typeof(ContentAlignment), "MiddleCenter")]
         public ContentAlignment Align
         {
-            set { mAlign = value; }
+            get { return mAlign; }
+            set { mAlign = value; OnPropertyChanged("Align"); }
         }
 
         #endregion
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
 
         /// <summary>
         /// Runs PriviZo.Startup once, before the first use of this type.

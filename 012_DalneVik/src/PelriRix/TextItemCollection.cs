@@ -8,7 +8,7 @@ namespace DalneVik.PelriRix
     /// A growable, unsynchronised list of TextItem that the designer and other IList consumers can
     /// edit.
     /// </summary>
-    public  class TextItemCollection:IList,INotifyPropertyChanged
+    public  class TextItemCollection:NdItemList<TextItem>,IList,INotifyPropertyChanged
     {
         private List<TextItem> mTextItemList;
         private PropertyChangedEventHandler propertyChangedHandler;
@@ -78,6 +78,18 @@ namespace DalneVik.PelriRix
             get { return this; }
         }
 
+
+        #endregion
+
+        #region 列表操作
+
+        protected override List<TextItem> Items { get { return mTextItemList; } }
+
+        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, e);
+        }
 
         #endregion
 

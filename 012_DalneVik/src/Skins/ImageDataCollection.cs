@@ -9,7 +9,7 @@ namespace DalneVik.Skins
     /// A growable list of PadSkinImage that the designer can edit and that can be written to a
     /// stream. It is not synchronised.
     /// </summary>
-    public class ImageDataCollection:IList,INotifyPropertyChanged,IStreamSerializable
+    public class ImageDataCollection:NdItemList<PadSkinImage>,IList,INotifyPropertyChanged,IStreamSerializable
     {
         private List<PadSkinImage> mImageList;
         private PropertyChangedEventHandler propertyChangedHandler;
@@ -72,6 +72,36 @@ namespace DalneVik.Skins
         object ICollection.SyncRoot
         {
             get { return this; }
+        }
+
+        #endregion
+
+        #region 列表操作
+
+        protected override List<PadSkinImage> Items { get { return mImageList; } }
+
+        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, e);
+        }
+
+        public void WriteStream(System.IO.Stream stream)
+        {
+            SkinStremHelper.WriteNumberStream(stream, mImageList.Count);
+            foreach (PadSkinImage item in mImageList)
+                item.WriteStream(stream);
+        }
+
+        public void ReadStream(System.IO.Stream stream)
+        {
+            int n = SkinStremHelper.ReadNumberStream(stream);
+            for (int i = 0; i < n; i++)
+            {
+                PadSkinImage item = new PadSkinImage();
+                item.ReadStream(stream);
+                Add(item);
+            }
         }
 
         #endregion

@@ -276,6 +276,7 @@ namespace DalneVik.Skins
         [Browsable(false)]
         public System.Drawing.Image MaximizeNormal
         {
+            get { return maximizeNormal; }
             set
             {
                 // Assigning the same reference again leaves the field untouched.
@@ -289,6 +290,7 @@ namespace DalneVik.Skins
         [Browsable(false)]
         public System.Drawing.Image MaximizeMouseover
         {
+            get { return maximizeMouseover; }
             set
             {
                 if (maximizeMouseover != value)
@@ -301,6 +303,7 @@ namespace DalneVik.Skins
         [Browsable(false)]
         public System.Drawing.Image MaximizePressed
         {
+            get { return maximizePressed; }
             set
             {
                 if (maximizePressed != value)
@@ -313,6 +316,7 @@ namespace DalneVik.Skins
         [Browsable(false)]
         public System.Drawing.Image MaximizeDisabled
         {
+            get { return maximizeDisabled; }
             set
             {
                 if (maximizeDisabled != value)
@@ -325,6 +329,7 @@ namespace DalneVik.Skins
         [Browsable(false)]
         public System.Drawing.Image NormalizeNormal
         {
+            get { return normalizeNormal; }
             set
             {
                 if (normalizeNormal != value)
@@ -337,6 +342,7 @@ namespace DalneVik.Skins
         [Browsable(false)]
         public System.Drawing.Image NormalizeMouseover
         {
+            get { return normalizeMouseover; }
             set
             {
                 if (normalizeMouseover != value)
@@ -349,6 +355,7 @@ namespace DalneVik.Skins
         [Browsable(false)]
         public System.Drawing.Image NormalizePressed
         {
+            get { return normalizePressed; }
             set
             {
                 if (normalizePressed != value)
@@ -361,6 +368,7 @@ namespace DalneVik.Skins
         [Browsable(false)]
         public System.Drawing.Image NormalizeDisabled
         {
+            get { return normalizeDisabled; }
             set
             {
                 if (normalizeDisabled != value)

@@ -28,7 +28,21 @@ namespace DalneVik.Skins
 
         [Category("皮肤")]
         [Description("皮肤名称")]
-        public string Name { get; set; }
+        public string Name
+        {
+            get { return name; }
+            set
+            {
+                name = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("Name"));
+            }
+        }
+
+        protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, e);
+        }
 
         /// <summary>
         /// The base class has no images and returns null, so callers must handle null.
