@@ -26,6 +26,7 @@ namespace PriviZoTests.M8Device
                     push.Write(77);
                     phone.Send(0, 0, push.Buffer);
                     phone.Send(12345, 0, new byte[] { 1, 0, 0, 0 });
+                    Thread.Sleep(300);
                     ByteWriter reply = new ByteWriter();
                     reply.Write("1.2.3");
                     return new System.Collections.Generic.KeyValuePair<int, byte[]>(0, reply.Buffer);
