@@ -13,7 +13,7 @@ namespace DalneVik.PelriRix
     /// <summary>
     /// NdPopPanel
     /// </summary>
-    public class NdPopPanel : System.Windows.Forms.Panel
+    public partial class NdPopPanel : System.Windows.Forms.Panel
     {
         private PopPanelState state;
         private DalneVik.Skins.NdPopPanelSkin mSkin;
@@ -69,7 +69,16 @@ namespace DalneVik.PelriRix
         [DescriptionAttribute ("设置或获取topPanel中Visable" )]
         [Category("NdPopPanel")]
         [Browsable (true )]
-        public new bool  Visible { get ; set ; }
+        public new bool  Visible
+        {
+            get { return popForm != null ? popForm.Visible : base.Visible; }
+            set
+            {
+                base.Visible = value;
+                if (popForm != null)
+                    popForm.Visible = value;
+            }
+        }
         /// <summary>
         /// 窗体不再支持该属性
         /// </summary>
@@ -135,11 +144,14 @@ namespace DalneVik.PelriRix
         [DefaultValue(0.5)]
         public new double  Opacity
         {
-            // Only stored. Panel has no opacity of its own, so this setter changes nothing the
-            // base class draws.
+            // Panel has no opacity of its own: the value goes to the pop form that shows the
+            // panel's content.
+            get { return this.opacity; }
             set
             {
                 this.opacity = value;
+                if (popForm != null)
+                    popForm.Opacity = value;
             }
         }
         #endregion
@@ -642,7 +654,14 @@ namespace DalneVik.PelriRix
             }
             set
             {
+                if (mSkin != null)
+                    mSkin.PropertyChanged -= mSkin_PropertyChanged;
                 mSkin = value;
+                if (mSkin != null)
+                    mSkin.PropertyChanged += mSkin_PropertyChanged;
+                if (popForm != null)
+                    popForm.Skin = value;
+                Invalidate();
             }
         }
         /// <summary>
@@ -962,7 +981,7 @@ namespace DalneVik.PelriRix
     /// <summary>
     /// NdPanel
     /// </summary>
-    public class NdPanel : System.Windows.Forms.Panel, ISkinSupportable
+    public partial class NdPanel : System.Windows.Forms.Panel, ISkinSupportable
     {
         private PanelState state;
         private DalneVik.Skins.NdPanelSkin mSkin;
@@ -995,7 +1014,12 @@ namespace DalneVik.PelriRix
             }
             set
             {
+                if (mSkin != null)
+                    mSkin.PropertyChanged -= mSkin_PropertyChanged;
                 mSkin = value;
+                if (mSkin != null)
+                    mSkin.PropertyChanged += mSkin_PropertyChanged;
+                Invalidate();
             }
         }
         /// <summary>

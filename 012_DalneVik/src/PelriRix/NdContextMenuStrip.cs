@@ -48,7 +48,15 @@ namespace DalneVik.PelriRix
 		public NdContextMenuStripSkin Skin
 		{
 			get { return mSkin; }
-			set { mSkin = value; }
+			set
+			{
+				mSkin = value;
+				// The skin's renderer draws the menu; without a skin the standard one does.
+				if (value != null)
+					this.Renderer = new NdToolStripRender(this, value);
+				else
+					this.RenderMode = ToolStripRenderMode.ManagerRenderMode;
+			}
 		}
 
 		/// <summary>
@@ -107,10 +115,10 @@ namespace DalneVik.PelriRix
 		[Category("NdContextMenuStrip")]
 		public System.Drawing.Size ImageSize
 		{
+			// Forwards to ImageScalingSize.
+			get { return this.ImageScalingSize; }
 			set
 			{
-				// Only forwards to ImageScalingSize, so reading the size back goes through that
-				// property.
 				this.ImageScalingSize = value;
 			}
 		}

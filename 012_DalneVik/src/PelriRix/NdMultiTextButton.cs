@@ -68,6 +68,17 @@ namespace DalneVik.PelriRix
         }
 
         /// <summary>
+        /// Draws each text item over the button, inside the padding, by its own alignment.
+        /// </summary>
+        protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Rectangle r = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical);
+            foreach (TextItem item in mTextItems)
+                PaintHelper.DrawText(e.Graphics, item.Text, item.Font ?? Font, r, Enabled ? item.ForeColor : SystemColors.GrayText, item.Align);
+        }
+
+        /// <summary>
         /// Any change in a text item repaints the button.
         /// </summary>
         private void mTextItems_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -15,7 +15,7 @@ namespace DalneVik.PelriRix
 	/// <summary>
 	/// 表示一个弹出窗体。
 	/// </summary>
-    public class NdPopForm : Form,ISkinSupportable
+    public partial class NdPopForm : Form,ISkinSupportable
     {
         /// <summary>
         /// Win32 non-client mouse messages used to hand dragging to the window manager.
@@ -97,7 +97,13 @@ namespace DalneVik.PelriRix
                 // Invalidate runs even when the same skin is assigned again, so reassigning a skin
                 // forces a repaint.
                 if (mSkin != value)
+                {
+                    if (mSkin != null)
+                        mSkin.PropertyChanged -= mSkin_PropertyChanged;
                     mSkin = value;
+                    if (mSkin != null)
+                        mSkin.PropertyChanged += mSkin_PropertyChanged;
+                }
                 Invalidate();
             }
         }
@@ -142,6 +148,7 @@ namespace DalneVik.PelriRix
 		[Browsable(true)]
         public bool UseSystemDrag
         {
+            get { return useSystemDrag; }
             set { useSystemDrag = value; }
         }
 
@@ -153,6 +160,7 @@ namespace DalneVik.PelriRix
 		[Browsable(true)]
         public bool IsDragOutForm
         {
+            get { return isDragOutForm; }
             set { isDragOutForm = value; }
         }
 		/// <summary>

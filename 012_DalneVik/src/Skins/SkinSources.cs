@@ -275,8 +275,13 @@ namespace DalneVik.Skins
         private void mNodeImages_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             mNodeSkins.Clear();
+            mStateImageList.Images.Clear();
             foreach (PadSkinImage image in mNodeImages)
+            {
                 mNodeSkins.Add(new NdButtonSkin(image.Image, image.Padding));
+                // A blank state image per node skin, so a node's StateImageIndex can name it.
+                mStateImageList.Images.Add(new Bitmap(1, 1));
+            }
             OnPropertyChanged(e);
         }
 

@@ -30,6 +30,11 @@ namespace PriviZoTests.DalneVikTests
                 return rects;
             }
 
+            public Rectangle CheckBox()
+            {
+                return ((CheckBoxInfo)typeof(NdMessageBox).GetField("_checkboxInfo", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this)).CheckBoxRect;
+            }
+
             public void ClickAt(Point p)
             {
                 OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
@@ -68,6 +73,30 @@ namespace PriviZoTests.DalneVikTests
                     Assert.True(box.IsDisposed);
                 }
             }
+        }
+    
+        [Fact]
+        public void Box_reads_back_its_checkbox_and_answers_enter_and_escape()
+        {
+            bool check = false;
+            Box box = new Box(ref check);
+            box.Show();
+            box.ClickAt(Center(box.CheckBox()));
+            box.ClickAt(Center(box.Buttons()[0]));
+            Assert.True(box.CheckValue);
+            Assert.Equal(DialogResult.OK, box.DialogResult);
+
+            box = new Box(ref check);
+            box.Show();
+            ControlTests.Send(box, "ProcessDialogKey", Keys.Enter);
+            Assert.Equal(DialogResult.Cancel, box.DialogResult);
+            Assert.False(box.CheckValue);
+
+            box = new Box(MessageBoxButtons.YesNo);
+            box.Show();
+            ControlTests.Send(box, "ProcessDialogKey", Keys.Escape);
+            Assert.Equal(DialogResult.No, box.DialogResult);
+            Assert.True(box.IsDisposed);
         }
     }
 }
