@@ -148,8 +148,7 @@ namespace DalneVik.PelriRix
             _messageButton = messageButton;
             _messageIcon = messageIcon;
 
-            // Skin handling matches the constructor without a checkbox. The system fallback cannot
-            // show the checkbox.
+            // Skin handling matches the constructor without a checkbox.
             mSkin = MessageBoxSkin;
             // This overload always shows the checkbox, and it starts with the caller's current
             // value.
