@@ -18,7 +18,7 @@ namespace PriviZoHost
             Form form = args.Length == 0 ? null : CreateModule(args[0], args);
             if (form == null)
             {
-                Console.Error.WriteLine("usage: PriviZoHost <Banner infoUrl newsUrl> [args]");
+                Console.Error.WriteLine("usage: PriviZoHost <Module> [args]");
                 return 1;
             }
             Application.Run(form);
@@ -29,6 +29,9 @@ namespace PriviZoHost
         {
             switch (module)
             {
+                case "CallerLocation":
+                    return args.Length > 1 ? new PriviZo.Dll.CallerLocation.CallerLocationForm(args[1])
+                        : new PriviZo.Dll.CallerLocation.CallerLocationForm();
                 case "Banner":
                     return args.Length < 3 ? null : BannerWindow(args[1], args[2]);
             }

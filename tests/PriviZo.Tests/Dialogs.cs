@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace PriviZoTests
+{
+    /// <summary>
+    /// Drives forms as a user would: calls their handlers, and answers the modal dialogs they open
+    /// (a timer on the UI thread closes each one with the chosen result).
+    /// </summary>
+    public static class Dialogs
+    {
+        /// <summary>The modal dialogs answered so far.</summary>
+        public static readonly List<Form> Answered = new List<Form>();
+
+        /// <summary>Answers every modal dialog opened until the returned timer is disposed.</summary>
+        public static Timer Answer(DialogResult result)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 30;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal && form.Visible && !Answered.Contains(form))
+                    {
+                        Answered.Add(form);
+                        form.DialogResult = result;
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Calls a (private) handler of a form with sender null and empty arguments.</summary>
+        public static void Invoke(object form, string handler)
+        {
+            MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            method.Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Reads a (private) field of a form, such as a control.</summary>
+        public static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(form);
+        }
+    }
+}
