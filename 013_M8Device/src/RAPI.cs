@@ -25,6 +25,7 @@ namespace M8Device
         private const int E_FAIL = unchecked((int)0x80004005);
         private static readonly RAPI instance = new RAPI();
         private bool connected = false;
+        private string endpoint = null;
 
         public readonly int FILE_SHARE_READ = 1;
 
@@ -90,10 +91,16 @@ namespace M8Device
         /// </summary>
         public void CheckConnection()
         {
+            // The session goes to the phone at the agent socket's endpoint (the rapi.dll stand-in reads it
+            // from M8DEVICE_ENDPOINT); when that endpoint changes, a new session is opened.
+            if (connected && endpoint != SocketAgent.Instance.Endpoint)
+                Disconnect();
             if (!connected)
             {
                 try
                 {
+                    endpoint = SocketAgent.Instance.Endpoint;
+                    Environment.SetEnvironmentVariable("M8DEVICE_ENDPOINT", endpoint);
                     connected = CeRapiInit() == 0;
                 }
                 catch (Exception)
