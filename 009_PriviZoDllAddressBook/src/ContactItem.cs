@@ -29,6 +29,7 @@ namespace PriviZo.Dll.AddressBook
             set { typeId = value; }
         }
         public object Value {
+            get { return this.value; }
             set { this.value=value; }
         }
         /// <summary>
@@ -36,6 +37,7 @@ namespace PriviZo.Dll.AddressBook
         /// field, but code that holds the item as a Control uses the base Tag.
         /// </summary>
         public object Tag {
+            get { return this.tag; }
             set { this.tag = value; }
         }
         public ContactItem() {
@@ -48,80 +50,130 @@ namespace PriviZo.Dll.AddressBook
         /// 是否显示删除按钮
         /// </summary>
         [Category("ContactItem")]
-        public bool BtnDeleteVisible { get; set; }
+        public bool BtnDeleteVisible {
+            get { return ndBtnDelete.Visible; }
+            set { ndBtnDelete.Visible = value; }
+        }
 
         /// <summary>
         /// 删除按钮显示文本
         /// </summary>
         [Category("ContactItem")]
-        public string BtnDeleteText { get; set; }
+        public string BtnDeleteText {
+            get { return ndBtnDelete.SkinControlText; }
+            set { ndBtnDelete.SkinControlText = value; }
+        }
         [Category("ContactItem")]
-        public ContentAlignment BtnDeleteTextAlign { get; set; }
+        public ContentAlignment BtnDeleteTextAlign {
+            get { return ndBtnDelete.ContentAlignment; }
+            set { ndBtnDelete.ContentAlignment = value; }
+        }
         [Category("ContactItem")]
-        public Color BtnDeleteTextColor { get; set; }
+        public Color BtnDeleteTextColor {
+            get { return ndBtnDelete.TextColor; }
+            set { ndBtnDelete.TextColor = value; }
+        }
         [Category("ContactItem")]
-        public Image BtnDeleteImage { get; set; }
+        public Image BtnDeleteImage {
+            get { return ndBtnDelete.Image; }
+            set { ndBtnDelete.Image = value; }
+        }
         #endregion 自身属性
 
         #region 标签样式属性
         /// <summary>
-        /// This is a plain auto-property. Assigning it does not by itself change ndBtnLabel, which
-        /// the designer creates hidden.
+        /// Shows or hides ndBtnLabel, which the designer creates hidden.
         /// </summary>
         [Category("ContactItem")]
-        public bool BtnLabelVisible {  get; set; }
+        public bool BtnLabelVisible {
+            get { return ndBtnLabel.Visible; }
+            set { ndBtnLabel.Visible = value; }
+        }
 
         [Category("ContactItem")]
-        public string BtnLabelText { get; set; }
+        public string BtnLabelText {
+            get { return ndBtnLabel.SkinControlText; }
+            set { ndBtnLabel.SkinControlText = value; }
+        }
 
 
         [Category("ContactItem")]
         public int BtnLabelKey {
-            // Write-only. The key is kept in labelKey, which stays 0 until set.
+            // The key is kept in labelKey, which stays 0 until set.
+            get { return this.labelKey; }
             set { this.labelKey = value; }
         }
 
         [Category("ContactItem")]
-        public ContentAlignment BtnLabelTextAlign { get; set; }
+        public ContentAlignment BtnLabelTextAlign {
+            get { return ndBtnLabel.ContentAlignment; }
+            set { ndBtnLabel.ContentAlignment = value; }
+        }
 
         [Category("ContactItem")]
-        public Color BtnLabelTextColor { get; set; }
+        public Color BtnLabelTextColor {
+            get { return ndBtnLabel.TextColor; }
+            set { ndBtnLabel.TextColor = value; }
+        }
 
         [Category("ContactItem")]
-        public Image BtnLabelImage { get; set; }
+        public Image BtnLabelImage {
+            get { return ndBtnLabel.Image; }
+            set { ndBtnLabel.Image = value; }
+        }
         #endregion 标签样式属性
 
         #region 增加属性
 
         [Category("ContactItem")]
-        public bool BtnExVisible { get; set; }
+        public bool BtnExVisible {
+            get { return ndBtnEx.Visible; }
+            set { ndBtnEx.Visible = value; }
+        }
 
         [Category("ContactItem")]
-        public string BtnExText { get; set; }
+        public string BtnExText {
+            get { return ndBtnEx.SkinControlText; }
+            set { ndBtnEx.SkinControlText = value; }
+        }
 
 
         [Category("ContactItem")]
-        public ContentAlignment BtnExTextAlign { get; set; }
+        public ContentAlignment BtnExTextAlign {
+            get { return ndBtnEx.ContentAlignment; }
+            set { ndBtnEx.ContentAlignment = value; }
+        }
 
         [Category("ContactItem")]
-        public Color BtnExTextColor { get; set; }
+        public Color BtnExTextColor {
+            get { return ndBtnEx.TextColor; }
+            set { ndBtnEx.TextColor = value; }
+        }
 
         [Category("ContactItem")]
-        public Image BtnExImage { get; set; }
+        public Image BtnExImage {
+            get { return ndBtnEx.Image; }
+            set { ndBtnEx.Image = value; }
+        }
         #endregion 增加属性
 
         [Category("ContactItem")]
         public string ToolTip {
             get { return tooltip; }
-            set { tooltip = value; }
+            set {
+                tooltip = value;
+                mToolTip.SetToolTip(ndTxt, value);
+            }
         }
 
         /// <summary>
-        /// This hides Control.Text with an auto-property. Assigning it touches neither the base
-        /// Text nor ndTxt.
+        /// This hides Control.Text: it is the text of ndTxt.
         /// </summary>
         [Category("ContactItem")]
-        public string Text { get; set; }
+        public string Text {
+            get { return ndTxt.Text; }
+            set { ndTxt.Text = value; }
+        }
 
         [Category("ContactItem")]
         public HorizontalAlignment TextAlign { get; set; }
@@ -147,5 +199,38 @@ namespace PriviZo.Dll.AddressBook
         /// </summary>
         public event EventHandler TextChanged;
         #endregion 事件
+
+        private ToolTip mToolTip;
+
+        /// <summary>
+        /// 初始化子控件：提示框；没有皮肤图片时按钮文字用前景色显示。
+        /// </summary>
+        private void InitControls() {
+            components = new Container();
+            mToolTip = new ToolTip(components);
+            ndBtnLabel.TextColor = Color.Empty;
+            ndBtnDelete.TextColor = Color.Empty;
+            ndBtnEx.TextColor = Color.Empty;
+        }
+
+        private void ndTxt_TextChanged(object sender, EventArgs e) {
+            if (TextChanged != null)
+                TextChanged(this, e);
+        }
+
+        private void ndBtnDelete_Click(object sender, EventArgs e) {
+            if (BtnDeleteClick != null)
+                BtnDeleteClick(this, e);
+        }
+
+        private void ndBtnEx_Click(object sender, EventArgs e) {
+            if (BtnExClick != null)
+                BtnExClick(this, e);
+        }
+
+        private void ndBtnLabel_Click(object sender, EventArgs e) {
+            if (BtnLabelClick != null)
+                BtnLabelClick(this, e);
+        }
     }
 }

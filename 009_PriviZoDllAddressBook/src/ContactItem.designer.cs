@@ -1,5 +1,15 @@
 namespace PriviZo.Dll.AddressBook {
     partial class ContactItem {
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         #region 组件设计器生成的代码
 
         /// <summary> 

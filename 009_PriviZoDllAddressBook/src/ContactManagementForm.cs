@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using DalneVik;
 using DalneVik.Engine;
@@ -10,7 +12,6 @@ using PriviZo.Dll.AddressBook.Properties;
 using PriviZo.Dll.AddressBook;
 using M8Common;
 using M8Device;
-using M8Device.PIM;
 
 namespace PriviZo.Dll.AddressBook
 {
@@ -157,6 +158,21 @@ namespace PriviZo.Dll.AddressBook
         private ToolStripMenuItem tsmi_ExportToVCard;
         private ToolStripMenuItem tsmi_ExportToExcel;
 
+        /// <summary>
+        /// 简单视图
+        /// </summary>
+        private ContactEditForm m_simpleView = null;
+
+        /// <summary>
+        /// 详细视图
+        /// </summary>
+        private ContactDetailEditForm m_detailView = null;
+
+        /// <summary>
+        /// 当前显示的视图
+        /// </summary>
+        private IContactView m_view = null;
+
         #endregion
 
         #region 构造函数
@@ -198,12 +214,12 @@ namespace PriviZo.Dll.AddressBook
                 {
                     // Every part goes in under the same home-phone label, including empty parts
                     // from doubled or trailing semicolons.
-                    m_contact.AddPhone(M8_CONTACT_LABEL.CE_CONTACT_LABEL_HOMEPHONE, number);
+                    m_contact.AddPhone(M8_CONTACT_LABEL.HOME, number);
                 }
             }                    
             else
 	        {
-                m_contact.AddPhone(M8_CONTACT_LABEL.CE_CONTACT_LABEL_HOMEPHONE,phoneNumber);                
+                m_contact.AddPhone(M8_CONTACT_LABEL.HOME,phoneNumber);                
 	        } 
     
             #endregion
@@ -290,10 +306,679 @@ namespace PriviZo.Dll.AddressBook
             // prefilled.
             Add((M8Device.PocketOutlook.Contact)null);
         }
-        #endregion        
+
+        /// <summary>
+        /// 开始添加联系人：contact 不为空时以它预填
+        /// </summary>
+        private void Add(M8Device.PocketOutlook.Contact contact)
+        {
+            cState = States.IsAdding;
+            isChanged = contact != null;
+            m_view.SetDataSource(contact, DataSourceChanged, BeginEdit);
+            SetState();
+        }
+
+        /// <summary>
+        /// 保存：视图提交编辑后在 DataSourceChanged 中写入手机
+        /// </summary>
+        private void Save()
+        {
+            m_view.SubmitEdit(false);
+        }
+
+        /// <summary>
+        /// 取消：丢弃编辑，重新显示所选的联系人
+        /// </summary>
+        private void Cancel()
+        {
+            isChanged = false;
+            m_contact = null;
+            cState = States.IsNormal;
+            ShowContact(CurrentContact);
+        }
+
+        /// <summary>
+        /// 确认后从手机删除所选的联系人
+        /// </summary>
+        private void DeleteContact()
+        {
+            if (lvwContacts.SelectedItems.Count == 0)
+            {
+                return;
+            }
+            if (ShowMessage(string.Format("确定要删除选中的 {0} 个联系人吗？", lvwContacts.SelectedItems.Count),
+                MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
+            {
+                return;
+            }
+            int index = lvwContacts.SelectedIndices[0];
+            int failed = 0;
+            foreach (ListViewItem row in new List<ListViewItem>(GetSelectedRows()))
+            {
+                bool isDeleted;
+                try
+                {
+                    isDeleted = ((M8Device.PocketOutlook.Contact)row.Tag).Delete();
+                }
+                catch (Exception)
+                {
+                    isDeleted = false;
+                }
+                if (isDeleted)
+                {
+                    lvwContacts.Items.Remove(row);
+                }
+                else
+                {
+                    failed++;
+                }
+            }
+            if (lvwContacts.Items.Count > 0)
+            {
+                SelectRow(Math.Min(index, lvwContacts.Items.Count - 1));
+            }
+            else
+            {
+                ShowContact(null);
+            }
+            ShowCount();
+            if (failed > 0)
+            {
+                ShowMessage(string.Format("有 {0} 个联系人没有删除，请检查手机的连接。", failed), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+        #endregion
         #endregion
 
-        
+        #region 窗口
+
+        private void ContactManagementForm_Load(object sender, EventArgs e)
+        {
+            m_contactManage = ContactCollection.Instance;
+            m_contactManage.GroupChanged += m_contactManage_GroupChanged;
+            Device.Instance.Disconnect += Device_Disconnect;
+            lvwColumnSorter = new ListViewColumnSorter();
+            lvwContacts.ListViewItemSorter = lvwColumnSorter;
+            timer.Interval = 300;
+            timer.Tick += timer_Tick;
+            if (!Device.Instance.IsConnected)
+            {
+                Disconnected();
+                return;
+            }
+            LoadContacts();
+        }
+
+        /// <summary>
+        /// 关闭：有未保存的修改时询问
+        /// </summary>
+        private void ContactManagementForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (isChanged && (cState == States.IsAdding || cState == States.IsEditing))
+            {
+                DialogResult result = ShowMessage("联系人已修改，是否保存？", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (result == DialogResult.Yes)
+                {
+                    Save();
+                }
+                if (result == DialogResult.Cancel || cState != States.IsNormal && result == DialogResult.Yes)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+            }
+            timer.Stop();
+            if (m_contactManage != null)
+            {
+                m_contactManage.GroupChanged -= m_contactManage_GroupChanged;
+                Device.Instance.Disconnect -= Device_Disconnect;
+            }
+        }
+
+        /// <summary>
+        /// 手机断开（拔线或死机）
+        /// </summary>
+        private void Device_Disconnect()
+        {
+            if (IsHandleCreated && !IsDisposed)
+            {
+                BeginInvoke((MethodInvoker)Disconnected);
+            }
+        }
+
+        private void Disconnected()
+        {
+            cState = States.IsDisconnect;
+            ShowInfo("手机没有连接，不能读取或编辑联系人。");
+            SetState();
+        }
+
+        /// <summary>
+        /// 在后台从手机读取所有联系人，读完后填充分组和列表
+        /// </summary>
+        private void LoadContacts()
+        {
+            if (mIsBusy)
+            {
+                return;
+            }
+            mIsBusy = true;
+            isLoading = true;
+            cState = States.IsExecuting;
+            lblState.Text = "正在从手机读取联系人……";
+            prbState.Style = ProgressBarStyle.Marquee;
+            pnlState.Visible = true;
+            SetState();
+            Thread thread = new Thread(delegate()
+            {
+                try
+                {
+                    m_contactManage.Refresh();
+                }
+                catch (Exception)
+                {
+                }
+                if (IsHandleCreated && !IsDisposed)
+                {
+                    BeginInvoke((MethodInvoker)LoadFinished);
+                }
+            });
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        private void LoadFinished()
+        {
+            mIsBusy = false;
+            isLoading = false;
+            pnlState.Visible = false;
+            if (!Device.Instance.IsConnected)
+            {
+                Disconnected();
+                return;
+            }
+            pnlInfo.Visible = false;
+            cState = States.IsNormal;
+            InitTree();
+            FillList(null);
+            if (isAddContact)
+            {
+                isAddContact = false;
+                Add(m_contact);
+            }
+        }
+
+        /// <summary>
+        /// 按状态启用或禁用各部分：编辑时只能保存或取消，执行中和断开时都不能用
+        /// </summary>
+        private void SetState()
+        {
+            useable = cState != States.IsExecuting && cState != States.IsDisconnect;
+            bool isNormal = cState == States.IsNormal;
+            bool isEditing = cState == States.IsAdding || cState == States.IsEditing;
+            btnAdd.Enabled = isNormal;
+            btnDelete.Enabled = isNormal && lvwContacts.SelectedItems.Count > 0;
+            btnSave.Enabled = isEditing;
+            btnCancel.Enabled = isEditing;
+            btnImport.Enabled = isNormal;
+            btnExport.Enabled = isNormal;
+            btnMore.Enabled = isNormal;
+            btnPrev.Enabled = isNormal;
+            btnNext.Enabled = isNormal;
+            tvwTree.Enabled = isNormal;
+            lvwContacts.Enabled = isNormal;
+            txtSearch.Enabled = isNormal;
+            indexLabel1.Enabled = isNormal;
+            rbnSimple.Enabled = useable;
+            rbnDetail.Enabled = useable;
+            scContact.Panel2.Enabled = useable;
+        }
+
+        private void ShowInfo(string message)
+        {
+            lblInfo.Text = message;
+            pnlInfo.Visible = true;
+        }
+
+        private DialogResult ShowMessage(string message, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            using (NdMessageBox box = new NdMessageBox(message, "通讯录", buttons, icon, MessageBoxDefaultButton.Button1))
+            {
+                return box.ShowDialog(this);
+            }
+        }
+        #endregion
+
+        #region 视图
+
+        private void rbnSimple_CheckedChanged(object sender, EventArgs e)
+        {
+            if (rbnSimple.Checked)
+            {
+                ShowView(false);
+            }
+        }
+
+        private void rbnDetail_CheckedChanged(object sender, EventArgs e)
+        {
+            if (rbnDetail.Checked)
+            {
+                ShowView(true);
+            }
+        }
+
+        /// <summary>
+        /// 切换简单/详细视图；正在编辑的内容带到另一个视图中
+        /// </summary>
+        private void ShowView(bool isDetail)
+        {
+            if (isDetail && m_detailView == null)
+            {
+                m_detailView = new ContactDetailEditForm();
+                HostView(m_detailView);
+            }
+            if (!isDetail && m_simpleView == null)
+            {
+                m_simpleView = new ContactEditForm();
+                HostView(m_simpleView);
+            }
+            Form view = isDetail ? (Form)m_detailView : m_simpleView;
+            if (m_view == view)
+            {
+                return;
+            }
+            M8Device.PocketOutlook.Contact data = cState == States.IsAdding ? m_contact : CurrentContact;
+            if (m_view != null && (cState == States.IsAdding || cState == States.IsEditing))
+            {
+                data = m_view.GetDataSource();
+            }
+            ((Form)m_view ?? view).Visible = false;
+            m_view = (IContactView)view;
+            view.Visible = true;
+            m_view.SetDataSource(data, DataSourceChanged, BeginEdit);
+        }
+
+        private void HostView(Form view)
+        {
+            view.TopLevel = false;
+            view.FormBorderStyle = FormBorderStyle.None;
+            view.Dock = DockStyle.Fill;
+            scContact.Panel2.Controls.Add(view);
+        }
+
+        /// <summary>
+        /// 在视图中显示联系人
+        /// </summary>
+        private void ShowContact(M8Device.PocketOutlook.Contact contact)
+        {
+            m_view.SetDataSource(contact, DataSourceChanged, BeginEdit);
+            SetState();
+        }
+
+        /// <summary>
+        /// 视图开始编辑：没有选中联系人时即为添加
+        /// </summary>
+        private void BeginEdit(object sender, EventArgs e)
+        {
+            isChanged = true;
+            if (cState == States.IsNormal)
+            {
+                cState = CurrentContact == null ? States.IsAdding : States.IsEditing;
+            }
+            SetState();
+        }
+
+        /// <summary>
+        /// 视图提交了编辑：姓名不能为空；新联系人加入集合，已有的联系人取得新值，再写入手机。
+        /// 写入失败时恢复原值，视图保持编辑态。
+        /// </summary>
+        private void DataSourceChanged(object sender, DataSourceChangingEventArgs e)
+        {
+            M8Device.PocketOutlook.Contact data = e.NewData;
+            if (string.IsNullOrEmpty(data.DisplayAs))
+            {
+                e.Cancel = true;
+                ShowMessage("联系人的姓名不能为空，请填写姓名后再保存。", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            bool isAdding = cState == States.IsAdding;
+            M8Device.PocketOutlook.Contact contact = isAdding ? data : CurrentContact;
+            M8Device.PocketOutlook.Contact backup = new M8Device.PocketOutlook.Contact();
+            if (isAdding)
+            {
+                m_contactManage.Add(contact);
+            }
+            else
+            {
+                backup.Cover(contact);
+                contact.Cover(data, false);
+            }
+            bool isSaved;
+            try
+            {
+                isSaved = contact.Update();
+            }
+            catch (Exception)
+            {
+                isSaved = false;
+            }
+            if (!isSaved)
+            {
+                if (isAdding)
+                {
+                    m_contactManage.Remove(contact);
+                }
+                else
+                {
+                    contact.Cover(backup, false);
+                }
+                e.Cancel = true;
+                ShowMessage("联系人没有保存到手机，请检查手机的连接。", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            isChanged = false;
+            m_contact = null;
+            cState = States.IsNormal;
+            FillList(contact);
+        }
+        #endregion
+
+        #region 分组和列表
+
+        /// <summary>
+        /// 建立分组树：所有联系人、手机上的各分组、其他（不属于任何分组），并重新选中原来的分组
+        /// </summary>
+        private void InitTree()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke((MethodInvoker)InitTree);
+                return;
+            }
+            tvwTree.BeginUpdate();
+            tvwTree.Nodes.Clear();
+            TreeNode selected = tvwTree.Nodes.Add("所有联系人");
+            selected.Tag = new GroupItemInfo(EnumGroupType.All);
+            foreach (GroupInfo group in m_contactManage.GetGroups())
+            {
+                tvwTree.Nodes.Add(group.GroupName).Tag = new GroupItemInfo(EnumGroupType.Custom, group.GroupName);
+            }
+            tvwTree.Nodes.Add("其他").Tag = new GroupItemInfo(EnumGroupType.Others);
+            foreach (TreeNode node in tvwTree.Nodes)
+            {
+                GroupItemInfo info = (GroupItemInfo)node.Tag;
+                if (info.GroupType == m_groupInfo.GroupType && info.GroupName == m_groupInfo.GroupName)
+                {
+                    selected = node;
+                }
+            }
+            tvwTree.EndUpdate();
+            m_groupInfo = (GroupItemInfo)selected.Tag;
+            tvwTree.SelectedNode = selected;
+        }
+
+        private void tvwTree_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            if (e.Node != null && e.Node.Tag != m_groupInfo)
+            {
+                m_groupInfo = (GroupItemInfo)e.Node.Tag;
+                FillList(CurrentContact);
+            }
+        }
+
+        /// <summary>
+        /// 联系人是否在分组中：“其他”为不属于任何分组
+        /// </summary>
+        private static bool IsInGroup(M8Device.PocketOutlook.Contact contact, GroupItemInfo group)
+        {
+            switch (group.GroupType)
+            {
+                case EnumGroupType.All:
+                    return true;
+                case EnumGroupType.Others:
+                    return contact.IsBelongToGroup(string.Empty);
+                default:
+                    return contact.IsBelongToGroup(group.GroupName);
+            }
+        }
+
+        /// <summary>
+        /// 联系人是否符合搜索：姓名或号码包含搜索文字；只输入字母时也比较姓名的拼音首字母
+        /// </summary>
+        private bool IsMatch(M8Device.PocketOutlook.Contact contact)
+        {
+            if (m_filterStr.Length == 0 || contact.DisplayAs.IndexOf(m_filterStr, StringComparison.OrdinalIgnoreCase) >= 0)
+            {
+                return true;
+            }
+            foreach (PhoneProperty phone in contact.Phone)
+            {
+                if (phone.PhoneNumber != null && phone.PhoneNumber.Contains(m_filterStr))
+                {
+                    return true;
+                }
+            }
+            return m_onlyFirstPY && PinYin.GetFirstLetters(contact.DisplayAs).Contains(m_filterStr.ToUpperInvariant());
+        }
+
+        /// <summary>
+        /// 按所选分组和搜索文字填充列表，并选中 select（不在列表中时选第一行）
+        /// </summary>
+        private void FillList(M8Device.PocketOutlook.Contact select)
+        {
+            lvwContacts.BeginUpdate();
+            lvwContacts.Items.Clear();
+            ListViewItem selectedRow = null;
+            foreach (M8Device.PocketOutlook.Contact contact in m_contactManage)
+            {
+                if (IsInGroup(contact, m_groupInfo) && IsMatch(contact))
+                {
+                    ListViewItem row = lvwContacts.Items.Add(new ListViewItem(new string[] { contact.DisplayAs, contact.CompanyName,
+                        ContactEditForm.PhoneNumber(contact, M8_CONTACT_LABEL.MOBILE), ContactEditForm.PhoneNumber(contact, M8_CONTACT_LABEL.HOME),
+                        ContactEditForm.PhoneNumber(contact, M8_CONTACT_LABEL.WORK) }));
+                    row.Tag = contact;
+                    if (contact == select)
+                    {
+                        selectedRow = row;
+                    }
+                }
+            }
+            lvwContacts.EndUpdate();
+            ShowCount();
+            if (selectedRow != null)
+            {
+                SelectRow(selectedRow.Index);
+            }
+            else if (lvwContacts.Items.Count > 0)
+            {
+                SelectRow(0);
+            }
+            else
+            {
+                ShowContact(null);
+            }
+        }
+
+        private void ShowCount()
+        {
+            lblDisplay.Text = string.Format("共 {0} 个联系人", lvwContacts.Items.Count);
+        }
+
+        /// <summary>
+        /// 只选中第 index 行
+        /// </summary>
+        private void SelectRow(int index)
+        {
+            ListViewItem row = lvwContacts.Items[index];
+            if (row.Selected && lvwContacts.SelectedItems.Count == 1)
+            {
+                ShowContact(CurrentContact);
+                return;
+            }
+            lvwContacts.SelectedItems.Clear();
+            row.Selected = true;
+            row.Focused = true;
+            row.EnsureVisible();
+        }
+
+        private IEnumerable<ListViewItem> GetSelectedRows()
+        {
+            foreach (ListViewItem row in lvwContacts.SelectedItems)
+            {
+                yield return row;
+            }
+        }
+
+        /// <summary>
+        /// 视图所显示的已有联系人：列表中选中的第一个
+        /// </summary>
+        private M8Device.PocketOutlook.Contact CurrentContact
+        {
+            get { return lvwContacts.SelectedItems.Count > 0 ? (M8Device.PocketOutlook.Contact)lvwContacts.SelectedItems[0].Tag : null; }
+        }
+
+        private void lvwContacts_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (cState == States.IsNormal)
+            {
+                ShowContact(CurrentContact);
+            }
+        }
+
+        /// <summary>
+        /// 单击列头：同一列升降序切换，换列时升序
+        /// </summary>
+        private void lvwContacts_ColumnClick(object sender, ColumnClickEventArgs e)
+        {
+            if (e.Column == lvwColumnSorter.SortColumn && lvwColumnSorter.Order == SortOrder.Ascending)
+            {
+                lvwColumnSorter.Order = SortOrder.Descending;
+            }
+            else
+            {
+                lvwColumnSorter.SortColumn = e.Column;
+                lvwColumnSorter.Order = SortOrder.Ascending;
+            }
+            lvwContacts.Sort();
+        }
+
+        private void btnPrev_Click(object sender, EventArgs e)
+        {
+            MoveSelection(-1);
+        }
+
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            MoveSelection(1);
+        }
+
+        private void MoveSelection(int step)
+        {
+            int index = lvwContacts.SelectedIndices.Count > 0 ? lvwContacts.SelectedIndices[0] + step : 0;
+            if (index >= 0 && index < lvwContacts.Items.Count)
+            {
+                SelectRow(index);
+            }
+        }
+
+        private void btnCollapsed_Click(object sender, EventArgs e)
+        {
+            scContact.Panel1Collapsed = !scContact.Panel1Collapsed;
+            btnCollapsed.ImageIndex = scContact.Panel1Collapsed ? 1 : 0;
+        }
+        #endregion
+
+        #region 搜索和索引
+
+        private void txtSearch_TextChanged(object sender, EventArgs e)
+        {
+            // 停止输入片刻后再搜索
+            timer.Stop();
+            timer.Start();
+        }
+
+        private void timer_Tick(object sender, EventArgs e)
+        {
+            timer.Stop();
+            m_filterStr = txtSearch.Text.Trim();
+            m_onlyFirstPY = m_filterStr.Length > 0;
+            foreach (char c in m_filterStr)
+            {
+                m_onlyFirstPY &= c < 0x80 && char.IsLetter(c);
+            }
+            FillList(CurrentContact);
+        }
+
+        /// <summary>
+        /// 索引条：跳到第一个姓名拼音首字母为所点字母的联系人
+        /// </summary>
+        private void indexLabel1_IndexClick(object sender, EventArgs e)
+        {
+            foreach (ListViewItem row in lvwContacts.Items)
+            {
+                string name = ((M8Device.PocketOutlook.Contact)row.Tag).DisplayAs;
+                if (name.Length > 0 && PinYin.GetFirstLetter(name[0]) == indexLabel1.SelectedIndex)
+                {
+                    SelectRow(row.Index);
+                    return;
+                }
+            }
+        }
+        #endregion
+
+        #region 更多、导入、导出菜单
+
+        private void btnMore_Click(object sender, EventArgs e)
+        {
+            MoreMenu.Show(btnMore, new Point(0, btnMore.Height));
+        }
+
+        private void btnImport_Click(object sender, EventArgs e)
+        {
+            ImportMenu.Show(btnImport, new Point(0, btnImport.Height));
+        }
+
+        private void btnExport_Click(object sender, EventArgs e)
+        {
+            ExportMenu.Show(btnExport, new Point(0, btnExport.Height));
+        }
+
+        private void menuRefresh_Click(object sender, EventArgs e)
+        {
+            LoadContacts();
+        }
+
+        /// <summary>
+        /// 编辑分组（GroupEditForm，见 ContactDialogs.cs）；分组改变时 GroupChanged 重建分组树
+        /// </summary>
+        partial void EditGroups();
+
+        private void menuGroupEdit_Click(object sender, EventArgs e)
+        {
+            EditGroups();
+        }
+
+        private void menuSelectAll_Click(object sender, EventArgs e)
+        {
+            foreach (ListViewItem row in lvwContacts.Items)
+            {
+                row.Selected = true;
+            }
+        }
+
+        private void menuSelectNone_Click(object sender, EventArgs e)
+        {
+            lvwContacts.SelectedItems.Clear();
+        }
+
+        private void menuReselect_Click(object sender, EventArgs e)
+        {
+            foreach (ListViewItem row in lvwContacts.Items)
+            {
+                row.Selected = !row.Selected;
+            }
+        }
+        #endregion
     }
     #endregion
 }

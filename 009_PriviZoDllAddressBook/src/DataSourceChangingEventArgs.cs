@@ -4,24 +4,26 @@ using M8Device.PocketOutlook;
 namespace PriviZo.Dll.AddressBook
 {
     /// <summary>
-    /// Carries the contact before and after a data-source change, plus a Cancel flag. All three
-    /// properties are write-only, so a handler can set them but cannot read them through this
-    /// class.
+    /// Carries the contact before and after a data-source change, plus a Cancel flag that the
+    /// handler sets to refuse the change.
     /// </summary>
     public class DataSourceChangingEventArgs:EventArgs
     {
         public Contact OldData
         {
+            get { return m_OldData; }
             set { m_OldData = value; }
         }
 
         public Contact NewData
         {
+            get { return m_NewData; }
             set { m_NewData = value; }
         }
 
         public bool Cancel
         {
+            get { return cancel; }
             set { cancel = value; }
         }
 
