@@ -1,19 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
+using System.IO;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
-using M8Common.Files;
 using M8Device;
 using M8Device.Generic;
 using M8Device.Phone;
 using M8Device.PocketOutlook;
 using M8Device.SMS;
+using M8Device.SysConfig;
 using M8Common.Forms;
 using DalneVik.Engine;
 using DalneVik.PelriRix;
-using PriviZo.Cm.Controls;
-using PriviZo.Dll.MyClass;
-using PriviZo.Properties;
 
 namespace PriviZo.Dll.BackupAndRestore
 {
@@ -120,6 +120,216 @@ namespace PriviZo.Dll.BackupAndRestore
         }
         #endregion
 
+
+        #region 备份项目的选择
+
+        /// <summary>
+        /// The kinds that can be backed up: text, icon key and the archive entry each one writes.
+        /// </summary>
+        private void BackupForm_Load(object sender, EventArgs e)
+        {
+            string[,] kinds = {
+                { "联系人", "Contact", contactFileName }, { "短信", "SMS", smsFileName },
+                { "通话记录", "CallLog", callFileName }, { "日程", "Calendar", appointmentFileName },
+                { "铃声", "Ring", ringFileName }, { "壁纸", "WallPaper", wallPaperFileName },
+                { "电子书", "Book", bookFileName }, { "主题", "Theme", themeFileName } };
+            for (int i = 0; i < kinds.GetLength(0); i++)
+            {
+                ListViewItem item = new ListViewItem(kinds[i, 0], kinds[i, 1]);
+                item.Tag = kinds[i, 2];
+                lvwSupport.Items.Add(item);
+            }
+        }
+
+        private void btnLeftToRight_Click(object sender, EventArgs e)
+        {
+            MoveSelected(lvwSupport, lvwBack);
+        }
+
+        private void btnRightToLeft_Click(object sender, EventArgs e)
+        {
+            MoveSelected(lvwBack, lvwSupport);
+        }
+
+        private static void MoveSelected(ListView from, ListView to)
+        {
+            ListViewItem[] items = new ListViewItem[from.SelectedItems.Count];
+            from.SelectedItems.CopyTo(items, 0);
+            foreach (ListViewItem item in items)
+            {
+                from.Items.Remove(item);
+                to.Items.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// The select buttons sit in the panel under their list.
+        /// </summary>
+        private ListView ListOf(object button)
+        {
+            return ((Control)button).Parent == pnlSupportSelect ? lvwSupport : lvwBack;
+        }
+
+        private void btnSelectAll_Click(object sender, EventArgs e)
+        {
+            foreach (ListViewItem item in ListOf(sender).Items)
+                item.Selected = true;
+        }
+
+        private void btnSelectNone_Click(object sender, EventArgs e)
+        {
+            foreach (ListViewItem item in ListOf(sender).Items)
+                item.Selected = false;
+        }
+
+        private void btnReSelect_Click(object sender, EventArgs e)
+        {
+            foreach (ListViewItem item in ListOf(sender).Items)
+                item.Selected = !item.Selected;
+        }
+
+        #endregion
+
+        #region 备份
+
+        private void btnBackup_Click(object sender, EventArgs e)
+        {
+            if (lvwBack.Items.Count == 0)
+            {
+                new NdMessageBox("请选择要备份的项目！", "备份", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1).ShowDialog(this);
+                return;
+            }
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = "备份文件(*.zip)|*.zip";
+                dialog.FileName = "M8Backup_" + DateTime.Now.ToString("yyyyMMddHHmm") + ".zip";
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    Backup(dialog.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the chosen kinds, Memo.txt and Setting.xml into the archive fileName: the kinds
+        /// are gathered in a temporary folder, then zipped with the folder's layout.
+        /// </summary>
+        private bool Backup(string fileName)
+        {
+            if (isBackup)
+            {
+                return false;
+            }
+            isBackup = true;
+            string folder = Path.Combine(M8Computer.ComputerFolder.Temp, "Backup");
+            m_progressForm = new ProgressForm("备份");
+            m_progressForm.Show(this);
+            try
+            {
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
+                Directory.CreateDirectory(folder);
+                DataTable setting = new DataTable("Setting");
+                setting.Columns.Add("Type");
+                setting.Columns.Add("Key");
+                setting.Columns.Add("Value");
+                int step = 0;
+                foreach (ListViewItem item in lvwBack.Items)
+                {
+                    m_progressForm.SetProgress(step++ * 100 / (lvwBack.Items.Count + 1), "正在备份" + item.Text + "...");
+                    string name = (string)item.Tag;
+                    string path = Path.Combine(folder, name);
+                    switch (name)
+                    {
+                        case contactFileName:
+                            ContactCollection.Instance.Refresh();
+                            ContactCollection.Instance.WriteXml(path);
+                            break;
+                        case smsFileName:
+                            AlvaLorSmsCollection.Instance.Refresh();
+                            AlvaLorSmsCollection.Instance.WriteXml(path);
+                            break;
+                        case callFileName:
+                            AlvaLorCallCollection.Instance.Refresh();
+                            AlvaLorCallCollection.Instance.WriteXml(path);
+                            break;
+                        case appointmentFileName:
+                            AlvaLorAppointmentCollection.Instance.Refresh();
+                            AlvaLorAppointmentCollection.Instance.WriteXml(path);
+                            break;
+                        case ringFileName:
+                            CopyFolderFromPhone(RestoreForm.ringOfPhone, path);
+                            AddSettings(setting, folder, cmSettingTypeRingtone, RestoreForm.ringOfPhone, cmSettingCallRingKey, cmSettingMessageToneKey);
+                            break;
+                        case wallPaperFileName:
+                            CopyFolderFromPhone(RestoreForm.wallOfPhone, path);
+                            AddSettings(setting, folder, cmSettingTypeWallpaper, RestoreForm.wallOfPhone, cmSettingDestopPaperKey, cmSettingStandbyPaperKey, cmSettingCallPaperKey);
+                            break;
+                        case bookFileName:
+                            CopyFolderFromPhone(RestoreForm.bookOfPhone, path);
+                            break;
+                        case themeFileName:
+                            CopyFolderFromPhone(RestoreForm.themeOfPhone, path);
+                            break;
+                    }
+                }
+                File.WriteAllText(Path.Combine(folder, MemoFileName), txtMenu.Text);
+                setting.WriteXml(Path.Combine(folder, settingFileName), XmlWriteMode.WriteSchema);
+                m_progressForm.SetProgress(step * 100 / (lvwBack.Items.Count + 1), "正在压缩...");
+                FastZip zip = new FastZip();
+                zip.CreateEmptyDirectories = true;
+                zip.CreateZip(fileName, folder, true, null);
+                m_progressForm.SetProgress(100, "备份完成");
+                return true;
+            }
+            finally
+            {
+                m_progressForm.Close();
+                m_progressForm = null;
+                isBackup = false;
+            }
+        }
+
+        private void CopyFolderFromPhone(string folderOfPhone, string path)
+        {
+            Directory.CreateDirectory(path);
+            if (DeviceDirectory.Exists(folderOfPhone))
+            {
+                file.CopyFromDevice(folderOfPhone, path);
+            }
+        }
+
+        /// <summary>
+        /// One Setting.xml row for each of the phone's settings named by keys: a file inside the
+        /// kind's folder goes with the folder; one elsewhere is copied to Other/ as key + extension
+        /// and its row is typed otherFiles.
+        /// </summary>
+        private void AddSettings(DataTable setting, string folder, string type, string folderOfPhone, params string[] keys)
+        {
+            Dictionary<string, string> values = PhoneSetting.Read();
+            foreach (string key in keys)
+            {
+                string value;
+                if (!values.TryGetValue(key, out value) || value.Length == 0)
+                {
+                    continue;
+                }
+                bool inFolder = value.StartsWith(folderOfPhone, StringComparison.OrdinalIgnoreCase);
+                if (!inFolder)
+                {
+                    Directory.CreateDirectory(Path.Combine(folder, otherFilesFileName));
+                    if (!file.CopyFromDevice(value, Path.Combine(folder, otherFilesFileName, key + Path.GetExtension(value))))
+                    {
+                        continue;
+                    }
+                }
+                setting.Rows.Add(inFolder ? type : cmSettingTypeOtherFiles, key, value);
+            }
+        }
+
+        #endregion
 
         #region 备份界面中的：“关闭”按钮事件
 

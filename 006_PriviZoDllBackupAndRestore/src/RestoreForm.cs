@@ -4,20 +4,19 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.IO;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
-using M8Common.Files;
 using M8Common.Forms;
 using M8Device;
 using M8Device.Generic;
 using M8Device.Phone;
 using M8Device.PocketOutlook;
 using M8Device.SMS;
+using M8Device.SysConfig;
 using DalneVik.Engine;
 using DalneVik.PelriRix;
-using PriviZo.Cm.Controls;
-using PriviZo.Properties;
 
 #endregion
 
@@ -72,10 +71,10 @@ namespace PriviZo.Dll.BackupAndRestore
         /// Device paths start from the phone's root and end with a backslash, so a file name can be
         /// appended directly.
         /// </summary>
-        private const string ringOfPhone = @"\Disk\UserRing\"; // 魅族手机铃声文件夹
-        private const string wallOfPhone = @"\Disk\Photo\WallPaper\";   // 魅族手机桌面壁纸文件夹
-        private const string bookOfPhone = @"\Disk\Ebook\";  // 魅族手机图书文件夹
-        private const string themeOfPhone = @"\Disk\Themes\";  // 魅族手机主题文件夹 ：Default0 的文件夹
+        internal const string ringOfPhone = @"\Disk\UserRing\"; // 魅族手机铃声文件夹
+        internal const string wallOfPhone = @"\Disk\Photo\WallPaper\";   // 魅族手机桌面壁纸文件夹
+        internal const string bookOfPhone = @"\Disk\Ebook\";  // 魅族手机图书文件夹
+        internal const string themeOfPhone = @"\Disk\Themes\";  // 魅族手机主题文件夹 ：Default0 的文件夹
 
         /// <summary>
         /// Themes are restored into the Default3 folder, because the Default0 folder may not be
@@ -203,6 +202,221 @@ namespace PriviZo.Dll.BackupAndRestore
         {
             AddRestore();
 
+        }
+
+        #endregion
+
+        #region 打开备份文件
+
+        /// <summary>
+        /// The opened archive is unpacked here; restore takes the folders and Other/ from it.
+        /// </summary>
+        private static string RestoreFolder
+        {
+            get { return Path.Combine(M8Computer.ComputerFolder.Temp, "Restore"); }
+        }
+
+        private void AddRestore()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "备份文件(*.zip)|*.zip|所有文件(*.*)|*.*";
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    OpenArchive(dialog.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unpacks the archive, reads its tables and shows them; a file that holds no Setting.xml
+        /// is not a backup.
+        /// </summary>
+        private bool OpenArchive(string fileName)
+        {
+            if (Directory.Exists(RestoreFolder))
+            {
+                Directory.Delete(RestoreFolder, true);
+            }
+            try
+            {
+                new FastZip().ExtractZip(fileName, RestoreFolder, null);
+            }
+            catch (Exception)
+            {
+            }
+            if (!File.Exists(Path.Combine(RestoreFolder, settingFileName)))
+            {
+                new NdMessageBox("该文件不是有效的备份文件！", "恢复", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1).ShowDialog(this);
+                return false;
+            }
+            ReadLists();
+            dtSetting = new DataTable();
+            dtSetting.ReadXml(Path.Combine(RestoreFolder, settingFileName));
+            string memo = Path.Combine(RestoreFolder, MemoFileName);
+            txtMemo.Text = File.Exists(memo) ? File.ReadAllText(memo) : string.Empty;
+
+            lvContact.Items.Clear();
+            foreach (Contact item in contactList)
+            {
+                PhoneProperty mobile = item.Phone.Find(delegate(PhoneProperty p) { return p.Label == (int)M8_CONTACT_LABEL.MOBILE; });
+                lvContact.Items.Add(new ListViewItem(new string[] { item.DisplayAs, item.CompanyName,
+                    mobile == null ? string.Empty : mobile.PhoneNumber, item.Email.Count == 0 ? string.Empty : item.Email[0].Email }));
+            }
+            lvCallLog.Items.Clear();
+            foreach (AlvaLorCallItem item in calllogList)
+            {
+                lvCallLog.Items.Add(new ListViewItem(new string[] { item.CallTimeStamp.ToString("yyyy-MM-dd HH:mm:ss"), item.CallMobileNumber,
+                    contactCollection.GetNamesByTelNumber(item.CallMobileNumber, string.Empty).Trim(), item.DurationTime.ToString() }));
+            }
+            lvCalendar.Items.Clear();
+            foreach (AlvaLorAppointmentItem item in calendarList)
+            {
+                lvCalendar.Items.Add(new ListViewItem(new string[] { string.Format("{0:yyyy-MM-dd HH:mm}", item.StartDate),
+                    string.Format("{0:yyyy-MM-dd HH:mm}", item.EndDate), item.Subject }));
+            }
+            lvSMS.Items.Clear();
+            foreach (AlvaLorSms item in smsList)
+            {
+                lvSMS.Items.Add(new ListViewItem(new string[] { string.Format("{0:yyyy-MM-dd HH:mm:ss}", item.Time),
+                    contactCollection.GetNamesByTelNumber(item.MobileNumber, item.MobileNumber).Trim(), item.Content, item.SendState.ToString() }));
+            }
+            pbList_Click(pbContact, EventArgs.Empty);
+
+            // The kinds the archive holds are ticked; the others cannot be chosen.
+            string[] names = { contactFileName, smsFileName, callFileName, calendarFileName, ringFileName, wallPaperFileName, bookFileName, themeFileName };
+            CheckBox[] boxes = { chkContact, chkSMS, chkCallLog, chkCalendar, chkRing, chkWallPaper, chkBook, chkTheme };
+            for (int i = 0; i < names.Length; i++)
+            {
+                string path = Path.Combine(RestoreFolder, names[i]);
+                boxes[i].Enabled = boxes[i].Checked = File.Exists(path) || Directory.Exists(path);
+            }
+            lblTitle.Text = string.Format("备份时间：{0:yyyy-MM-dd HH:mm}    联系人：{1}    短信：{2}    通话记录：{3}    日程：{4}",
+                File.GetLastWriteTime(fileName), contactList.Count, smsList.Count, calllogList.Count, calendarList.Count);
+            return true;
+        }
+
+        /// <summary>
+        /// Reads the records of the unpacked archive as new items (a restore sends them all anew).
+        /// </summary>
+        private void ReadLists()
+        {
+            contactList = contactCollection.ReadFromXml(Path.Combine(RestoreFolder, contactFileName)) ?? new List<Contact>();
+            smsList = smsCollection.ReadFromXml(Path.Combine(RestoreFolder, smsFileName)) ?? new List<AlvaLorSms>();
+            calllogList = callCollection.ReadFromXml(Path.Combine(RestoreFolder, callFileName)) ?? new List<AlvaLorCallItem>();
+            calendarList = calendarCollection.ReadFromXml(Path.Combine(RestoreFolder, calendarFileName)) ?? new List<AlvaLorAppointmentItem>();
+        }
+
+        /// <summary>
+        /// A kind's icon shows that kind's list.
+        /// </summary>
+        private void pbList_Click(object sender, EventArgs e)
+        {
+            ListView list = sender == pbContact ? lvContact : sender == pbSMS ? lvSMS : sender == pbCallLog ? lvCallLog : lvCalendar;
+            foreach (Control control in pnl_ListView.Controls)
+            {
+                control.Visible = control == list;
+            }
+        }
+
+        #endregion
+
+        #region 恢复
+
+        private void btnRestore_Click(object sender, EventArgs e)
+        {
+            DialogResult answer = new NdMessageBox("是否保留手机上现有的数据？\r\n是：把备份的数据添加到手机上；否：用备份的数据替换手机上的数据。", "恢复",
+                MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1).ShowDialog(this);
+            if (answer == DialogResult.Cancel)
+            {
+                return;
+            }
+            isAdd = answer == DialogResult.Yes;
+            Restore();
+        }
+
+        /// <summary>
+        /// Writes the ticked kinds to the phone: the records replace the phone's, or with isAdd are
+        /// added to them; the folders are copied back and the settings set again.
+        /// </summary>
+        private void Restore()
+        {
+            if (isRestore)
+            {
+                return;
+            }
+            isRestore = true;
+            ReadLists();
+            m_progressForm = new ProgressForm("恢复");
+            m_progressForm.Show(this);
+            try
+            {
+                RestoreItems(chkContact, 0, "正在恢复联系人...", contactCollection, contactList);
+                RestoreItems(chkSMS, 15, "正在恢复短信...", smsCollection, smsList);
+                RestoreItems(chkCallLog, 30, "正在恢复通话记录...", callCollection, calllogList);
+                RestoreItems(chkCalendar, 45, "正在恢复日程...", calendarCollection, calendarList);
+                m_progressForm.SetProgress(60, "正在恢复文件...");
+                CopyFolderToPhone(chkRing, ringFileName, ringOfPhone);
+                CopyFolderToPhone(chkWallPaper, wallPaperFileName, wallOfPhone);
+                CopyFolderToPhone(chkBook, bookFileName, bookOfPhone);
+                CopyFolderToPhone(chkTheme, themeFileName, themeDefault3OfPhone);
+
+                m_progressForm.SetProgress(90, "正在恢复设置...");
+                foreach (DataRow row in dtSetting.Rows)
+                {
+                    string key = row["Key"].ToString();
+                    string value = row["Value"].ToString();
+                    bool ring = key == cmSettingCallRingKey || key == cmSettingMessageToneKey;
+                    if (!(ring ? chkRing.Checked : chkWallPaper.Checked))
+                    {
+                        continue;
+                    }
+                    if (row["Type"].ToString() == cmSettingTypeOtherFiles)
+                    {
+                        filehelper.CopyToDevice(Path.Combine(Path.Combine(RestoreFolder, otherFilesFileName), key + Path.GetExtension(value)), value);
+                    }
+                    PhoneSetting.Set(key, value);
+                }
+                m_progressForm.SetProgress(100, "恢复完成");
+            }
+            finally
+            {
+                m_progressForm.Close();
+                m_progressForm = null;
+                isRestore = false;
+            }
+        }
+
+        /// <summary>
+        /// In one edit of the phone's collection: without isAdd its records are deleted, then the
+        /// archive's are added (the collection's own Add, found at run time).
+        /// </summary>
+        private void RestoreItems(CheckBox box, int percent, string text, dynamic collection, System.Collections.IEnumerable items)
+        {
+            if (!box.Checked)
+            {
+                return;
+            }
+            m_progressForm.SetProgress(percent, text);
+            collection.Refresh();
+            collection.BeginEdit();
+            if (!isAdd)
+            {
+                foreach (dynamic item in collection.ToArray())
+                    item.Delete();
+            }
+            foreach (dynamic item in items)
+                collection.Add(item);
+            collection.EndEdit();
+        }
+
+        private void CopyFolderToPhone(CheckBox box, string name, string folderOfPhone)
+        {
+            string path = Path.Combine(RestoreFolder, name);
+            if (box.Checked && Directory.Exists(path))
+            {
+                filehelper.CopyToDevice(path, folderOfPhone);
+            }
         }
 
         #endregion

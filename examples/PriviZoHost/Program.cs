@@ -34,6 +34,10 @@ namespace PriviZoHost
                         : new PriviZo.Dll.CallerLocation.CallerLocationForm();
                 case "Banner":
                     return args.Length < 3 ? null : BannerWindow(args[1], args[2]);
+                case "Backup":
+                    return new PriviZo.Dll.BackupAndRestore.BackupForm();
+                case "Restore":
+                    return new PriviZo.Dll.BackupAndRestore.RestoreForm();
             }
             return null;
         }

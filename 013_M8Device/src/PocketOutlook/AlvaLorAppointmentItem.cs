@@ -166,5 +166,16 @@ namespace M8Device.PocketOutlook
             sensitivity = source.sensitivity;
             return true;
         }
+
+        /// <summary>
+        /// Takes the appointment out of its collection (during an edit it is flagged deleted and
+        /// deleted on the phone at EndEdit).
+        /// </summary>
+        public override bool Delete()
+        {
+            if (parent != null)
+                Delete(parent.IndexOf(this));
+            return true;
+        }
     }
 }
