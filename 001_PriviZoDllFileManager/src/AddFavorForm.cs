@@ -43,6 +43,23 @@ namespace PriviZo.Dll.FileManager
             this.DialogResult = DialogResult.Cancel;
         }
 
+        /// <summary>
+        /// Takes the name and path unless one is empty, which is refused.
+        /// </summary>
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            if (txtName.Text.Trim().Length == 0 || txtPath.Text.Trim().Length == 0)
+            {
+                FileManagerForm.ShowMessage(this, txtName.Text.Trim().Length == 0 ? "名称不能为空。" : "路径不能为空。",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            FavorName = txtName.Text.Trim();
+            FavorPath = txtPath.Text.Trim();
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Close();

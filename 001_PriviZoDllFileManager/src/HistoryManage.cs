@@ -5,12 +5,13 @@ namespace PriviZo.Dll.FileManager
     /// <summary>
     /// Event param
     /// </summary>
-    public class ItemChangedEventArgs
+    public class ItemChangedEventArgs : System.EventArgs
     {
         private ChangedType mChangedType;
 
         public ChangedType ChangedType
         {
+            get { return mChangedType; }
             set { mChangedType = value; }
         }
     }
@@ -28,27 +29,27 @@ namespace PriviZo.Dll.FileManager
         #region Public Propertys
         public int Capacity
         {
-            get;
+            get { return mLstHistory.Count; }
         }
 
         public int Count
         {
-            get;
+            get { return mHeadIndex == -1 ? 0 : (mTailIndex - mHeadIndex + Capacity) % Capacity + 1; }
         }
 
         public string Current
         {
-            get;
+            get { return mCurrentIndex == -1 ? null : mLstHistory[mCurrentIndex].Key; }
         }
 
         public int BackListCount
         {
-            get;
+            get { return mHeadIndex == -1 ? 0 : (mCurrentIndex - mHeadIndex + Capacity) % Capacity; }
         }
 
         public int ForwardListCount
         {
-            get;
+            get { return mHeadIndex == -1 ? 0 : (mTailIndex - mCurrentIndex + Capacity) % Capacity; }
         }
         #endregion
 
