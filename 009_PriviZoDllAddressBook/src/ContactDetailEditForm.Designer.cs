@@ -275,7 +275,7 @@ namespace PriviZo.Dll.AddressBook {
             this.panel4.Name = "panel4";
             this.tlpContainer.Controls.Add(this.panel4, 2, 10);
             this.panel4.Controls.Add(this.btnClearRing);
-            this.btnClearRing.Dock = System.Windows.Forms.DockStyle.Left;
+            this.btnClearRing.Dock = System.Windows.Forms.DockStyle.Fill;
             this.btnClearRing.Name = "btnClearRing";
             this.btnClearRing.Size = new System.Drawing.Size(48, 24);
             this.btnClearRing.SkinControlText = "清除";
@@ -306,6 +306,7 @@ namespace PriviZo.Dll.AddressBook {
             this.flpContainer.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.flpContainer.Name = "flpContainer";
             this.flpContainer.WrapContents = false;
+            this.flpContainer.Resize += new System.EventHandler(this.flpContainer_Resize);
             // 
             // ndPnlBottom
             // 

@@ -218,6 +218,14 @@ namespace PriviZo.Dll.AddressBook {
             return item;
         }
 
+        /// <summary>
+        /// 附加信息行随容器变宽变窄
+        /// </summary>
+        private void flpContainer_Resize(object sender, EventArgs e) {
+            foreach (Control item in flpContainer.Controls)
+                item.Width = flpContainer.ClientSize.Width - item.Margin.Horizontal;
+        }
+
         private void SetItemLabel(ContactItem item, M8_CONTACT_LABEL label) {
             string labelName;
             item.BtnLabelKey = (int)label;

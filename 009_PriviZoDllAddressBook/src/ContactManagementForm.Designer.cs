@@ -236,6 +236,7 @@ namespace PriviZo.Dll.AddressBook
             this.ndPnlBottom.Size = new System.Drawing.Size(900, 44);
             this.pnlControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlControl.Name = "pnlControl";
+            this.pnlControl.Size = new System.Drawing.Size(900, 44);
             this.btnCollapsed.Location = new System.Drawing.Point(8, 9);
             this.btnCollapsed.Name = "btnCollapsed";
             this.btnCollapsed.Size = new System.Drawing.Size(26, 26);
