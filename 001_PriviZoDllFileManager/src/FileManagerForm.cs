@@ -470,7 +470,7 @@ namespace PriviZo.Dll.FileManager
         private void mTimer_Tick(object sender, EventArgs e)
         {
             mTimer.Stop();
-            if (mDeviceState == DeviceState.Normal)
+            if (mDeviceState == DeviceState.Normal && !IsDisposed)
                 btnRefresh_Click(sender, e);
         }
 
@@ -540,7 +540,6 @@ namespace PriviZo.Dll.FileManager
             if (blnAddHistory && path != mHistoryManage.Current)
                 mHistoryManage.Add(path, FolderName(path));
             UpdateNavigateButtons();
-            mBlnIsLoad = false;
         }
 
         /// <summary>
