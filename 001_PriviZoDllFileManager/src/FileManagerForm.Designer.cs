@@ -88,9 +88,9 @@ namespace PriviZo.Dll.FileManager
             // toolbar buttons
             // 
             this.SetToolButton(this.btnBack, "后退", Resources.Back, 4, 64);
-            this.SetToolButton(this.btnBackList, "", Resources.Arrow, 68, 18);
+            this.SetToolButton(this.btnBackList, "▼", null, 68, 18);
             this.SetToolButton(this.btnForward, "前进", Resources.Forward, 88, 64);
-            this.SetToolButton(this.btnForwardList, "", Resources.Arrow, 152, 18);
+            this.SetToolButton(this.btnForwardList, "▼", null, 152, 18);
             this.SetToolButton(this.btnUp, "向上", Resources.f_Up, 176, 64);
             this.SetToolButton(this.btnRefresh, "刷新", Resources.f_Refresh, 242, 64);
             this.SetToolButton(this.btnNew, "新建", Resources.f_UpLoad, 312, 64);
