@@ -334,7 +334,7 @@ namespace PriviZo.Dll.AddressBook
             isChanged = false;
             m_contact = null;
             cState = States.IsNormal;
-            ShowContact(CurrentContact);
+            FillList(CurrentContact);
         }
 
         /// <summary>
@@ -500,7 +500,6 @@ namespace PriviZo.Dll.AddressBook
             pnlInfo.Visible = false;
             cState = States.IsNormal;
             InitTree();
-            FillList(null);
             if (isAddContact)
             {
                 isAddContact = false;
@@ -713,15 +712,17 @@ namespace PriviZo.Dll.AddressBook
                 }
             }
             tvwTree.EndUpdate();
-            m_groupInfo = (GroupItemInfo)selected.Tag;
             tvwTree.SelectedNode = selected;
         }
 
+        /// <summary>
+        /// 选择分组：列表只显示其中的联系人；编辑中不换列表，保存或取消时再填充
+        /// </summary>
         private void tvwTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            if (e.Node != null && e.Node.Tag != m_groupInfo)
+            m_groupInfo = (GroupItemInfo)e.Node.Tag;
+            if (cState == States.IsNormal)
             {
-                m_groupInfo = (GroupItemInfo)e.Node.Tag;
                 FillList(CurrentContact);
             }
         }
