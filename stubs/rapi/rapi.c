@@ -147,47 +147,60 @@ static int receive_all(unsigned char *p, size_t count)
     return 0;
 }
 
+/* Sends one request on the open link and waits for its reply, skipping pushes (seq 0, such as AgentConnect). */
+static int exchange(int code, buffer_t *request, int32_t *status, buffer_t *reply)
+{
+    int result = -1;
+    int32_t seq = sequence = sequence == INT32_MAX ? 1 : sequence + 1;
+    buffer_t frame = { 0 };
+    put_i32(&frame, (uint32_t)(8 + request->length));
+    put_i32(&frame, (uint32_t)seq);
+    put_i32(&frame, (uint32_t)code);
+    put(&frame, request->data, request->length);
+    if (send_all(frame.data, frame.length) == 0)
+    {
+        unsigned char head[12];
+        while (receive_all(head, 12) == 0 && get_i32(head) >= 8)
+        {
+            size_t length = get_i32(head) - 8;
+            reply->length = 0;
+            put(reply, NULL, length);
+            if (receive_all(reply->data, length) != 0)
+                break;
+            if ((int32_t)get_i32(head + 4) == seq)
+            {
+                *status = (int32_t)get_i32(head + 8);
+                result = 0;
+                break;
+            }
+        }
+    }
+    free(frame.data);
+    return result;
+}
+
 /*
- * Sends one request and waits for its reply, skipping pushes (seq 0, such as AgentConnect). Returns 0 with
- * *status and reply (payload) filled, or -1 when there is no link; a dropped link is opened again at the next
- * call while the session is initialised. Frees the request.
+ * One call: returns 0 with *status and reply (payload) filled, or -1 when there is no link. While the session
+ * is initialised, a link the phone has closed (it hangs up on reboot) is opened again and the request sent
+ * once more. Frees the request.
  */
 static int call(int code, buffer_t *request, int32_t *status, buffer_t *reply)
 {
     int result = -1;
     memset(reply, 0, sizeof(*reply));
     pthread_mutex_lock(&link_lock);
-    if (initialised && link_socket < 0)
-        link_socket = open_link();
-    if (link_socket >= 0)
+    for (int attempt = 0; result != 0 && attempt < 2 && initialised; attempt++)
     {
-        int32_t seq = sequence = sequence == INT32_MAX ? 1 : sequence + 1;
-        buffer_t frame = { 0 };
-        put_i32(&frame, (uint32_t)(8 + request->length));
-        put_i32(&frame, (uint32_t)seq);
-        put_i32(&frame, (uint32_t)code);
-        put(&frame, request->data, request->length);
-        if (send_all(frame.data, frame.length) == 0)
-        {
-            unsigned char head[12];
-            while (receive_all(head, 12) == 0 && get_i32(head) >= 8)
-            {
-                size_t length = get_i32(head) - 8;
-                reply->length = 0;
-                put(reply, NULL, length);
-                if (receive_all(reply->data, length) != 0)
-                    break;
-                if ((int32_t)get_i32(head + 4) == seq)
-                {
-                    *status = (int32_t)get_i32(head + 8);
-                    result = 0;
-                    break;
-                }
-            }
-        }
-        free(frame.data);
+        int fresh = link_socket < 0;
+        if (fresh)
+            link_socket = open_link();
+        if (link_socket < 0)
+            break;
+        result = exchange(code, request, status, reply);
         if (result != 0)
             close_link();
+        if (fresh)
+            break;
     }
     pthread_mutex_unlock(&link_lock);
     if (result != 0)
