@@ -34,6 +34,8 @@ namespace PriviZoHost
                         : new PriviZo.Dll.CallerLocation.CallerLocationForm();
                 case "Banner":
                     return args.Length < 3 ? null : BannerWindow(args[1], args[2]);
+                case "FileManager":
+                    return new PriviZo.Dll.FileManager.FileManagerForm();
                 case "AddressBook":
                     return args.Length > 1 ? new PriviZo.Dll.AddressBook.ContactManagementForm(args[1])
                         : new PriviZo.Dll.AddressBook.ContactManagementForm();
