@@ -212,7 +212,7 @@ namespace PriviZo.Dll.BackupAndRestore
 
         /// <summary>
         /// Writes the chosen kinds, Memo.txt and Setting.xml into the archive fileName: the kinds
-        /// are gathered in a temporary folder, then zipped with the folder's layout.
+        /// are gathered in a temporary folder of this backup, then zipped with the folder's layout.
         /// </summary>
         private bool Backup(string fileName)
         {
@@ -221,15 +221,11 @@ namespace PriviZo.Dll.BackupAndRestore
                 return false;
             }
             isBackup = true;
-            string folder = Path.Combine(M8Computer.ComputerFolder.Temp, "Backup");
+            string folder = Path.Combine(M8Computer.ComputerFolder.Temp, "Backup_" + Guid.NewGuid().ToString("N"));
             m_progressForm = new ProgressForm("备份");
             m_progressForm.Show(this);
             try
             {
-                if (Directory.Exists(folder))
-                {
-                    Directory.Delete(folder, true);
-                }
                 Directory.CreateDirectory(folder);
                 DataTable setting = new DataTable("Setting");
                 setting.Columns.Add("Type");
@@ -286,6 +282,7 @@ namespace PriviZo.Dll.BackupAndRestore
             }
             finally
             {
+                Directory.Delete(folder, true);
                 m_progressForm.Close();
                 m_progressForm = null;
                 isBackup = false;

@@ -209,12 +209,10 @@ namespace PriviZo.Dll.BackupAndRestore
         #region 打开备份文件
 
         /// <summary>
-        /// The opened archive is unpacked here; restore takes the folders and Other/ from it.
+        /// The opened archive is unpacked here (a folder of this form's own); restore takes the
+        /// folders and Other/ from it.
         /// </summary>
-        private static string RestoreFolder
-        {
-            get { return Path.Combine(M8Computer.ComputerFolder.Temp, "Restore"); }
-        }
+        private readonly string restoreFolder = Path.Combine(M8Computer.ComputerFolder.Temp, "Restore_" + Guid.NewGuid().ToString("N"));
 
         private void AddRestore()
         {
@@ -234,26 +232,26 @@ namespace PriviZo.Dll.BackupAndRestore
         /// </summary>
         private bool OpenArchive(string fileName)
         {
-            if (Directory.Exists(RestoreFolder))
+            if (Directory.Exists(restoreFolder))
             {
-                Directory.Delete(RestoreFolder, true);
+                Directory.Delete(restoreFolder, true);
             }
             try
             {
-                new FastZip().ExtractZip(fileName, RestoreFolder, null);
+                new FastZip().ExtractZip(fileName, restoreFolder, null);
             }
             catch (Exception)
             {
             }
-            if (!File.Exists(Path.Combine(RestoreFolder, settingFileName)))
+            if (!File.Exists(Path.Combine(restoreFolder, settingFileName)))
             {
                 new NdMessageBox("该文件不是有效的备份文件！", "恢复", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1).ShowDialog(this);
                 return false;
             }
             ReadLists();
             dtSetting = new DataTable();
-            dtSetting.ReadXml(Path.Combine(RestoreFolder, settingFileName));
-            string memo = Path.Combine(RestoreFolder, MemoFileName);
+            dtSetting.ReadXml(Path.Combine(restoreFolder, settingFileName));
+            string memo = Path.Combine(restoreFolder, MemoFileName);
             txtMemo.Text = File.Exists(memo) ? File.ReadAllText(memo) : string.Empty;
 
             lvContact.Items.Clear();
@@ -288,7 +286,7 @@ namespace PriviZo.Dll.BackupAndRestore
             CheckBox[] boxes = { chkContact, chkSMS, chkCallLog, chkCalendar, chkRing, chkWallPaper, chkBook, chkTheme };
             for (int i = 0; i < names.Length; i++)
             {
-                string path = Path.Combine(RestoreFolder, names[i]);
+                string path = Path.Combine(restoreFolder, names[i]);
                 boxes[i].Enabled = boxes[i].Checked = File.Exists(path) || Directory.Exists(path);
             }
             lblTitle.Text = string.Format("备份时间：{0:yyyy-MM-dd HH:mm}    联系人：{1}    短信：{2}    通话记录：{3}    日程：{4}",
@@ -301,10 +299,10 @@ namespace PriviZo.Dll.BackupAndRestore
         /// </summary>
         private void ReadLists()
         {
-            contactList = contactCollection.ReadFromXml(Path.Combine(RestoreFolder, contactFileName)) ?? new List<Contact>();
-            smsList = smsCollection.ReadFromXml(Path.Combine(RestoreFolder, smsFileName)) ?? new List<AlvaLorSms>();
-            calllogList = callCollection.ReadFromXml(Path.Combine(RestoreFolder, callFileName)) ?? new List<AlvaLorCallItem>();
-            calendarList = calendarCollection.ReadFromXml(Path.Combine(RestoreFolder, calendarFileName)) ?? new List<AlvaLorAppointmentItem>();
+            contactList = contactCollection.ReadFromXml(Path.Combine(restoreFolder, contactFileName)) ?? new List<Contact>();
+            smsList = smsCollection.ReadFromXml(Path.Combine(restoreFolder, smsFileName)) ?? new List<AlvaLorSms>();
+            calllogList = callCollection.ReadFromXml(Path.Combine(restoreFolder, callFileName)) ?? new List<AlvaLorCallItem>();
+            calendarList = calendarCollection.ReadFromXml(Path.Combine(restoreFolder, calendarFileName)) ?? new List<AlvaLorAppointmentItem>();
         }
 
         /// <summary>
@@ -373,7 +371,7 @@ namespace PriviZo.Dll.BackupAndRestore
                     }
                     if (row["Type"].ToString() == cmSettingTypeOtherFiles)
                     {
-                        filehelper.CopyToDevice(Path.Combine(Path.Combine(RestoreFolder, otherFilesFileName), key + Path.GetExtension(value)), value);
+                        filehelper.CopyToDevice(Path.Combine(Path.Combine(restoreFolder, otherFilesFileName), key + Path.GetExtension(value)), value);
                     }
                     PhoneSetting.Set(key, value);
                 }
@@ -412,7 +410,7 @@ namespace PriviZo.Dll.BackupAndRestore
 
         private void CopyFolderToPhone(CheckBox box, string name, string folderOfPhone)
         {
-            string path = Path.Combine(RestoreFolder, name);
+            string path = Path.Combine(restoreFolder, name);
             if (box.Checked && Directory.Exists(path))
             {
                 filehelper.CopyToDevice(path, folderOfPhone);
