@@ -26,7 +26,8 @@ namespace PriviZoTests.M8Phone
             contact.FirstName = "三" + Tag;
             contact.DisplayAs = "张三" + Tag;
             contact.Note = "备注";
-            contact.AddPhone(M8_CONTACT_LABEL.MOBILE, "138 0013 8000");
+            string number = new Random().Next(10000000, 99999999).ToString();
+            contact.AddPhone(M8_CONTACT_LABEL.MOBILE, "139 " + number);
             Assert.True(contact.Update());
             int id = contact.ItemId;
             Assert.NotEqual(0, id);
@@ -37,7 +38,7 @@ namespace PriviZoTests.M8Phone
             Assert.True(contacts.Refresh());
             Contact read = contacts.GetContactByID(id);
             Assert.Equal(new[] { "魅族", "张三" + Tag, "备注" }, new[] { read.CompanyName, read.DisplayAs, read.Note });
-            Assert.Same(read, contacts.GetContactByTelNumber("+8613800138000"));
+            Assert.Same(read, contacts.GetContactByTelNumber("+86139" + number));
             Assert.True(read.Delete());
             Assert.False(contacts.Contains(id));
             Assert.True(contacts.Refresh());
