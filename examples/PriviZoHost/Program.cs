@@ -43,8 +43,24 @@ namespace PriviZoHost
                     return new PriviZo.Dll.BackupAndRestore.BackupForm();
                 case "Restore":
                     return new PriviZo.Dll.BackupAndRestore.RestoreForm();
+                case "Import":
+                    return args.Length < 2 ? null : ImportForm(args);
             }
             return null;
+        }
+
+        /// <summary>
+        /// Import &lt;folder&gt; [langFile] [step | imei isM8]: the import wizard with the matching constructor.
+        /// </summary>
+        static Form ImportForm(string[] args)
+        {
+            string langFile = args.Length > 2 ? args[2] : string.Empty;
+            int step;
+            if (args.Length > 4)
+                return new M8ImportSyncGuide.M8ImportForm(args[1], langFile, args[3], bool.Parse(args[4]));
+            if (args.Length > 3 && int.TryParse(args[3], out step))
+                return new M8ImportSyncGuide.M8ImportForm(args[1], langFile, step);
+            return new M8ImportSyncGuide.M8ImportForm(args[1], langFile);
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
+using M8Device;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -80,6 +82,55 @@ namespace M8ImportSyncGuide
             catch
             {
                 return (T)Convert.ChangeType(defaultValue, typeof(T));
+            }
+        }
+
+        /// <summary>
+        /// 逐条导入 list（null 视为空）：每条之后发进度，处理者置 Cancel 或 Interrupt 即停止；设备断开或出错时停止，
+        /// 最后发完成事件（带取消标志和错误）。
+        /// </summary>
+        internal static void Import<T>(object sender, Device mobile, List<T> list, Func<T, string> import,
+            EventHandler<SyncProgressEventArgs> progress, EventHandler<SyncCompletedEventArgs> completed)
+        {
+            bool cancel = false;
+            Exception lastErr = null;
+            try
+            {
+                int count = list == null ? 0 : list.Count;
+                for (int i = 0; i < count && !cancel; i++)
+                {
+                    if (mobile != null && !mobile.IsConnected)
+                        throw new IOException("设备已断开");
+                    SyncProgressEventArgs e = new SyncProgressEventArgs(i + 1, count, import(list[i]));
+                    if (progress != null)
+                        progress(sender, e);
+                    cancel = e.Cancel || e.Interrupt;
+                }
+            }
+            catch (Exception ex)
+            {
+                lastErr = ex;
+            }
+            if (completed != null)
+                completed(sender, new SyncCompletedEventArgs(string.Empty, cancel, lastErr));
+        }
+
+        /// <summary>
+        /// 事件来自工作线程或套接字线程时转到控件的界面线程执行；窗体已关闭时不再执行。
+        /// </summary>
+        internal static void RunOnUI(Control control, MethodInvoker method)
+        {
+            if (!control.InvokeRequired)
+                method();
+            else if (control.IsHandleCreated && !control.IsDisposed)
+            {
+                try
+                {
+                    control.BeginInvoke(method);
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
     }

@@ -2,6 +2,7 @@ using System;
 using MobileSyncGuide;
 using System.IO;
 using M8Device;
+using M8Device.PocketOutlook;
 
 namespace M8ImportSyncGuide
 {
@@ -27,5 +28,19 @@ namespace M8ImportSyncGuide
             this.tmpFolder = Path.Combine(tmpFolder, "calendar.xml");
         }
 
+        /// <summary>
+        /// 把 calendar.xml 中的约会逐条写入手机。
+        /// </summary>
+        public void Sync()
+        {
+            AlvaLorAppointmentCollection phone = AlvaLorAppointmentCollection.Instance;
+            Common.Import(this, mobile, phone.ReadFromXml(tmpFolder), delegate(AlvaLorAppointmentItem item)
+            {
+                phone.BeginEdit();
+                phone.Add(item);
+                phone.EndEdit();
+                return item.Subject;
+            }, SyncProgress, SyncCompleted);
+        }
     }
 }

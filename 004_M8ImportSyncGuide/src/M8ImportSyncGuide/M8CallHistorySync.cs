@@ -2,6 +2,8 @@ using System;
 using MobileSyncGuide;
 using System.IO;
 using M8Device;
+using M8Device.Phone;
+using M8Device.Generic;
 
 
 namespace M8ImportSyncGuide
@@ -24,6 +26,21 @@ namespace M8ImportSyncGuide
             this.mobile = mobile;
             // tmpFolder holds the full file path, not the folder itself.
             this.tmpFolder = Path.Combine(tmpFolder, "callhistory.xml");
+        }
+
+        /// <summary>
+        /// 把 callhistory.xml 中的通话记录逐条写入手机。
+        /// </summary>
+        public void Sync()
+        {
+            AlvaLorCallCollection phone = AlvaLorCallCollection.Instance;
+            Common.Import(this, mobile, phone.ReadFromXml(tmpFolder), delegate(AlvaLorCallItem call)
+            {
+                phone.BeginEdit();
+                phone.Add(call);
+                phone.EndEdit();
+                return call.CallMobileNumber;
+            }, SyncProgress, SyncCompleted);
         }
     }
 }

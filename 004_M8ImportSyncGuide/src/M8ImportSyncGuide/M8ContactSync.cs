@@ -3,6 +3,7 @@ using MobileSyncGuide;
 using System.IO;
 using M8Device;
 using System.Xml.Serialization;
+using M8Device.PocketOutlook;
 namespace M8ImportSyncGuide
 {
     public class M8ContactSync : SyncInterface
@@ -17,6 +18,19 @@ namespace M8ImportSyncGuide
         {
             this.mobile = mobile;
             this.tmpFolder = Path.Combine(tmpFolder, "contact.xml");
+        }
+
+        /// <summary>
+        /// 把 contact.xml 中的联系人逐个写入手机。
+        /// </summary>
+        public void Sync()
+        {
+            Common.Import(this, mobile, ContactCollection.Instance.ReadFromXml(tmpFolder), delegate(Contact contact)
+            {
+                ContactCollection.Instance.Add(contact);
+                contact.Update();
+                return contact.DisplayAs;
+            }, SyncProgress, SyncCompleted);
         }
     }
 }

@@ -45,6 +45,7 @@ namespace M8ImportSyncGuide
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
+            this.btnMinimize = new DalneVik.PelriRix.NdButton();
             this.pnlMain.SuspendLayout();
             this.pnl_Step_2.SuspendLayout();
             this.pnl_Step_1.SuspendLayout();
@@ -278,11 +279,22 @@ namespace M8ImportSyncGuide
             this.label1.TabIndex = 1;
             this.label1.Text = "%Text.Title%";
             // 
+            // btnMinimize
+            // 
+            this.btnMinimize.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnMinimize.Location = new System.Drawing.Point(760, 4);
+            this.btnMinimize.Name = "btnMinimize";
+            this.btnMinimize.Size = new System.Drawing.Size(24, 20);
+            this.btnMinimize.TabIndex = 3;
+            this.btnMinimize.Text = "_";
+            this.btnMinimize.Click += new System.EventHandler(this.btnMinimize_Click);
+            // 
             // M8ImportForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(792, 566);
+            this.Controls.Add(this.btnMinimize);
             this.Controls.Add(this.pnlMain);
             this.Name = "M8ImportForm";
             this.Text = "%Text.M8importTitel%";
@@ -316,5 +328,6 @@ namespace M8ImportSyncGuide
         private DalneVik.PelriRix.NdButton btnNext;
         private DalneVik.PelriRix.NdButton btnCancel;
         private System.Windows.Forms.ProgressBar pgbSub;
+        private DalneVik.PelriRix.NdButton btnMinimize;
     }
 }

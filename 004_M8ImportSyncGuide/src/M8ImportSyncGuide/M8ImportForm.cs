@@ -106,7 +106,7 @@ namespace M8ImportSyncGuide
             this.Text = langManager.GetString("Common.Button.Import", "导入");
             label1.Text = langManager.GetString("MobileSyncGuide.Text.Lable1", "步骤一：请断开您的旧手机与数据线的连接;");
             label2.Text = langManager.GetString("MobileSyncGuide.Text.Lable2", "步骤二：请将您的新手机通过数据线连接至此电脑;");
-            label3.Text = langManager.GetString("MobileSyncGudie.Text.Lable3", "步骤三：点击“下一步”，开始导入数据.");
+            label3.Text = langManager.GetString("MobileSyncGuide.Text.Lable3", "步骤三：点击“下一步”，开始导入数据.");
 
             this.Size = new Size(800, 600);
             pnl_Step_1.Dock = DockStyle.Fill;

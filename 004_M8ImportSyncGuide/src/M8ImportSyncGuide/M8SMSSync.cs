@@ -1,6 +1,8 @@
 using System;
 using M8Device;
 using System.IO;
+using M8Device.SMS;
+using M8Device.Generic;
 
 namespace M8ImportSyncGuide
 {
@@ -16,6 +18,21 @@ namespace M8ImportSyncGuide
         {
             this.mobile = mobile;
             this.tmpFolder = Path.Combine(tmpFolder, "sms.xml");
+        }
+
+        /// <summary>
+        /// 把 sms.xml 中的短信逐条写入手机。
+        /// </summary>
+        public void Sync()
+        {
+            Common.Import(this, mobile, AlvaLorSmsCollection.Instance.ReadFromXml(tmpFolder), delegate(AlvaLorSms sms)
+            {
+                AlvaLorSmsCollection phone = AlvaLorSmsCollection.Instance;
+                phone.BeginEdit();
+                phone.Add(sms);
+                phone.EndEdit();
+                return sms.MobileNumber;
+            }, SyncProgress, SyncCompleted);
         }
     }
 }

@@ -7,6 +7,10 @@ namespace M8ImportSyncGuide
         private bool isConnect;
         public bool IsConnect
         {
+            get
+            {
+                return this.isConnect;
+            }
             set
             {
                 this.isConnect = value;
@@ -15,6 +19,10 @@ namespace M8ImportSyncGuide
         private string name;
         public string Name
         {
+            get
+            {
+                return name;
+            }
             set
             {
                 name = value;
@@ -23,6 +31,10 @@ namespace M8ImportSyncGuide
         private string version;
         public string Version
         {
+            get
+            {
+                return version;
+            }
             set
             {
                 version = value;
@@ -31,6 +43,10 @@ namespace M8ImportSyncGuide
         private string serial;
         public string Serial
         {
+            get
+            {
+                return serial;
+            }
             set
             {
                 serial = value;

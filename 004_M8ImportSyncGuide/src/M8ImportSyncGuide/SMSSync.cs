@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using MobileSyncGuide;
 using M8Device;
+using M8Device.SMS;
+using M8Device.Generic;
 
 namespace M8ImportSyncGuide
 {
@@ -26,6 +28,39 @@ namespace M8ImportSyncGuide
             this.mobile = mobile;
             // tmpFolder holds the full file path, not the folder itself.
             this.tmpFolder = Path.Combine(tmpFolder, "sms.dat");
+        }
+
+        /// <summary>
+        /// 把 sms.dat 中的短信逐条写入手机。
+        /// </summary>
+        public void Sync()
+        {
+            Common.Import(this, mobile, Common.Deserialize<List<SMSRecord>>(tmpFolder), delegate(SMSRecord record)
+            {
+                AlvaLorSmsCollection phone = AlvaLorSmsCollection.Instance;
+                phone.BeginEdit();
+                ToSms(record, phone.AddNew());
+                phone.EndEdit();
+                return record.Address;
+            }, SyncProgress, SyncCompleted);
+        }
+
+        /// <summary>
+        /// MSGFLAG_FROMME 为已发送（带 MSGFLAG_UNSENT 为未发出），否则为收到的短信，按 MSGFLAG_READ 分已读、未读。
+        /// </summary>
+        internal static void ToSms(SMSRecord record, AlvaLorSms sms)
+        {
+            bool sent = (record.Flags & SMSType.MSGFLAG_FROMME) != 0;
+            sms.MobileNumber = record.Address;
+            sms.Content = record.Body;
+            sms.Time = record.Time;
+            sms.NetTime = record.Time;
+            sms.SmsType = SmsType.SMS;
+            sms.IsSendOrRecv = sent;
+            if (sent)
+                sms.SendState = (record.Flags & SMSType.MSGFLAG_UNSENT) != 0 ? SmsSendState.NotSent : SmsSendState.Success;
+            else
+                sms.SendState = (record.Flags & SMSType.MSGFLAG_READ) != 0 ? SmsSendState.Read : SmsSendState.UnRead;
         }
 
         /// <summary>

@@ -33,6 +33,10 @@ namespace M8ImportSyncGuide
 
         public string Text
         {
+            get
+            {
+                return this.text;
+            }
             set
             {
                 this.text = value;
@@ -41,6 +45,10 @@ namespace M8ImportSyncGuide
 
         public bool IsCancel
         {
+            get
+            {
+                return this.isCancel;
+            }
             set
             {
                 this.isCancel = value;
@@ -49,6 +57,10 @@ namespace M8ImportSyncGuide
 
         public Exception LastErr
         {
+            get
+            {
+                return this.lastErr;
+            }
             set
             {
                 this.lastErr = value;

@@ -33,6 +33,10 @@ namespace M8ImportSyncGuide
         // Properties
         public int Step
         {
+            get
+            {
+                return this.step;
+            }
             set
             {
                 this.step = value;
@@ -41,6 +45,10 @@ namespace M8ImportSyncGuide
 
         public int Total
         {
+            get
+            {
+                return this.total;
+            }
             set
             {
                 this.total = value;
@@ -49,6 +57,10 @@ namespace M8ImportSyncGuide
 
         public bool Cancel
         {
+            get
+            {
+                return this.cancel;
+            }
             set
             {
                 this.cancel = value;
@@ -57,6 +69,10 @@ namespace M8ImportSyncGuide
 
         public string Text
         {
+            get
+            {
+                return this.text;
+            }
             set
             {
                 this.text = value;
@@ -65,6 +81,10 @@ namespace M8ImportSyncGuide
 
         public bool Interrupt
         {
+            get
+            {
+                return this.interrupt;
+            }
             set
             {
                 this.interrupt = value;

@@ -10,7 +10,7 @@ namespace M8ImportSyncGuide
     /// NdGui库中用来定义窗体基类
     /// </summary>
     /// <remarks>窗体是“边缘窗体”</remarks>
-    public partial class quariNexForm : Form
+    public partial class quariNexForm : DalneVik.PelriRix.QuariNexForm
     {
         #region 成员数据
 
@@ -133,12 +133,12 @@ namespace M8ImportSyncGuide
         /// <summary>
         /// 初始化控件列表
         /// </summary>
-        protected virtual void InitControls() { }
+        protected override void InitControls() { }
 
         /// <summary>
         /// 用来设置该类中的变量以控制该类的显示效果
         /// </summary>
-        protected virtual void SetInterface() { }
+        protected override void SetInterface() { }
         #endregion
         #endregion
 

@@ -72,6 +72,10 @@ namespace M8ImportSyncGuide
         /// </summary>
         public int Width1
         {
+            get
+            {
+                return m_intWidth1;
+            }
             set
             {
                 m_intWidth1 = value;
@@ -83,6 +87,10 @@ namespace M8ImportSyncGuide
         /// </summary>
         public int Height1
         {
+            get
+            {
+                return m_intHeight1;
+            }
             set
             {
                 m_intHeight1 = value;
@@ -94,6 +102,10 @@ namespace M8ImportSyncGuide
         /// </summary>
         public int Width2
         {
+            get
+            {
+                return m_intWidth2;
+            }
             set
             {
                 m_intWidth2 = value;
@@ -105,6 +117,10 @@ namespace M8ImportSyncGuide
         /// </summary>
         public int Height2
         {
+            get
+            {
+                return m_intHeight2;
+            }
             set
             {
                 m_intHeight2 = value;

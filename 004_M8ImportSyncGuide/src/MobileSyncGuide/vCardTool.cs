@@ -221,6 +221,7 @@ namespace MobileSyncGuide
 		/// </summary>
 		public string ParametersString
 		{
+			get{return m_Parameters;}
 			set{m_Parameters = value;}
 		}
 
@@ -230,6 +231,7 @@ namespace MobileSyncGuide
 		/// </summary>
 		public string Value
 		{
+			get{return m_Value;}
 			set{m_Value = value;}
 		}
 	}
