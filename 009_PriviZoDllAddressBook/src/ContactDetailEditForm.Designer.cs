@@ -86,7 +86,7 @@ namespace PriviZo.Dll.AddressBook {
             this.ndPnlContainer.Controls.Add(this.btnRemove);
             this.ndPnlContainer.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ndPnlContainer.Name = "ndPnlContainer";
-            this.ndPnlContainer.Padding = new System.Windows.Forms.Padding(0, 116, 16, 0);
+            this.ndPnlContainer.Padding = new System.Windows.Forms.Padding(0, 128, 16, 0);
             this.pboxPhoto.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pboxPhoto.Location = new System.Drawing.Point(12, 10);
             this.pboxPhoto.Name = "pboxPhoto";

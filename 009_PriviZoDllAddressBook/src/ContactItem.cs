@@ -203,11 +203,12 @@ namespace PriviZo.Dll.AddressBook
         private ToolTip mToolTip;
 
         /// <summary>
-        /// 初始化子控件：提示框；没有皮肤图片时按钮文字用前景色显示。
+        /// 初始化子控件：提示框；标签按钮放得下“类别(标签)”；没有皮肤图片时按钮文字用前景色显示。
         /// </summary>
         private void InitControls() {
             components = new Container();
             mToolTip = new ToolTip(components);
+            ndBtnLabel.Width = 84;
             ndBtnLabel.TextColor = Color.Empty;
             ndBtnDelete.TextColor = Color.Empty;
             ndBtnEx.TextColor = Color.Empty;
