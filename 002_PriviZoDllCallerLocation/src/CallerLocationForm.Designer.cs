@@ -167,7 +167,7 @@ namespace PriviZo.Dll.CallerLocation
             // 
             // CallerLocationForm
             // 
-            this.ClientSize = new System.Drawing.Size(550, 247);
+            this.ClientSize = new System.Drawing.Size(580, 247);
             this.Controls.Add(this.btnExit);
             this.Controls.Add(this.txtZipCode);
             this.Controls.Add(this.txtAreaCode);

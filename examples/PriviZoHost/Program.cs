@@ -29,6 +29,8 @@ namespace PriviZoHost
         {
             switch (module)
             {
+                case "ClosePhone":
+                    return new PriviZo.Dll.ClosePhone.ClosePhoneForm();
                 case "CallerLocation":
                     return args.Length > 1 ? new PriviZo.Dll.CallerLocation.CallerLocationForm(args[1])
                         : new PriviZo.Dll.CallerLocation.CallerLocationForm();
