@@ -4,10 +4,12 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build PriviZo.sln -nologo -v:q
 if [ -z "${DISPLAY:-}" ]; then
-  Xvfb :97 -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+  N=97
+  while [ -e /tmp/.X$N-lock ]; do N=$((N + 1)); done
+  Xvfb :$N -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
   XVFB=$!
   trap 'kill $XVFB 2>/dev/null || true' EXIT
-  export DISPLAY=:97
+  export DISPLAY=:$N
   sleep 1
 fi
 export MONO_IOMAP=all
