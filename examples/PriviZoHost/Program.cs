@@ -47,6 +47,8 @@ namespace PriviZoHost
                     return new PriviZo.Dll.BackupAndRestore.RestoreForm();
                 case "Import":
                     return args.Length < 2 ? null : ImportForm(args);
+                case "Rings":
+                    return new PriviZo.Dll.Rings.RingsForm();
             }
             return null;
         }
