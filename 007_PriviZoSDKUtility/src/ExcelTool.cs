@@ -1,4 +1,5 @@
 using System;
+using Microsoft.VisualBasic;
 
 namespace PriviZo.SDK.Utility
 {
@@ -20,6 +21,35 @@ namespace PriviZo.SDK.Utility
             xlBooks = null;
             xlSheet = null;
             disposed = false;
+        }
+
+        /// <summary>
+        ///     啟動Excel，新建一個工作簿，取其當前工作表
+        /// </summary>
+        public void Open()
+        {
+            xlApp = Interaction.CreateObject("Excel.Application", "");
+            ((dynamic)xlApp).DisplayAlerts = false;
+            xlBooks = ((dynamic)xlApp).Workbooks.Add();
+            xlSheet = ((dynamic)xlBooks).ActiveSheet;
+        }
+
+        /// <summary>
+        ///     寫一個單元格（行、列從1開始）
+        /// </summary>
+        public void SetCellValue(int row, int column, object value)
+        {
+            ((dynamic)xlSheet).Cells[row, column].Value2 = value;
+        }
+
+        /// <summary>
+        ///     保存工作簿到文件，關閉工作簿並退出Excel
+        /// </summary>
+        public void SaveAs(string fileName)
+        {
+            ((dynamic)xlBooks).SaveAs(fileName);
+            ((dynamic)xlBooks).Close(false);
+            ((dynamic)xlApp).Quit();
         }
 
         #region IDisposable Members

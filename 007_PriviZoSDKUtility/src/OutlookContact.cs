@@ -1,5 +1,7 @@
 using System;
 using Microsoft.Win32;
+using Microsoft.VisualBasic;
+using M8Device.PocketOutlook;
 
 
 namespace PriviZo.SDK.Utility
@@ -27,11 +29,44 @@ namespace PriviZo.SDK.Utility
         }
 
         /// <summary>
+        ///     電話標籤與Outlook聯繫人的電話屬性
+        /// </summary>
+        private static readonly object[,] PhoneFields = {
+            { M8_CONTACT_LABEL.MOBILE, "MobileTelephoneNumber" }, { M8_CONTACT_LABEL.HOME, "HomeTelephoneNumber" },
+            { M8_CONTACT_LABEL.WORK, "BusinessTelephoneNumber" }, { M8_CONTACT_LABEL.FAX, "BusinessFaxNumber" },
+            { M8_CONTACT_LABEL.PERSONAL, "Home2TelephoneNumber" }, { M8_CONTACT_LABEL.OTHER, "OtherTelephoneNumber" } };
+
+        /// <summary>
+        ///     地址標籤與Outlook地址屬性的前綴（其後接Street、City、State、PostalCode、Country）
+        /// </summary>
+        private static readonly object[,] AddressFields = {
+            { M8_CONTACT_LABEL.HOME, "HomeAddress" }, { M8_CONTACT_LABEL.WORK, "BusinessAddress" }, { M8_CONTACT_LABEL.OTHER, "OtherAddress" } };
+
+        private static readonly string[] AddressParts = { "Street", "City", "State", "PostalCode", "Country" };
+
+        /// <summary>
+        ///     Outlook的默認聯繫人文件夾（第一次用到時啟動Outlook）
+        /// </summary>
+        private dynamic ContactFolder
+        {
+            get
+            {
+                if (objContactFolders == null)
+                {
+                    objOutlook = Interaction.CreateObject("Outlook.Application", "");
+                    objOutlookNamespace = ((dynamic)objOutlook).GetNamespace("MAPI");
+                    objContactFolders = ((dynamic)objOutlookNamespace).GetDefaultFolder((int)OlDefaultFolders.olFolderContacts);
+                }
+                return objContactFolders;
+            }
+        }
+
+        /// <summary>
         ///     文件夹总数
         /// </summary>
         public int Count
         {
-            get { return 0; }
+            get { return ContactFolder.Items.Count; }
         }
 
 
@@ -40,16 +75,91 @@ namespace PriviZo.SDK.Utility
         /// </summary>
         public int FoldersCountProperty
         {
-            get { return 0; }
+            get { return ContactFolder.Folders.Count; }
         }
 
 
         /// <summary>
-        ///     指定联系人属性
+        ///     指定联系人属性（ItemIndex 從0開始）
         /// </summary>
         public M8Device.PocketOutlook.Contact this[int ItemIndex]
         {
-            get { return null; }
+            get
+            {
+                object item = ContactFolder.Items.Item(ItemIndex + 1);
+                Contact contact = new Contact();
+                contact.FirstName = Get(item, "FirstName");
+                contact.LastName = Get(item, "LastName");
+                contact.DisplayAs = Get(item, "FileAs");
+                if (contact.DisplayAs.Length == 0)
+                    contact.DisplayAs = contact.LastName + contact.FirstName;
+                contact.CompanyName = Get(item, "CompanyName");
+                contact.Note = Get(item, "Body");
+                object birthday = CommonPlus.CallByName(item, "Birthday", CommonPlus.enmCallType.Get);
+                // Outlook以4501-01-01表示沒有生日
+                if (birthday is DateTime && ((DateTime)birthday).Year < 4501)
+                    contact.Birthday = ((DateTime)birthday).Date;
+                for (int i = 0; i < PhoneFields.GetLength(0); i++)
+                    if (Get(item, (string)PhoneFields[i, 1]).Length > 0)
+                        contact.AddPhone((M8_CONTACT_LABEL)PhoneFields[i, 0], Get(item, (string)PhoneFields[i, 1]));
+                for (int i = 1; i <= 3; i++)
+                    if (Get(item, "Email" + i + "Address").Length > 0)
+                        contact.AddEmail(M8_CONTACT_LABEL.OTHER, Get(item, "Email" + i + "Address"));
+                if (Get(item, "WebPage").Length > 0)
+                    contact.AddWebpage(M8_CONTACT_LABEL.OTHER, Get(item, "WebPage"));
+                for (int i = 0; i < AddressFields.GetLength(0); i++)
+                {
+                    string[] parts = new string[AddressParts.Length];
+                    for (int j = 0; j < parts.Length; j++)
+                        parts[j] = Get(item, AddressFields[i, 1] + AddressParts[j]);
+                    if (string.Concat(parts).Length > 0)
+                        contact.AddAddress((M8_CONTACT_LABEL)AddressFields[i, 0], parts[0], parts[1], parts[2], parts[4], parts[3]);
+                }
+                return contact;
+            }
+        }
+
+        /// <summary>
+        ///     把聯繫人作為新的Outlook聯繫人保存到聯繫人文件夾
+        /// </summary>
+        public void Add(Contact contact)
+        {
+            object item = ContactFolder.Items.Add((int)OlItemType.olContactItem);
+            Set(item, "FirstName", contact.FirstName);
+            Set(item, "LastName", contact.LastName);
+            Set(item, "FileAs", contact.DisplayAs);
+            Set(item, "CompanyName", contact.CompanyName);
+            Set(item, "Body", contact.Note);
+            if (contact.Birthday.HasValue)
+                CommonPlus.CallByName(item, "Birthday", CommonPlus.enmCallType.Let, contact.Birthday.Value);
+            foreach (PhoneProperty phone in contact.Phone)
+                for (int i = 0; i < PhoneFields.GetLength(0); i++)
+                    if (phone.Label == (int)(M8_CONTACT_LABEL)PhoneFields[i, 0] && Get(item, (string)PhoneFields[i, 1]).Length == 0)
+                        Set(item, (string)PhoneFields[i, 1], phone.PhoneNumber);
+            for (int i = 0; i < 3 && i < contact.Email.Count; i++)
+                Set(item, "Email" + (i + 1) + "Address", contact.Email[i].Email);
+            if (contact.Webpage.Count > 0)
+                Set(item, "WebPage", contact.Webpage[0].Webpage);
+            foreach (AddressProperty address in contact.Address)
+                for (int i = 0; i < AddressFields.GetLength(0); i++)
+                    if (address.Label == (int)(M8_CONTACT_LABEL)AddressFields[i, 0])
+                    {
+                        string[] parts = { address.Street, address.City, address.State, address.PostalCode, address.Country };
+                        for (int j = 0; j < parts.Length; j++)
+                            Set(item, AddressFields[i, 1] + AddressParts[j], parts[j]);
+                    }
+            CommonPlus.CallByName(item, "Save", CommonPlus.enmCallType.Method);
+            CommonPlus.ReleaseComObject(ref item);
+        }
+
+        private static string Get(object item, string name)
+        {
+            return Convert.ToString(CommonPlus.CallByName(item, name, CommonPlus.enmCallType.Get)) ?? string.Empty;
+        }
+
+        private static void Set(object item, string name, string value)
+        {
+            CommonPlus.CallByName(item, name, CommonPlus.enmCallType.Let, value ?? string.Empty);
         }
 
         #region IDisposable Members

@@ -160,7 +160,7 @@ namespace PriviZo.Dll.AddressBook {
         /// <summary>
         /// 标签的名称
         /// </summary>
-        private static readonly Dictionary<M8_CONTACT_LABEL, string> LabelNames = new Dictionary<M8_CONTACT_LABEL, string> {
+        internal static readonly Dictionary<M8_CONTACT_LABEL, string> LabelNames = new Dictionary<M8_CONTACT_LABEL, string> {
             { M8_CONTACT_LABEL.MOBILE, "手机" }, { M8_CONTACT_LABEL.PERSONAL, "个人" }, { M8_CONTACT_LABEL.HOME, "住宅" },
             { M8_CONTACT_LABEL.WORK, "工作" }, { M8_CONTACT_LABEL.FAX, "传真" }, { M8_CONTACT_LABEL.OTHER, "其他" },
         };

@@ -12,6 +12,10 @@ using PriviZo.Dll.AddressBook.Properties;
 using PriviZo.Dll.AddressBook;
 using M8Common;
 using M8Device;
+using System.IO;
+using System.Text;
+using MobileSyncGuide;
+using PriviZo.SDK.Utility;
 
 namespace PriviZo.Dll.AddressBook
 {
@@ -294,6 +298,12 @@ namespace PriviZo.Dll.AddressBook
         /// <param name="e"></param>
         private void btnCancel_Click(object sender, EventArgs e)
         {
+            // 导入、导出时取消它们
+            if (mIsBusy)
+            {
+                isCancelImport = true;
+                return;
+            }
             Cancel();
         }
 
@@ -518,7 +528,7 @@ namespace PriviZo.Dll.AddressBook
             btnAdd.Enabled = isNormal;
             btnDelete.Enabled = isNormal && lvwContacts.SelectedItems.Count > 0;
             btnSave.Enabled = isEditing;
-            btnCancel.Enabled = isEditing;
+            btnCancel.Enabled = isEditing || mIsBusy && !isLoading;
             btnImport.Enabled = isNormal;
             btnExport.Enabled = isNormal;
             btnMore.Enabled = isNormal;
@@ -978,6 +988,395 @@ namespace PriviZo.Dll.AddressBook
             {
                 row.Selected = !row.Selected;
             }
+        }
+        #endregion
+
+        #region 导入、导出
+
+        /// <summary>
+        /// 写出所选联系人的方法：完成时为 true，取消或失败时为 false
+        /// </summary>
+        private delegate bool ExportHandler(string fileName, List<M8Device.PocketOutlook.Contact> contacts);
+
+        private void tsmi_ExportToXml_Click(object sender, EventArgs e)
+        {
+            Export("XML 文件(*.xml)|*.xml", ExportToXml);
+        }
+
+        private void tsmi_ExportToVCard_Click(object sender, EventArgs e)
+        {
+            Export("vCard 文件(*.vcf)|*.vcf", ExportToVCard);
+        }
+
+        private void tsmi_ExportToExcel_Click(object sender, EventArgs e)
+        {
+            Export("Excel 文件(*.xls)|*.xls", ExportToExcel);
+        }
+
+        private void tsmi_ExportToOutlook_Click(object sender, EventArgs e)
+        {
+            Export(null, ExportToOutlook);
+        }
+
+        private void tsmi_ImportFromXml_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Filter = "XML 文件(*.xml)|*.xml";
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    ImportFromXml(dlg.FileName);
+                }
+            }
+        }
+
+        private void tsmi_ImportFromOutlook_Click(object sender, EventArgs e)
+        {
+            ImportFromOutlook();
+        }
+
+        /// <summary>
+        /// 在 SelectForm 中选择要导出的联系人（全部、列表中选中的或重新选择），再选择文件，然后导出
+        /// </summary>
+        private void Export(string filter, ExportHandler export)
+        {
+            Dictionary<M8Device.PocketOutlook.Contact, bool> all = new Dictionary<M8Device.PocketOutlook.Contact, bool>();
+            foreach (M8Device.PocketOutlook.Contact contact in m_contactManage)
+            {
+                all[contact] = false;
+            }
+            foreach (ListViewItem row in lvwContacts.SelectedItems)
+            {
+                all[(M8Device.PocketOutlook.Contact)row.Tag] = true;
+            }
+            using (SelectForm form = new SelectForm(all))
+            {
+                form.Title = "选择要导出的联系人";
+                if (form.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+            }
+            List<M8Device.PocketOutlook.Contact> contacts = new List<M8Device.PocketOutlook.Contact>();
+            foreach (KeyValuePair<M8Device.PocketOutlook.Contact, bool> pair in all)
+            {
+                if (pair.Value)
+                {
+                    contacts.Add(pair.Key);
+                }
+            }
+            if (contacts.Count == 0)
+            {
+                return;
+            }
+            string fileName = null;
+            if (filter != null)
+            {
+                using (SaveFileDialog dlg = new SaveFileDialog())
+                {
+                    dlg.Filter = filter;
+                    dlg.FileName = "通讯录";
+                    if (dlg.ShowDialog(this) != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    fileName = dlg.FileName;
+                }
+            }
+            Export(export, fileName, contacts);
+        }
+
+        /// <summary>
+        /// 在后台导出，显示进度，可以取消
+        /// </summary>
+        private void Export(ExportHandler export, string fileName, List<M8Device.PocketOutlook.Contact> contacts)
+        {
+            bool isDone = false;
+            RunTransfer("正在导出", delegate
+            {
+                isDone = export(fileName, contacts);
+            }, delegate
+            {
+                ShowInfo(isDone ? string.Format("已导出 {0} 个联系人。", contacts.Count) : isCancelImport ? "导出已取消。" : "导出失败。");
+            });
+        }
+
+        private bool ExportToXml(string fileName, List<M8Device.PocketOutlook.Contact> contacts)
+        {
+            m_contactManage.ExportEvent += m_contactManage_ImOrExport;
+            try
+            {
+                return m_contactManage.WriteToXml(fileName, contacts);
+            }
+            finally
+            {
+                m_contactManage.ExportEvent -= m_contactManage_ImOrExport;
+            }
+        }
+
+        /// <summary>
+        /// 写成一个 .vcf 文件：每个联系人一张 vCard 2.1 名片
+        /// </summary>
+        private bool ExportToVCard(string fileName, List<M8Device.PocketOutlook.Contact> contacts)
+        {
+            StringBuilder text = new StringBuilder();
+            for (int i = 0; i < contacts.Count; i++)
+            {
+                if (!Progress(i + 1, contacts.Count, contacts[i]))
+                {
+                    return false;
+                }
+                text.Append(MobileExportForm.ToCard(contacts[i]).ToString());
+            }
+            File.WriteAllText(fileName, text.ToString(), new UTF8Encoding(false));
+            return true;
+        }
+
+        /// <summary>
+        /// 写成 Excel 工作表：第一行为列名，每个联系人一行
+        /// </summary>
+        private bool ExportToExcel(string fileName, List<M8Device.PocketOutlook.Contact> contacts)
+        {
+            string[] titles = { "姓名", "姓", "名", "公司", "手机", "住宅电话", "工作电话", "邮箱", "生日", "分组", "备注" };
+            using (ExcelTool excel = new ExcelTool())
+            {
+                excel.Open();
+                for (int i = 0; i < titles.Length; i++)
+                {
+                    excel.SetCellValue(1, i + 1, titles[i]);
+                }
+                for (int i = 0; i < contacts.Count; i++)
+                {
+                    M8Device.PocketOutlook.Contact c = contacts[i];
+                    if (!Progress(i + 1, contacts.Count, c))
+                    {
+                        return false;
+                    }
+                    string[] values = { c.DisplayAs, c.LastName, c.FirstName, c.CompanyName, ContactEditForm.PhoneNumber(c, M8_CONTACT_LABEL.MOBILE),
+                        ContactEditForm.PhoneNumber(c, M8_CONTACT_LABEL.HOME), ContactEditForm.PhoneNumber(c, M8_CONTACT_LABEL.WORK),
+                        c.Email.Count > 0 ? c.Email[0].Email : string.Empty, c.Birthday.HasValue ? c.Birthday.Value.ToString("yyyy-MM-dd") : string.Empty,
+                        c.Groups, c.Note };
+                    for (int j = 0; j < values.Length; j++)
+                    {
+                        excel.SetCellValue(i + 2, j + 1, values[j]);
+                    }
+                }
+                excel.SaveAs(fileName);
+            }
+            return true;
+        }
+
+        private bool ExportToOutlook(string fileName, List<M8Device.PocketOutlook.Contact> contacts)
+        {
+            using (OutlookContact outlook = new OutlookContact())
+            {
+                for (int i = 0; i < contacts.Count; i++)
+                {
+                    if (!Progress(i + 1, contacts.Count, contacts[i]))
+                    {
+                        return false;
+                    }
+                    outlook.Add(contacts[i]);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 从 XML 文件读入联系人（可以取消），再导入手机
+        /// </summary>
+        private void ImportFromXml(string fileName)
+        {
+            List<M8Device.PocketOutlook.Contact> contacts = null;
+            RunTransfer("正在读取", delegate
+            {
+                m_contactManage.ImportEvent += m_contactManage_ImOrExport;
+                try
+                {
+                    contacts = m_contactManage.ReadFromXml(fileName);
+                }
+                finally
+                {
+                    m_contactManage.ImportEvent -= m_contactManage_ImOrExport;
+                }
+            }, delegate
+            {
+                if (contacts != null)
+                {
+                    Import(contacts);
+                }
+                else
+                {
+                    ShowInfo(isCancelImport ? "导入已取消。" : "不能读取这个文件。");
+                }
+            });
+        }
+
+        /// <summary>
+        /// 从 Outlook 的联系人文件夹读入联系人（可以取消），再导入手机
+        /// </summary>
+        private void ImportFromOutlook()
+        {
+            List<M8Device.PocketOutlook.Contact> contacts = new List<M8Device.PocketOutlook.Contact>();
+            RunTransfer("正在读取", delegate
+            {
+                using (OutlookContact outlook = new OutlookContact())
+                {
+                    int count = outlook.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        contacts.Add(outlook[i]);
+                        if (!Progress(i + 1, count, contacts[i]))
+                        {
+                            contacts = null;
+                            return;
+                        }
+                    }
+                }
+            }, delegate
+            {
+                if (contacts != null)
+                {
+                    Import(contacts);
+                }
+                else
+                {
+                    ShowInfo("导入已取消。");
+                }
+            });
+        }
+
+        /// <summary>
+        /// 把联系人逐个加入通讯录并写入手机；同名的联系人由 DataConflict 决定（MergeForm），
+        /// “忽略相同”和“不再提示”在本次导入中一直有效
+        /// </summary>
+        private void Import(List<M8Device.PocketOutlook.Contact> contacts)
+        {
+            int imported = 0;
+            m_conflictHandleType = ConflictHandleType.New;
+            m_isSkipSame = false;
+            m_isNoBother = false;
+            RunTransfer("正在导入", delegate
+            {
+                m_contactManage.DataConflict += m_contactManage_DataConflict;
+                try
+                {
+                    for (int i = 0; i < contacts.Count && Progress(i + 1, contacts.Count, contacts[i]); i++)
+                    {
+                        m_contactManage.Add(contacts[i]);
+                        if (m_contactManage.Contains(contacts[i]) && contacts[i].Update())
+                        {
+                            imported++;
+                        }
+                    }
+                }
+                finally
+                {
+                    m_contactManage.DataConflict -= m_contactManage_DataConflict;
+                }
+            }, delegate
+            {
+                ShowInfo(string.Format(isCancelImport ? "导入已取消，已添加 {0} 个联系人。" : "导入完成，添加了 {0} 个联系人。", imported));
+                InitTree();
+                FillList(CurrentContact);
+            });
+        }
+
+        /// <summary>
+        /// 同名冲突：忽略相同时跳过完全相同的联系人，不再提示时沿用上次的处理方式，否则由 MergeForm 选择
+        /// </summary>
+        private void m_contactManage_DataConflict(object sender, DataConflictEventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new EventHandler<DataConflictEventArgs>(m_contactManage_DataConflict), sender, e);
+                return;
+            }
+            if (m_isSkipSame && ContactCollection.Compare(e.SrcData, e.TagData, false))
+            {
+                e.HandleType = ConflictHandleType.Skip;
+                return;
+            }
+            if (m_isNoBother)
+            {
+                e.HandleType = m_conflictHandleType;
+                return;
+            }
+            using (MergeForm form = new MergeForm(e.SrcData, e.TagData, m_conflictHandleType, m_isSkipSame, m_isNoBother))
+            {
+                if (form.ShowDialog(this) != DialogResult.OK)
+                {
+                    e.HandleType = ConflictHandleType.Skip;
+                    return;
+                }
+                m_conflictHandleType = form.ConflictHandle;
+                m_isSkipSame = form.IsSkipSame;
+                m_isNoBother = form.IsNoBother;
+                e.HandleType = form.ConflictHandle;
+            }
+        }
+
+        private void m_contactManage_ImOrExport(object sender, ImOrExportEventArgs e)
+        {
+            e.Cancel = !Progress(e.Index, e.Count, (M8Device.PocketOutlook.Contact)e.Tag);
+        }
+
+        /// <summary>
+        /// 显示第 index 个（共 count 个）联系人的进度；已取消时为 false
+        /// </summary>
+        private bool Progress(int index, int count, M8Device.PocketOutlook.Contact contact)
+        {
+            string text = string.Format("{0} {1}/{2} {3}", m_Satate, index, count, contact.DisplayAs);
+            BeginInvoke((MethodInvoker)delegate
+            {
+                prbState.Maximum = Math.Max(count, 1);
+                prbState.Value = Math.Min(index, prbState.Maximum);
+                lblState.Text = text;
+            });
+            return !isCancelImport;
+        }
+
+        /// <summary>
+        /// 在后台执行导入或导出的一步，其间显示进度、只能取消；完成后在界面线程执行 done
+        /// </summary>
+        private void RunTransfer(string state, ThreadStart work, MethodInvoker done)
+        {
+            mIsBusy = true;
+            isCancelImport = false;
+            m_Satate = state;
+            cState = States.IsExecuting;
+            lblState.Text = state;
+            prbState.Style = ProgressBarStyle.Blocks;
+            prbState.Value = 0;
+            pnlState.Visible = true;
+            SetState();
+            Thread thread = new Thread(delegate()
+            {
+                Exception error = null;
+                try
+                {
+                    work();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                BeginInvoke((MethodInvoker)delegate
+                {
+                    mIsBusy = false;
+                    pnlState.Visible = false;
+                    cState = Device.Instance.IsConnected ? States.IsNormal : States.IsDisconnect;
+                    SetState();
+                    if (error != null)
+                    {
+                        ShowInfo(m_Satate + "时出错：" + error.Message);
+                        return;
+                    }
+                    done();
+                });
+            });
+            thread.IsBackground = true;
+            thread.Start();
         }
         #endregion
     }

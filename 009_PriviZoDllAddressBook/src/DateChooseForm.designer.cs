@@ -8,41 +8,44 @@ namespace PriviZo.Dll.AddressBook {
         /// the contents of this method with the code editor.
         /// </summary>
         private void InitializeComponent() {
-            this.ndSkinEngine1 = new DalneVik.Engine.NdSkinEngine();
+            this.components = new System.ComponentModel.Container();
+            this.ndSkinEngine1 = new DalneVik.Engine.NdSkinEngine(this.components);
             this.mCalendar = new System.Windows.Forms.MonthCalendar();
             this.btnOk = new DalneVik.PelriRix.NdButton();
             this.btnClear = new DalneVik.PelriRix.NdButton();
             this.SuspendLayout();
+            this.ndSkinEngine1.Form = this;
             // 
             // mCalendar
             // 
             this.mCalendar.CalendarDimensions = new System.Drawing.Size(1, 1);
             this.mCalendar.Location = new System.Drawing.Point(4, 4);
             this.mCalendar.MaxDate = new System.DateTime(2030, 12, 31, 0, 0, 0, 0);
-            this.mCalendar.MinDate = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
+            this.mCalendar.MinDate = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
             this.mCalendar.Name = "mCalendar";
             this.mCalendar.TabIndex = 0;
-            this.mCalendar.TodayDate = new System.DateTime(2013, 8, 15, 0, 0, 0, 0);
             // 
             // btnOk
             // 
             this.btnOk.BackColor = System.Drawing.Color.Transparent;
-            this.btnOk.Location = new System.Drawing.Point(4, 105);
+            this.btnOk.Location = new System.Drawing.Point(4, 205);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(50, 23);
             this.btnOk.SkinControlText = "确定";
             this.btnOk.TabIndex = 1;
             this.btnOk.TextColor = System.Drawing.Color.Black;
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 
             // btnClear
             // 
             this.btnClear.BackColor = System.Drawing.Color.Transparent;
-            this.btnClear.Location = new System.Drawing.Point(155, 105);
+            this.btnClear.Location = new System.Drawing.Point(155, 205);
             this.btnClear.Name = "btnClear";
             this.btnClear.Size = new System.Drawing.Size(40, 23);
             this.btnClear.SkinControlText = "清除";
             this.btnClear.TabIndex = 2;
             this.btnClear.TextColor = System.Drawing.Color.Black;
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             // 
             // DateChooseForm
             // 

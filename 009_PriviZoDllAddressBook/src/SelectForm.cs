@@ -28,14 +28,16 @@ namespace PriviZo.Dll.AddressBook {
         private ColumnHeader columnHeader7;
         private ColumnHeader columnHeader8;
 
-        public string Title { get; set; }
+        public string Title {
+            get { return lblTitle.Text; }
+            set { lblTitle.Text = value; }
+        }
 
         /// <summary>
-        /// Write-only. m_lstSelected is still null while InitLvwList runs in the constructor,
-        /// because callers can only set it afterwards.
+        /// 选中的联系人：设置后重建列表（构造时它还是 null）
         /// </summary>
         public List<Contact> SelectedList {
-            set { m_lstSelected = value; }
+            set { m_lstSelected = value; InitLvwList(); }
         }
 
         /// <summary>
@@ -52,6 +54,62 @@ namespace PriviZo.Dll.AddressBook {
             // Runs after m_original is assigned, so the lists are built from the dictionary passed
             // in.
             InitLvwList();
+        }
+
+        /// <summary>
+        /// 三个列表：全部联系人；选中的（SelectedList，或字典中为 true 的）；全部带勾选框，勾上选中的
+        /// </summary>
+        private void InitLvwList() {
+            lvwListAll.Items.Clear();
+            lvwListSelected.Items.Clear();
+            lvwListReselected.Items.Clear();
+            foreach (KeyValuePair<Contact, bool> pair in m_original) {
+                bool selected = m_lstSelected != null ? m_lstSelected.Contains(pair.Key) : pair.Value;
+                lvwListAll.Items.Add(Row(pair.Key));
+                if (selected)
+                    lvwListSelected.Items.Add(Row(pair.Key));
+                lvwListReselected.Items.Add(Row(pair.Key)).Checked = selected;
+            }
+            rbtnSelected.Enabled = lvwListSelected.Items.Count > 0;
+            if (rbtnSelected.Enabled)
+                rbtnSelected.Checked = true;
+            else
+                rbtnAll.Checked = true;
+            ShowList();
+        }
+
+        private static ListViewItem Row(Contact c) {
+            ListViewItem row = new ListViewItem(new string[] { c.DisplayAs, ContactEditForm.PhoneNumber(c, M8_CONTACT_LABEL.MOBILE),
+                ContactEditForm.PhoneNumber(c, M8_CONTACT_LABEL.HOME), ContactEditForm.PhoneNumber(c, M8_CONTACT_LABEL.WORK) });
+            row.Tag = c;
+            return row;
+        }
+
+        /// <summary>
+        /// 显示所选方式的列表
+        /// </summary>
+        private void ShowList() {
+            lvwListAll.Visible = rbtnAll.Checked;
+            lvwListSelected.Visible = rbtnSelected.Checked;
+            lvwListReselected.Visible = rbtnReselect.Checked;
+        }
+
+        private void rbtn_CheckedChanged(object sender, EventArgs e) {
+            ShowList();
+        }
+
+        /// <summary>
+        /// 确定：把所选的方式写回字典（true 为要操作的联系人）
+        /// </summary>
+        private void btnOk_Click(object sender, EventArgs e) {
+            ListView list = rbtnAll.Checked ? lvwListAll : rbtnSelected.Checked ? lvwListSelected : lvwListReselected;
+            List<Contact> chosen = new List<Contact>();
+            foreach (ListViewItem row in list.Items)
+                if (list != lvwListReselected || row.Checked)
+                    chosen.Add((Contact)row.Tag);
+            foreach (Contact c in new List<Contact>(m_original.Keys))
+                m_original[c] = chosen.Contains(c);
+            DialogResult = DialogResult.OK;
         }
 
         private void btnCancel_Click(object sender, EventArgs e) {

@@ -286,7 +286,7 @@ namespace MobileSyncGuide
         /// <summary>
         /// 联系人写成名片：N 为“姓;名”，手机的标签换成 TEL/EMAIL/ADR 的类型。
         /// </summary>
-        internal static vCardTool ToCard(Contact contact)
+        public static vCardTool ToCard(Contact contact)
         {
             vCardTool card = new vCardTool();
             card["N"] = contact.LastName + ";" + contact.FirstName;

@@ -9,12 +9,12 @@ namespace SolvaVel.UILibrary.CustomControl {
 
         public StraightLineStyle LineStyle {
             get { return lineStyle; }
-            set { lineStyle = value; }
+            set { lineStyle = value; Invalidate(); }
         }
 
         public int LineWidth {
             get { return lineWidth; }
-            set { lineWidth = value; }
+            set { lineWidth = value; Invalidate(); }
         }
 
         public StraightLine() {
@@ -23,6 +23,19 @@ namespace SolvaVel.UILibrary.CustomControl {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
             // Not selectable, so the line never takes keyboard focus.
             SetStyle(ControlStyles.Selectable, false);
+        }
+
+        /// <summary>
+        /// 以前景色在控件中间画一条横线或竖线
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e) {
+            base.OnPaint(e);
+            using (pen = new Pen(ForeColor, lineWidth)) {
+                if (lineStyle == StraightLineStyle.Horizontal)
+                    e.Graphics.DrawLine(pen, 0, Height / 2, Width, Height / 2);
+                else
+                    e.Graphics.DrawLine(pen, Width / 2, 0, Width / 2, Height);
+            }
         }
 
         public enum StraightLineStyle {

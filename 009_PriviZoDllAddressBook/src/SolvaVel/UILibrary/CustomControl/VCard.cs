@@ -130,6 +130,56 @@ namespace SolvaVel.UILibrary.CustomControl {
             set { lableArea = value; }
         }
 
+        private Image photo;
+
+        public string TitleText {
+            get { return titleText; }
+            set { titleText = value; Invalidate(); }
+        }
+
+        /// <summary>
+        /// 头像，画在左边的图片栏
+        /// </summary>
+        public Image Photo {
+            get { return photo; }
+            set { photo = value; Invalidate(); }
+        }
+
+        /// <summary>
+        /// 画名片：边框、标题栏、左边的头像，右边的姓名和各项（标签与内容，空的项不画）
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e) {
+            base.OnPaint(e);
+            Graphics g = e.Graphics;
+            g.Clear(BackColor);
+            using (SolidBrush title = new SolidBrush(titleBackgroundColor.IsEmpty ? SystemColors.ActiveCaption : titleBackgroundColor))
+                g.FillRectangle(title, 0, 0, Width, titleHeight);
+            TextRenderer.DrawText(g, titleText, labelFont, new Rectangle(lableArea.Left, 0, Width, titleHeight), Color.White,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            Rectangle image = new Rectangle(lableArea.Left, titleHeight + lableArea.Top, imageWidth, imageWidth);
+            if (photo != null)
+                g.DrawImage(photo, image);
+            else
+                g.DrawRectangle(Pens.Silver, image);
+            int x = image.Right + lableArea.Left + spacing, y = image.Top;
+            TextRenderer.DrawText(g, fullName, nameFont, new Point(x, y), ForeColor);
+            y += nameFont.Height + spacing + lableArea.Vertical;
+            string[,] lines = { { "公司", company }, { "部门", department }, { "职务", jobTitle }, { "手机", mobileTelephoneNumber },
+                { "电话", businessTelephoneNumber }, { "地址", address }, { "邮件", eMail }, { "网址", webPage } };
+            for (int i = 0; i < lines.GetLength(0); i++) {
+                if (string.IsNullOrEmpty(lines[i, 1]))
+                    continue;
+                Size label = TextRenderer.MeasureText(lines[i, 0] + "：", labelFont);
+                TextRenderer.DrawText(g, lines[i, 0] + "：", labelFont, new Point(x, y), lableColor);
+                TextRenderer.DrawText(g, lines[i, 1], labelTextFont, new Rectangle(x + label.Width, y, Width - x - label.Width, label.Height),
+                    ForeColor, TextFormatFlags.EndEllipsis);
+                y += label.Height + spacing;
+            }
+            if (borderWidth > 0)
+                using (Pen pen = new Pen(borderColor, borderWidth))
+                    g.DrawRectangle(pen, borderWidth / 2, borderWidth / 2, Width - borderWidth, Height - borderWidth);
+        }
+
         public VCard() {
             // Set in the constructor body, which runs after the field initializers. The name is
             // drawn at 16 pixels, larger than the 12-pixel label fonts.
