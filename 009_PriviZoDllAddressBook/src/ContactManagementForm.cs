@@ -1327,6 +1327,10 @@ namespace PriviZo.Dll.AddressBook
         private bool Progress(int index, int count, M8Device.PocketOutlook.Contact contact)
         {
             string text = string.Format("{0} {1}/{2} {3}", m_Satate, index, count, contact.DisplayAs);
+            if (!IsHandleCreated || IsDisposed)
+            {
+                return false;
+            }
             BeginInvoke((MethodInvoker)delegate
             {
                 prbState.Maximum = Math.Max(count, 1);
@@ -1360,6 +1364,10 @@ namespace PriviZo.Dll.AddressBook
                 catch (Exception ex)
                 {
                     error = ex;
+                }
+                if (!IsHandleCreated || IsDisposed)
+                {
+                    return;
                 }
                 BeginInvoke((MethodInvoker)delegate
                 {

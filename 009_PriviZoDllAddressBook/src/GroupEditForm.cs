@@ -51,7 +51,7 @@ namespace PriviZo.Dll.AddressBook {
             row.Size = new System.Drawing.Size(flowLayoutPanel.ClientSize.Width - 24, 28);
             DalneVik.PelriRix.NdTextBox box = new DalneVik.PelriRix.NdTextBox();
             box.Name = "box";
-            box.Bounds = new System.Drawing.Rectangle(0, 2, row.Width - 70, 23);
+            box.Bounds = new System.Drawing.Rectangle(0, 2, row.Width - 90, 23);
             box.Text = group == null ? string.Empty : group.GroupName;
             info.NewGroupName = box.Text;
             box.TextChanged += delegate {
