@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using M8Device.PocketOutlook;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PriviZo.Tests")]
-
 namespace PriviZo.Dll.AddressBook {
     public partial class GroupEditForm : DalneVik.PelriRix.QuariNexForm {
         private ContactCollection m_contactCollection;

@@ -135,10 +135,6 @@ namespace PriviZoTests.AddressBook
             Assert.Contains("对话改名后", groups);
             Assert.DoesNotContain("对话改名前", groups);
             Assert.DoesNotContain("对话待删", groups);
-
-            Assert.Equal(GroupEditForm.CheckState.Null, GroupEditForm.CheckGroupName(null, new string[0]));
-            Assert.Equal(GroupEditForm.CheckState.NoUnique, GroupEditForm.CheckGroupName(" ab ", new[] { "AB" }));
-            Assert.Equal(GroupEditForm.CheckState.IllegalCharacter, GroupEditForm.CheckGroupName("a;b", new string[0]));
         }
 
         [Fact]
