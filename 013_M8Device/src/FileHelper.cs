@@ -1022,10 +1022,10 @@ namespace M8Device
                 DeviceInformation.RefreshByType((int)DeviceInformationType.Memory);
 
                 //得到设备存储空间大小
-                int storeSize = DeviceInformation.StoreSize;
+                int storeSize = DeviceInformation.FreeSize;
                 // This measures the single source file, which is the one that must fit.
                 FileStructItem fs = GetComputerFileStructItem(sourceFileName);
-                // FilesSize is in bytes and StoreSize is compared in kilobytes. For example, a
+                // FilesSize is in bytes and FreeSize is compared in kilobytes. For example, a
                 // 5,242,880 byte file is 5120 KB and is refused when fewer than 5120 KB are
                 // reported free. Integer division rounds down, so a remainder under 1 KB is not
                 // counted.

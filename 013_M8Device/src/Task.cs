@@ -287,7 +287,7 @@ namespace M8Device
 					return true;
 				}
 			}
-            return true;
+            return false;
 			
 		}
 		#endregion

@@ -1,5 +1,5 @@
 // Stand-in for the M8 phone (stubs/M8Phone): its contacts, contact groups, calendar, SMS and call history, kept in
-// memory as the tag/value records of the wire. Changes push ContactChange (contacts, calendar) and SmsNotify.
+// memory as the tag/value records of the wire. Changes push ContactChange (contacts, calendar, tasks) and SmsNotify.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,8 +9,8 @@ namespace M8Phone
 {
     public partial class Phone
     {
-        private const int FolderCalendar = 9, FolderContacts = 10, FolderSms = -1;
-        private const int Created = 0x8105, Deleted = 0x8106, Changed = 0x8107;
+        internal const int FolderCalendar = 9, FolderContacts = 10, FolderTasks = 13, FolderSms = -1;
+        internal const int Created = 0x8105, Deleted = 0x8106, Changed = 0x8107;
 
         /// <summary>
         /// A record: tag to value (int, string, byte[] block, or {int count, byte[] block} for a contact list).
@@ -106,15 +106,15 @@ namespace M8Phone
                 id = ++lastId;
             record[idTag] = id;
             store[id] = record;
-            Notify(folder, id, known ? Changed : Created, record);
+            Notify(folder, id, known ? Changed : Created, record.ToBytes());
             return id;
         }
 
         /// <summary>
         /// Pushes a change: SmsNotify for messages, ContactChange (with the record unless deleted) for the
-        /// contacts and calendar folders; call history tells nothing.
+        /// contacts, calendar and tasks folders; call history tells nothing.
         /// </summary>
-        private void Notify(int folder, int id, int change, Record record)
+        internal void Notify(int folder, int id, int change, byte[] record)
         {
             ByteWriter push = new ByteWriter();
             if (folder == FolderSms)
@@ -130,7 +130,7 @@ namespace M8Phone
                 push.Write(folder);
                 push.Write(change);
                 if (change != Deleted)
-                    push.Write(record.ToBytes());
+                    push.Write(record);
             }
             else
                 return;
@@ -280,7 +280,7 @@ namespace M8Phone
                 if (contacts.TryGetValue(id, out record))
                 {
                     record[0x1001] = names;
-                    Notify(FolderContacts, id, Changed, record);
+                    Notify(FolderContacts, id, Changed, record.ToBytes());
                     count++;
                 }
             }

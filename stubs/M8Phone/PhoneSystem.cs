@@ -39,6 +39,14 @@ namespace M8Phone
 
         public int PowerOffs { get; private set; }
 
+        /// <summary>
+        /// The installed programs {appName, installDir, displayName, iconPath, uninstallXml}.
+        /// </summary>
+        internal List<string[]> Programs
+        {
+            get { return programs; }
+        }
+
         #region Information
         private int Information(ByteReader request, ByteWriter reply)
         {

@@ -105,7 +105,7 @@ namespace M8Phone
                             status = E_FAIL;
                             break;
                         }
-                        return agents.GetValue(phone, delegate { return new RapiAgent(); }).Invoke(function, input, out status);
+                        return agents.GetValue(phone, delegate { return new RapiAgent(phone); }).Invoke(function, input, out status);
                     default:
                         status = 0;
                         break;

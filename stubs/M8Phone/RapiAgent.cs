@@ -10,8 +10,9 @@ namespace M8Phone
 {
     /// <summary>
     /// The agent DLL functions of one phone. A task is kept as the tag/value fields of 013's task stream;
-    /// tasks change only through AddTask, EditTask and DeleteTask. The registry starts with a few keys that a
-    /// CE device holds; nothing on the PC writes it.
+    /// tasks change only through AddTask, EditTask and DeleteTask, which push the change (tasks folder). The
+    /// registry shows what the phone is and holds: HKLM\Ident its model, HKLM\Software\Apps a key per
+    /// installed program, HKCU\ControlPanel\Owner its owner; nothing on the PC writes it.
     /// </summary>
     internal class RapiAgent
     {
@@ -22,20 +23,12 @@ namespace M8Phone
 
         private readonly SortedDictionary<int, SortedDictionary<int, object>> tasks = new SortedDictionary<int, SortedDictionary<int, object>>();
         private int lastTask = 0;
-        private readonly Dictionary<uint, RegKey> roots = new Dictionary<uint, RegKey>();
+        private readonly Phone phone;
+        private Dictionary<uint, RegKey> roots;
 
-        public RapiAgent()
+        public RapiAgent(Phone phone)
         {
-            for (uint root = 0x80000000; root <= 0x80000003; root++)
-                roots[root] = new RegKey();
-            Set(0x80000000, @"\.txt", "", "txtfile");
-            Set(0x80000000, @"\txtfile\Shell\Open\Command", "", "pword.exe -opendoc %1");
-            Set(0x80000001, @"\ControlPanel\Owner", "Name", "");
-            Set(0x80000001, @"\ControlPanel\Volume", "Volume", -1);
-            Set(0x80000002, @"\Ident", "Name", "M8");
-            Set(0x80000002, @"\Ident", "Desc", "Meizu M8");
-            Set(0x80000002, @"\System\StorageManager\Profiles\SDMemory", "Folder", "Storage Card");
-            Set(0x80000002, @"\Software\Apps", null, null);
+            this.phone = phone;
         }
 
         public byte[] Invoke(string function, byte[] input, out int status)
@@ -54,17 +47,28 @@ namespace M8Phone
                 case "AddTask":
                     tasks[++lastTask] = ReadFields(reader);
                     reply.Write(lastTask);
+                    Changed(lastTask, Phone.Created);
                     break;
                 case "EditTask":
                     int id = reader.ReadInt32();
                     reply.Write(tasks.ContainsKey(id));
                     if (tasks.ContainsKey(id))
+                    {
                         tasks[id] = ReadFields(reader);
+                        Changed(id, Phone.Changed);
+                    }
                     break;
                 case "DeleteTask":
                     int deleted = 0;
                     while (!reader.IsEnd)
-                        deleted += tasks.Remove(reader.ReadInt32()) ? 1 : 0;
+                    {
+                        int gone = reader.ReadInt32();
+                        if (tasks.Remove(gone))
+                        {
+                            deleted++;
+                            Changed(gone, Phone.Deleted);
+                        }
+                    }
                     reply.Write(deleted);
                     break;
                 case "FindAllRegs":
@@ -109,18 +113,37 @@ namespace M8Phone
                     if (!start.HasValue || start.Value >= last.Value.AddDays(1) || due.Value < first.Value)
                         continue;
                 }
-                reply.Write(0);
-                reply.Write(task.Key);
-                foreach (KeyValuePair<int, object> field in task.Value)
-                {
-                    reply.Write(field.Key);
-                    if (field.Value is string)
-                        reply.Write((string)field.Value);
-                    else
-                        reply.Write((int)field.Value);
-                }
-                reply.Write(EndOfTask);
+                WriteTask(reply, task.Key);
             }
+        }
+
+        /// <summary>
+        /// One task of the stream: its id, its fields, the end mark.
+        /// </summary>
+        private void WriteTask(ByteWriter reply, int id)
+        {
+            reply.Write(0);
+            reply.Write(id);
+            foreach (KeyValuePair<int, object> field in tasks[id])
+            {
+                reply.Write(field.Key);
+                if (field.Value is string)
+                    reply.Write((string)field.Value);
+                else
+                    reply.Write((int)field.Value);
+            }
+            reply.Write(EndOfTask);
+        }
+
+        /// <summary>
+        /// Pushes the change of a task, with the task (as its stream) unless it was deleted.
+        /// </summary>
+        private void Changed(int id, int change)
+        {
+            ByteWriter task = new ByteWriter();
+            if (change != Phone.Deleted)
+                WriteTask(task, id);
+            phone.Notify(Phone.FolderTasks, id, change, task.Buffer);
         }
 
         private static DateTime? Date(SortedDictionary<int, object> fields, int tag)
@@ -163,6 +186,14 @@ namespace M8Phone
         /// <summary>FindAllRegs: i32 root, str "\path\", i32 what (1 subkeys, 2 values).</summary>
         private int FindAllRegs(ByteReader reader, ByteWriter reply)
         {
+            roots = new Dictionary<uint, RegKey>();
+            for (uint root = 0x80000000; root <= 0x80000003; root++)
+                roots[root] = new RegKey();
+            Set(0x80000002, @"\Ident", "Name", Phone.Model);
+            Set(0x80000002, @"\Software\Apps", null, null);
+            foreach (string[] program in phone.Programs)
+                Set(0x80000002, @"\Software\Apps\" + program[0], "InstlDir", program[1]);
+            Set(0x80000001, @"\ControlPanel\Owner", "Name", Environment.UserName);
             RegKey key;
             if (!roots.TryGetValue((uint)reader.ReadInt32(), out key))
                 return E_FAIL;

@@ -627,9 +627,8 @@ namespace M8Device.PocketOutlook
             }
             else
             {
-                // A single event is picked only by its start being after the window start; its end
-                // and the window end are not checked.
-                if (DateTime.Compare(startTime, item.StartDate.Value) < 0)
+                // A single event is picked when it overlaps the window, as an occurrence above.
+                if (!((item.EndDate ?? item.StartDate).Value < startTime || endTime < item.StartDate.Value))
                 {
                     temp = new AlvaLorAppointmentItem();
                     temp.Cover(item);

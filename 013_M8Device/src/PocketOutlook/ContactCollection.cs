@@ -826,7 +826,7 @@ namespace M8Device.PocketOutlook
                         bool isSameGroupName = false;
                         foreach (GroupInfo stringg in localGroupName)
                         {
-                            if (stringg.GroupName.Contains(replaceGroupName))
+                            if (stringg.GroupName == replaceGroupName)
                             {
                                 isSameGroupName = true;
                                 break;
@@ -834,7 +834,7 @@ namespace M8Device.PocketOutlook
                         }
                         if (!isSameGroupName)
                         {
-                            // The new name is added only if no current group name contains it.
+                            // The new name is added only if no current group has it.
                             // This call goes to the params overload, which sends itemId -1.
                             this.AddGroup(replaceGroupName);
                         }

@@ -571,14 +571,10 @@ namespace M8Device.SMS
                     if (item != null)
                     {
                         ByteWriter buffer = new ByteWriter();
-                        // Spaces in the number are swapped for '┇' before sending, and the item's
-                        // own value is changed too.
-                        if (item.MobileNumber.Contains(" "))
-                        {
-                            item.MobileNumber = item.MobileNumber.Replace(" ", "┇");
-                        }
+                        // Spaces in the number are swapped for '┇' in what is sent; the item keeps
+                        // its own value.
                         buffer.Write((int)AlvalorSmsField.MobileNumber);
-                        buffer.Write(item.MobileNumber);
+                        buffer.Write(item.MobileNumber.Replace(" ", "┇"));
                         buffer.Write((int)AlvalorSmsField.SendState);
                         buffer.Write((int)item.SendState);
                         buffer.Write((int)AlvalorSmsField.SendRecvFlag);

@@ -38,8 +38,7 @@ namespace PriviZoTests.M8Device
                     Assert.Equal(SocketMessage.DBChangeType.Deleted, notice.Type);
                     Assert.Equal(77, notice.CeOID);
                     byte[] expected = BitConverter.GetBytes(28).Concat(Encoding.Unicode.GetBytes(@"\Windows\a.exe")).ToArray();
-                    Assert.Equal((int)Function.GetAgentVersion, phone.Requests[0].Key);
-                    Assert.Equal(expected, phone.Requests[0].Value);
+                    Assert.Equal(expected, phone.Requests.Single(r => r.Key == (int)Function.GetAgentVersion).Value);
 
                     Device.Instance.Disconnect += () => closed.Set();
                     Assert.True(Device.Instance.IsConnected);

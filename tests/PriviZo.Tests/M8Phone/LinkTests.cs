@@ -66,6 +66,8 @@ namespace PriviZoTests.M8Phone
                 Assert.Empty(BlackName.GetBlackNames());
                 Assert.False(BlackName.AddBlackName(new BlackNameItem { Number = "10086" }));
                 Assert.Equal(-1, Process.CloseWindows(1));
+                DeviceInformation.ClearAllInfo();
+                Assert.False(DeviceInformation.Contains(DeviceInformation.Model));
             }
             finally
             {

@@ -53,7 +53,7 @@ namespace PriviZoTests.M8Phone
             ContactCollection contacts = ContactCollection.Instance;
             contacts.Refresh();
             string group = "组" + Tag, renamed = group + "改";
-            Assert.True(contacts.AddGroup(group));
+            Assert.True(contacts.AddGroup(group, renamed + "乙"));
             Assert.Contains(contacts.GetGroups(), g => g.GroupName == group);
             Contact contact = contacts.AddNew();
             contact.DisplayAs = group;
@@ -61,11 +61,11 @@ namespace PriviZoTests.M8Phone
             Assert.True(contact.Update());
 
             Assert.True(contacts.UpdateGroup(group, 0, renamed, 1));
-            Assert.Equal(new[] { renamed }, contacts.GetGroups().Select(g => g.GroupName).Where(n => n.StartsWith(group)));
+            Assert.Equal(new[] { renamed, renamed + "乙" }, contacts.GetGroups().Select(g => g.GroupName).Where(n => n.StartsWith(group)).OrderBy(n => n));
             contacts.Refresh();
             Assert.Equal(renamed, contacts.GetContactByID(contact.ItemId).Groups);
 
-            Assert.True(contacts.DeleteGroup(renamed));
+            Assert.True(contacts.DeleteGroup(renamed, renamed + "乙"));
             Assert.DoesNotContain(contacts.GetGroups(), g => g.GroupName == renamed);
             contacts.Refresh();
             Assert.Equal(string.Empty, contacts.GetContactByID(contact.ItemId).Groups);
@@ -100,6 +100,8 @@ namespace PriviZoTests.M8Phone
             List<AlvaLorAppointmentItem> march = calendar.GetAppointmentByDate(read, new DateTime(2009, 3, 1), new DateTime(2009, 3, 31), true);
             Assert.Equal(new[] { 2, 9, 16, 23, 30 }, march.Select(a => a.StartDate.Value.Day));
             Assert.Equal(60, calendar.FindAppointmentByID(onceId).Duration);
+            Assert.Single(calendar.GetAppointmentByDate(calendar.FindAppointmentByID(onceId), new DateTime(2009, 3, 5), new DateTime(2009, 3, 6), true));
+            Assert.Empty(calendar.GetAppointmentByDate(calendar.FindAppointmentByID(onceId), new DateTime(2009, 2, 1), new DateTime(2009, 2, 28), true));
 
             calendar.BeginEdit();
             read.Delete();
@@ -107,6 +109,14 @@ namespace PriviZoTests.M8Phone
             calendar.EndEdit();
             calendar.Refresh();
             Assert.DoesNotContain(calendar, a => a.ItemId == weeklyId || a.ItemId == onceId);
+
+            // The phone refuses to delete what it no longer holds: the appointment stays.
+            calendar.Add(read);
+            calendar.BeginEdit();
+            read.Delete();
+            calendar.EndEdit();
+            Assert.Contains(read, calendar);
+            calendar.Refresh();
         }
 
         [Fact]
@@ -135,6 +145,14 @@ namespace PriviZoTests.M8Phone
             calls.EndEdit();
             calls.Refresh();
             Assert.DoesNotContain(calls, c => c.ItemID == call.ItemID);
+
+            // The phone refuses to delete what it no longer holds: the record stays.
+            calls.Add(read);
+            calls.BeginEdit();
+            read.Delete();
+            calls.EndEdit();
+            Assert.Contains(read, calls);
+            calls.Refresh();
         }
 
         [Fact]
@@ -151,6 +169,7 @@ namespace PriviZoTests.M8Phone
             messages.EndEdit();
             int id = sms.ItemId;
             Assert.NotEqual(0, id);
+            Assert.Equal("138 " + Tag, sms.MobileNumber);
             Assert.True(messages.Refresh());
             Assert.Equal(new[] { "138 " + Tag, "你好" + Tag }, new[] { messages.GetSmsByID(id).MobileNumber, messages.GetSmsByID(id).Content });
 
@@ -169,12 +188,21 @@ namespace PriviZoTests.M8Phone
             Assert.Equal(0, Device.Instance.Command.Invoke(Function.DeleteSms, BitConverter.GetBytes(other), out reply));
             Assert.True(SpinWait.SpinUntil(() => !messages.Contains(other), 5000));
 
+            AlvaLorSms read = messages.GetSmsByID(id);
             messages.BeginEdit();
-            messages.GetSmsByID(id).Delete();
+            read.Delete();
             messages.EndEdit();
             messages.Refresh();
             Assert.Null(messages.GetSmsByID(id));
-            Assert.Equal(1, Device.Instance.Command.Invoke(Function.DeleteSms, BitConverter.GetBytes(id), out reply));
+
+            // The phone refuses to delete a message it does not hold: the message stays.
+            read.ItemId = -1;
+            messages.Add(read);
+            messages.BeginEdit();
+            read.Delete();
+            messages.EndEdit();
+            Assert.Contains(read, messages);
+            messages.Refresh();
         }
     }
 }

@@ -42,6 +42,7 @@ namespace PriviZoTests.Rapi
             Assert.True(rent.Delete());
             Assert.False(rent.Delete());
             Assert.True(tasks.Delete(new IntCollection { gym.OID }));
+            Assert.False(tasks.Delete(new IntCollection { gym.OID }));
             Assert.Null(tasks.GetTasksByDay(new DateTime(2031, 1, 1), new DateTime(2031, 12, 31), false));
         }
 
@@ -53,10 +54,10 @@ namespace PriviZoTests.Rapi
             KeyItem ident = root.GetSubKey("ident");
             Assert.Equal(@"\Ident\", ident.FullPath);
             Assert.False(ident.IsSubKey);
-            Assert.True(root.GetSubKey("System").IsSubKey);
+            Assert.True(root.GetSubKey("Software").IsSubKey);
             ValueItem name = new RegistryKey(Registry.LocalMachine, ident.FullPath, RegistryType.Value).GetSubValue("NAME");
             Assert.Equal(RegistryValueType.REG_SZ, name.ValueType);
-            Assert.Equal("M8\0", Encoding.Unicode.GetString(name.ValueData));
+            Assert.Equal(global::M8Phone.Phone.Model + "\0", Encoding.Unicode.GetString(name.ValueData));
             Assert.Empty(new RegistryKey(Registry.CurrentUser, @"\No\Such\Key").KeyCollection);
         }
     }
