@@ -50,7 +50,7 @@ namespace M8ImportSyncGuide
                 tmrWait.Interval = 1000;
                 tmrWait.Tick += delegate
                 {
-                    if (ndMobile.IsConnected || SocketAgent.Instance.Connect())
+                    if (Device.Instance.IsConnected || SocketAgent.Instance.Connect())
                         ShowConnected(null);
                 };
             }

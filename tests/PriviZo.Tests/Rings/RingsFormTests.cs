@@ -125,6 +125,7 @@ namespace PriviZoTests.Rings
 
                 Select(list, b, c);
                 Dialogs.Invoke(form, "btnDelete_Click");
+                Assert.Equal(answered + 2, Dialogs.Answered.Count);
                 Assert.False(File.Exists(StandInPhone.Local(@"\Disk\UserRing\" + c)));
                 Assert.DoesNotContain(b, Names(list));
                 form.Close();
