@@ -30,6 +30,8 @@ namespace DalneVik.Skins
 			// images start as null.
 			mSideBarSkin = new NdSideBar();
 			mBackgroundImage = new PadSkinImage();
+			// One frame: the background has no states.
+			mBackgroundImage.ImageCount = 1;
 			// Default border colour when the skin gives none.
 			mBorderColor = Color.Gainsboro;
 		}

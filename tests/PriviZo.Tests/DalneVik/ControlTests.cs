@@ -23,6 +23,7 @@ namespace PriviZoTests.DalneVikTests
             public NdRadioButton rbNew = new NdRadioButton { Text = "新建", Location = new Point(120, 135) };
             public IndexLabel indexLabel1 = new IndexLabel { Location = new Point(260, 40), Size = new Size(20, 260) };
             public NdPopPanel popPanel = new NdPopPanel { Location = new Point(120, 40), Size = new Size(120, 60) };
+            public NdSmartPanel smart = new NdSmartPanel { Location = new Point(10, 270), Size = new Size(100, 20) };
 
             public ModuleForm()
             {
@@ -33,7 +34,7 @@ namespace PriviZoTests.DalneVikTests
                 popPanel.Controls.Add(new NdLabel { Text = "弹出", Location = new Point(5, 5) });
                 Controls.AddRange(new Control[] { btnOk, txtName, ndSearch, chkSkip, rbNew, indexLabel1, popPanel,
                     new NdLabel { Text = "姓名", Location = new Point(100, 78) }, new NdTreeView { Location = new Point(10, 165) },
-                    new NdSmartPanel { Location = new Point(10, 270), Size = new Size(100, 20) }, new NdProgressBar { Location = new Point(120, 270), Value = 40 } });
+                    smart, new NdProgressBar { Location = new Point(120, 270), Value = 40 }, new NdMultiTextButton { Location = new Point(120, 295) } });
             }
         }
 
@@ -154,6 +155,11 @@ namespace PriviZoTests.DalneVikTests
             formSkin.BackgroundImage.Image = Fill(1, Color.Blue);
             formSkin.CloseBoxImage.Image = Fill(4, Color.Red);
             pack.Skins.Add("QuariNexForm", formSkin);
+            pack.Skins.Add("NdPanelSkin", new NdPanelSkin(Fill(3, Color.Yellow), new Padding(1)));
+            NdContextMenuStrip menu = new NdContextMenuStrip();
+            menu.Items.Add("复制");
+            menu.Skin = new NdContextMenuStripSkin();
+            menu.Skin.BackgroundImage.Image = Fill(1, Color.Aqua);
             using (ModuleForm form = new ModuleForm())
             {
                 form.ndSkinEngine1.SkinPack = pack;
@@ -165,6 +171,10 @@ namespace PriviZoTests.DalneVikTests
                 Assert.Equal(Color.Lime.ToArgb(), Pixel(form.btnOk, 3, 3).ToArgb());
                 Assert.Equal(Color.Blue.ToArgb(), Pixel(form, 100, 5).ToArgb());
                 Assert.Equal(Color.Red.ToArgb(), Pixel(form, form.ClientSize.Width - 3, 3).ToArgb());
+                Assert.Equal(Color.Yellow.ToArgb(), Pixel(form.smart, 3, 3).ToArgb());
+                menu.Show(form, Point.Empty);
+                Assert.Equal(Color.Aqua.ToArgb(), Pixel(menu, menu.Width / 2, 2).ToArgb());
+                menu.Close();
 
                 Point start = form.Location;
                 Send(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 20, 0));
