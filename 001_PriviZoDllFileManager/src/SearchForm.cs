@@ -69,7 +69,7 @@ namespace PriviZo.Dll.FileManager
         public SearchForm(FileManagerForm fmf, string startFolder)
 		{
             this.opener = fmf;
-            this.StartFolder = string.IsNullOrEmpty(startFolder) ? StartFolder : startFolder;
+            this.StartFolder = startFolder;
 
 			InitializeComponent();
             InitControls();

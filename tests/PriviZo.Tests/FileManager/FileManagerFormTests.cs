@@ -276,11 +276,13 @@ namespace PriviZoTests.FileManagerTests
                         Dialogs.Invoke(f, "btnOk_Click");
                     }))
                         Dialogs.Invoke(edit, "btnNew_Click");
+                    using (Answer<AddFavorForm>(f => { Field<NdTextBox>(f, "txtName").Text = "Top"; Dialogs.Invoke(f, "btnOk_Click"); }))
+                        Dialogs.Invoke(edit, "btnEdit_Click");
                     Dialogs.Invoke(edit, "btnSeparator_Click");
                     Dialogs.Invoke(edit, "btnUp_Click");
                     Dialogs.Invoke(edit, "btnOk_Click");
                 }
-                Assert.Equal(new[] { "Sub\t" + dir + @"Sub\", "-", "Root\t\\" }, File.ReadAllLines(StandInPhone.Local(remote)));
+                Assert.Equal(new[] { "Sub\t" + dir + @"Sub\", "-", "Top\t\\" }, File.ReadAllLines(StandInPhone.Local(remote)));
 
                 using (EditFavorForm edit = new EditFavorForm(local, remote))
                 {
@@ -324,6 +326,16 @@ namespace PriviZoTests.FileManagerTests
                 Assert.Equal(dir + @"Sub\", Field<string>(form, "mCurrentPath"));
                 Assert.Equal("report2.doc", Field<FileListView>(form, "lvwFileList").SelectedItems[0].Text);
                 search.Close();
+                using (SearchForm all = new SearchForm(form, @"\"))
+                {
+                    // The whole phone takes many round trips: the second click stops the search.
+                    all.Show();
+                    Field<NdSearchBox>(all, "ndtxtSearch").Text = "x";
+                    Dialogs.Invoke(all, "nd_btn_Go_Click");
+                    Dialogs.Invoke(all, "nd_btn_Go_Click");
+                    Field<Thread>(all, "searchThread").Join();
+                    Pump(() => Field<Label>(all, "lblState").Text.StartsWith("搜索已停止"));
+                }
                 form.Close();
             }
         }
