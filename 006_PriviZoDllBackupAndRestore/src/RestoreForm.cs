@@ -246,6 +246,9 @@ namespace PriviZo.Dll.BackupAndRestore
             if (!File.Exists(Path.Combine(restoreFolder, settingFileName)))
             {
                 new NdMessageBox("该文件不是有效的备份文件！", "恢复", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1).ShowDialog(this);
+                // The archive opened before is unpacked no more: nothing is left to restore.
+                foreach (CheckBox box in new CheckBox[] { chkContact, chkSMS, chkCallLog, chkCalendar, chkRing, chkWallPaper, chkBook, chkTheme })
+                    box.Enabled = box.Checked = false;
                 return false;
             }
             ReadLists();

@@ -182,8 +182,10 @@ namespace PriviZoTests.BackupAndRestore
                     {
                         Func<string, bool> open = file => (bool)typeof(RestoreForm).GetMethod("OpenArchive", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { file });
                         int answered = Dialogs.Answered.Count;
+                        Assert.True(open(archive));
                         Assert.False(open(notArchive));
                         Assert.Equal(answered + 1, Dialogs.Answered.Count);
+                        Assert.False(Dialogs.Field<CheckBox>(form, "chkContact").Checked);
                         Assert.True(open(archive));
                         Assert.Equal("旧手机", Dialogs.Field<NdTextBox>(form, "txtMemo").Text);
                         foreach (string list in new[] { "lvContact", "lvSMS", "lvCallLog", "lvCalendar" })
@@ -198,9 +200,10 @@ namespace PriviZoTests.BackupAndRestore
                     Assert.Equal(@"\Windows\msg.wav", File.ReadAllText(Local(@"\Windows\msg.wav")));
                     Assert.Equal(@"\Windows\msg.wav", PhoneSetting.GetTone(ToneType.MessageTone));
 
+                    Dialogs.Field<CheckBox>(form, "chkSMS").Checked = false;
                     using (Dialogs.Answer(DialogResult.Yes))
                         Dialogs.Invoke(form, "btnRestore_Click");
-                    Assert.Equal(new[] { 2, 2, 2, 2 }, counts());
+                    Assert.Equal(new[] { 2, 1, 2, 2 }, counts());
                     Dialogs.Invoke(form, "btnClose_Click");
                     Assert.True(form.IsDisposed);
                 }
