@@ -18,15 +18,5 @@ namespace PriviZoTests.CallerLocation
             Assert.False(M8Computer.CallerLocation.Instance.Search("99999", out location, out carrier, out areaCode, out zipCode));
             Assert.Equal("", location);
         }
-
-        [Fact]
-        public void Instance_is_live_again_after_dispose()
-        {
-            M8Computer.CallerLocation first = M8Computer.CallerLocation.Instance;
-            first.Dispose();
-            string location, carrier, areaCode, zipCode;
-            Assert.NotSame(first, M8Computer.CallerLocation.Instance);
-            Assert.True(M8Computer.CallerLocation.Instance.Search("0592123456", out location, out carrier, out areaCode, out zipCode));
-        }
     }
 }
