@@ -33,7 +33,7 @@ namespace PriviZoTests.SDKUtility
                 }
             });
             serving.Start();
-            string file = Path.Combine(Path.GetTempPath(), "privizo-download.bin");
+            string file = Path.GetTempFileName();
             try
             {
                 Http http = new Http();
