@@ -4,8 +4,7 @@ using M8Device.PocketOutlook;
 
 namespace PriviZo.Dll.AddressBook
 {
-    // The dialog calls of the main form and the detail view (the partial methods they declare). The
-    // csproj leaves this file out until the dialogs it opens build (issue [I]).
+    // The dialog calls of the main form and the detail view (the partial methods they declare).
 
     public partial class ContactManagementForm
     {

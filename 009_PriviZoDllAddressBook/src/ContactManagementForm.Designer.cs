@@ -138,7 +138,7 @@ namespace PriviZo.Dll.AddressBook
             this.rbnSimple.CheckedChanged += new System.EventHandler(this.rbnSimple_CheckedChanged);
             this.pnlTop.Controls.Add(this.rbnSimple);
             this.rbnDetail.AutoSize = true;
-            this.rbnDetail.Location = new System.Drawing.Point(490, 11);
+            this.rbnDetail.Location = new System.Drawing.Point(510, 11);
             this.rbnDetail.Name = "rbnDetail";
             this.rbnDetail.Text = "详细视图";
             this.rbnDetail.CheckedChanged += new System.EventHandler(this.rbnDetail_CheckedChanged);

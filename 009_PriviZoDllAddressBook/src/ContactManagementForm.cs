@@ -704,6 +704,8 @@ namespace PriviZo.Dll.AddressBook
                 BeginInvoke((MethodInvoker)InitTree);
                 return;
             }
+            // mono 清空、添加节点时会选中新节点（AfterSelect 改写 m_groupInfo），先记下原来的分组
+            GroupItemInfo current = m_groupInfo;
             tvwTree.BeginUpdate();
             tvwTree.Nodes.Clear();
             TreeNode selected = tvwTree.Nodes.Add("所有联系人");
@@ -716,7 +718,7 @@ namespace PriviZo.Dll.AddressBook
             foreach (TreeNode node in tvwTree.Nodes)
             {
                 GroupItemInfo info = (GroupItemInfo)node.Tag;
-                if (info.GroupType == m_groupInfo.GroupType && info.GroupName == m_groupInfo.GroupName)
+                if (info.GroupType == current.GroupType && info.GroupName == current.GroupName)
                 {
                     selected = node;
                 }

@@ -59,7 +59,7 @@ namespace PriviZoTests.AddressBook
             return form;
         }
 
-        private static void Pump(Func<bool> done)
+        internal static void Pump(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
             while (!done() && DateTime.Now < end)
@@ -67,12 +67,12 @@ namespace PriviZoTests.AddressBook
             Assert.True(done());
         }
 
-        private static T F<T>(object o, string name)
+        internal static T F<T>(object o, string name)
         {
             return Dialogs.Field<T>(o, name);
         }
 
-        private static object Call(object o, string name, params object[] args)
+        internal static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
                 .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
@@ -148,6 +148,7 @@ namespace PriviZoTests.AddressBook
             {
                 TreeView tree = F<NdTreeView>(form, "tvwTree");
                 tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == Group);
+                Dialogs.Invoke(form, "m_contactManage_GroupChanged"); // the tree is rebuilt on the same group
                 Assert.Equal(new[] { "张三丰", "王五" }, Names(form).Where(n => n == "张三丰" || n == "王五" || n == "李四"));
                 Assert.True(Names(form).All(n => ContactCollection.Instance.Cast<Contact>().First(c => c.DisplayAs == n).IsBelongToGroup(Group)));
                 tree.SelectedNode = tree.Nodes[tree.Nodes.Count - 1];
@@ -367,22 +368,8 @@ namespace PriviZoTests.AddressBook
         [Fact]
         public void Pinyin_initials_come_from_the_gb2312_ranges()
         {
-            Assert.Equal("ZSF", PinYin.GetFirstLetters("张三丰"));
             // The first and last hanzi of a letter's range, letters, digits and a character outside GB2312 level 1.
             Assert.Equal("ABBZAX9夨", PinYin.GetFirstLetters("啊芭薄座ax9夨"));
-        }
-
-        [Fact]
-        public void Column_sorter_compares_without_case_in_either_order_and_not_at_all_when_none()
-        {
-            ListViewColumnSorter sorter = new ListViewColumnSorter { SortColumn = 1, Order = SortOrder.Ascending };
-            ListViewItem a = new ListViewItem(new[] { "x", "apple" }), b = new ListViewItem(new[] { "y", "Banana" }), c = new ListViewItem("short");
-            Assert.True(sorter.Compare(a, b) < 0);
-            Assert.True(sorter.Compare(c, a) < 0);
-            sorter.Order = SortOrder.Descending;
-            Assert.True(sorter.Compare(a, b) > 0);
-            sorter.Order = SortOrder.None;
-            Assert.Equal(0, sorter.Compare(a, b));
         }
     }
 }

@@ -13,6 +13,7 @@ using PriviZo.Dll.AddressBook;
 using PriviZo.SDK.Utility;
 using SolvaVel.UILibrary.CustomControl;
 using Xunit;
+using static PriviZoTests.AddressBook.AddressBookTests;
 
 namespace PriviZoTests.AddressBook
 {
@@ -21,25 +22,6 @@ namespace PriviZoTests.AddressBook
     /// </summary>
     public class DialogTests
     {
-        private static T F<T>(object o, string name)
-        {
-            return Dialogs.Field<T>(o, name);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end)
-                Application.DoEvents();
-            Assert.True(done());
-        }
-
         private static ContactCollection Phone()
         {
             StandInPhone.Start();
