@@ -43,13 +43,11 @@ namespace PriviZo.SDK.Utility
         }
 
         /// <summary>
-        ///     保存工作簿到文件，關閉工作簿並退出Excel
+        ///     保存工作簿到文件
         /// </summary>
         public void SaveAs(string fileName)
         {
             ((dynamic)xlBooks).SaveAs(fileName);
-            ((dynamic)xlBooks).Close(false);
-            ((dynamic)xlApp).Quit();
         }
 
         #region IDisposable Members
@@ -68,7 +66,11 @@ namespace PriviZo.SDK.Utility
         {
             if (!disposed)
             {
-                // 先釋放工作表，再釋放工作簿和Excel程序
+                // 關閉工作簿並退出Excel（保存了與否，如中途取消），再依次釋放工作表、工作簿和Excel程序
+                if (xlBooks != null)
+                    ((dynamic)xlBooks).Close(false);
+                if (xlApp != null)
+                    ((dynamic)xlApp).Quit();
                 CommonPlus.ReleaseComObject(ref xlSheet);
                 CommonPlus.ReleaseComObject(ref xlBooks);
                 CommonPlus.ReleaseComObject(ref xlApp);
