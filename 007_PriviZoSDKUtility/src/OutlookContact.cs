@@ -80,7 +80,7 @@ namespace PriviZo.SDK.Utility
 
 
         /// <summary>
-        ///     指定联系人属性（ItemIndex 從0開始）
+        ///     指定联系人属性
         /// </summary>
         public M8Device.PocketOutlook.Contact this[int ItemIndex]
         {
