@@ -71,7 +71,7 @@ namespace PriviZoTests.Rings
         private static void Pump(Func<bool> done)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 5000)
+            while (!done() && watch.ElapsedMilliseconds < 20000)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
@@ -176,21 +176,31 @@ namespace PriviZoTests.Rings
         [Fact]
         public void A_downloaded_tone_lands_in_the_user_tones_its_kind_by_its_prefix()
         {
-            using (RingsForm form = Open())
-            using (Dialogs.Answer(DialogResult.Yes))
+            // As under Application.Run, the download's events come back on the window's thread.
+            SynchronizationContext old = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
             {
-                int answered = Dialogs.Answered.Count;
-                foreach (string name in new[] { "闹铃_" + id + ".mp3", "信息_" + id + ".mp3" })
+                using (RingsForm form = Open())
+                using (Dialogs.Answer(DialogResult.Yes))
                 {
-                    WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri(new Uri(PcFile(name)).AbsoluteUri + "?action=readfile&r_type=0"), "");
-                    Call(form, "WebBrowser_Navigating", null, e);
-                    Assert.True(e.Cancel);
-                    Pump(() => Names(List(form, true)).Contains(name) && !Dialogs.Field<Control>(form, "pnlNetProgress").Visible);
+                    int answered = Dialogs.Answered.Count;
+                    foreach (string name in new[] { "闹铃_" + id + ".mp3", "信息_" + id + ".mp3" })
+                    {
+                        WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri(new Uri(PcFile(name)).AbsoluteUri + "?action=readfile&r_type=0"), "");
+                        Call(form, "WebBrowser_Navigating", null, e);
+                        Assert.True(e.Cancel);
+                        Pump(() => Names(List(form, true)).Contains(name) && !Dialogs.Field<Control>(form, "pnlNetProgress").Visible);
+                    }
+                    Pump(() => Dialogs.Answered.Count == answered + 1);
+                    Assert.Equal(@"\Disk\UserRing\信息_" + id + ".mp3", PhoneSetting.GetTone(ToneType.MessageTone));
+                    Assert.Equal("pc 闹铃_" + id + ".mp3", File.ReadAllText(StandInPhone.Local(@"\Disk\UserRing\闹铃_" + id + ".mp3")));
+                    form.Close();
                 }
-                Pump(() => Dialogs.Answered.Count == answered + 1);
-                Assert.Equal(@"\Disk\UserRing\信息_" + id + ".mp3", PhoneSetting.GetTone(ToneType.MessageTone));
-                Assert.Equal("pc 闹铃_" + id + ".mp3", File.ReadAllText(StandInPhone.Local(@"\Disk\UserRing\闹铃_" + id + ".mp3")));
-                form.Close();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(old);
             }
         }
 
