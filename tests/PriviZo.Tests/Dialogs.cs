@@ -35,6 +35,42 @@ namespace PriviZoTests
             return timer;
         }
 
+        /// <summary>
+        /// As under Application.Run, what is posted to the thread's context comes back on this thread until
+        /// disposed. (Mono's WindowsFormsSynchronizationContext posts to the thread that made the process's
+        /// first control, and xunit need not run every test on that thread.)
+        /// </summary>
+        public static IDisposable PostToThisThread()
+        {
+            return new ThreadContext();
+        }
+
+        private sealed class ThreadContext : System.Threading.SynchronizationContext, IDisposable
+        {
+            private readonly Control mTarget = new Control();
+            private readonly System.Threading.SynchronizationContext mOld = Current;
+
+            public ThreadContext()
+            {
+                mTarget.CreateControl();
+                SetSynchronizationContext(this);
+                // A control made meanwhile would put mono's context back in place.
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+            }
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state)
+            {
+                mTarget.BeginInvoke(d, state);
+            }
+
+            public void Dispose()
+            {
+                SetSynchronizationContext(mOld);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                mTarget.Dispose();
+            }
+        }
+
         /// <summary>Calls a (private) handler of a form with sender null and empty arguments.</summary>
         public static void Invoke(object form, string handler)
         {

@@ -82,9 +82,7 @@ namespace PriviZoTests.Banner
             lock (mPages) mPages["/img/logo.png"] = Png;
             Serve("/info.html", "<p>info 1</p><img src=\"img/logo.png\">");
             Serve("/news.html", "<p>news</p><img src='/img/logo.png'>");
-            SynchronizationContext old = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            try
+            using (Dialogs.PostToThisThread())
             {
                 PriviZo.Dll.Banner.Banner banner = new PriviZo.Dll.Banner.Banner();
                 banner.Init(new WebBrowser(), new WebBrowser(), mFolder, mUrl + "info.html", mUrl + "news.html");
@@ -97,10 +95,6 @@ namespace PriviZoTests.Banner
                 for (int minute = 1; minute <= 30; minute++) tick.Invoke(banner, new object[] { null, EventArgs.Empty });
                 PumpUntil(() => Local("info.html").Contains("info 2") && Local("info.html").Contains("info_files/0_logo.png"));
                 PumpUntil(() => { lock (mPages) return mRequests.FindAll(p => p == "/news.html").Count == 2; });
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(old);
             }
         }
 

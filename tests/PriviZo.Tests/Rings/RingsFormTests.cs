@@ -176,31 +176,23 @@ namespace PriviZoTests.Rings
         [Fact]
         public void A_downloaded_tone_lands_in_the_user_tones_its_kind_by_its_prefix()
         {
-            // As under Application.Run, the download's events come back on the window's thread.
-            SynchronizationContext old = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            try
+            // The download's events come back on the window's thread, as under Application.Run.
+            using (Dialogs.PostToThisThread())
+            using (RingsForm form = Open())
+            using (Dialogs.Answer(DialogResult.Yes))
             {
-                using (RingsForm form = Open())
-                using (Dialogs.Answer(DialogResult.Yes))
+                int answered = Dialogs.Answered.Count;
+                foreach (string name in new[] { "闹铃_" + id + ".mp3", "信息_" + id + ".mp3" })
                 {
-                    int answered = Dialogs.Answered.Count;
-                    foreach (string name in new[] { "闹铃_" + id + ".mp3", "信息_" + id + ".mp3" })
-                    {
-                        WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri(new Uri(PcFile(name)).AbsoluteUri + "?action=readfile&r_type=0"), "");
-                        Call(form, "WebBrowser_Navigating", null, e);
-                        Assert.True(e.Cancel);
-                        Pump(() => Names(List(form, true)).Contains(name) && !Dialogs.Field<Control>(form, "pnlNetProgress").Visible);
-                    }
-                    Pump(() => Dialogs.Answered.Count == answered + 1);
-                    Assert.Equal(@"\Disk\UserRing\信息_" + id + ".mp3", PhoneSetting.GetTone(ToneType.MessageTone));
-                    Assert.Equal("pc 闹铃_" + id + ".mp3", File.ReadAllText(StandInPhone.Local(@"\Disk\UserRing\闹铃_" + id + ".mp3")));
-                    form.Close();
+                    WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri(new Uri(PcFile(name)).AbsoluteUri + "?action=readfile&r_type=0"), "");
+                    Call(form, "WebBrowser_Navigating", null, e);
+                    Assert.True(e.Cancel);
+                    Pump(() => Names(List(form, true)).Contains(name) && !Dialogs.Field<Control>(form, "pnlNetProgress").Visible);
                 }
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(old);
+                Pump(() => Dialogs.Answered.Count == answered + 1);
+                Assert.Equal(@"\Disk\UserRing\信息_" + id + ".mp3", PhoneSetting.GetTone(ToneType.MessageTone));
+                Assert.Equal("pc 闹铃_" + id + ".mp3", File.ReadAllText(StandInPhone.Local(@"\Disk\UserRing\闹铃_" + id + ".mp3")));
+                form.Close();
             }
         }
 
