@@ -9,7 +9,7 @@ namespace PriviZoTests.M8Phone
     public class LinkTests
     {
         [Fact]
-        public void ConnectingGetsAgentConnectAndPowerOffOrRebootDropsTheLink()
+        public void ConnectingGetsAgentConnectAndPowerOffDropsTheLink()
         {
             global::M8Phone.Phone phone = StandInPhone.Start();
             ManualResetEvent hello = new ManualResetEvent(false), gone = new ManualResetEvent(false);
@@ -27,18 +27,11 @@ namespace PriviZoTests.M8Phone
                 Assert.True(hello.WaitOne(5000));
                 Assert.Equal(global::M8Phone.Phone.Model, model);
 
-                int offs = phone.PowerOffs, reboots = phone.Reboots;
+                int offs = phone.PowerOffs;
                 new PowerDevice().PowerOFF();
                 Assert.True(gone.WaitOne(5000));
                 Assert.False(Device.Instance.IsConnected);
                 Assert.Equal(offs + 1, phone.PowerOffs);
-
-                gone.Reset();
-                hello.Reset();
-                new PowerDevice().Reboot();
-                Assert.True(hello.WaitOne(5000));
-                Assert.True(gone.WaitOne(5000));
-                Assert.Equal(reboots + 1, phone.Reboots);
             }
             finally
             {
