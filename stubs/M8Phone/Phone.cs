@@ -158,13 +158,13 @@ namespace M8Phone
                 case Function.UpdateGroup: return UpdateGroup(request, reply);
                 case Function.DeleteGroup: return DeleteGroup(request, reply);
                 case Function.UpdateContactGroup: return UpdateContactGroup(request, reply);
-                case Function.GetAllCalendar: return GetAll(appointments, reply, 0);
+                case Function.GetAllCalendar: return GetAll(appointments, reply);
                 case Function.AddAppointment: return AddAppointment(request, reply);
                 case Function.DeleteAppointments: return Delete(appointments, FolderCalendar, request);
-                case Function.GetAllSms: return GetAll(messages, reply, 0);
+                case Function.GetAllSms: return GetAll(messages, reply);
                 case Function.AddSms: return AddSms(request, reply);
                 case Function.DeleteSms: return Delete(messages, FolderSms, request);
-                case Function.GetCallRecords: return GetAll(calls, reply, 0);
+                case Function.GetCallRecords: return GetAll(calls, reply);
                 case Function.AddCallRecords: return AddCalls(request, reply);
                 case Function.DeleteCallRecords: return Delete(calls, 0, request);
             }

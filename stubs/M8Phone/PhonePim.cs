@@ -137,11 +137,11 @@ namespace M8Phone
             Queue(push);
         }
 
-        private static int GetAll(SortedDictionary<int, Record> store, ByteWriter reply, int status)
+        private static int GetAll(SortedDictionary<int, Record> store, ByteWriter reply)
         {
             foreach (Record record in store.Values)
                 reply.Write(record.ToBytes());
-            return status;
+            return 0;
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace M8Phone
         #region Contacts
         private int GetAllContact(ByteReader request, ByteWriter reply)
         {
-            GetAll(contacts, reply, 0);
+            GetAll(contacts, reply);
             return Math.Max(1, contacts.Count);
         }
 
