@@ -306,16 +306,10 @@ namespace M8Device
     /// </summary>
     public class Command
     {
-        private int timeout = 30000;
-
         /// <summary>
         /// Milliseconds to wait for a reply.
         /// </summary>
-        public int Timeout
-        {
-            get { return timeout; }
-            set { timeout = value; }
-        }
+        private const int timeout = 30000;
 
         /// <summary>
         /// Returns the reply payload, or null when the phone did not answer.

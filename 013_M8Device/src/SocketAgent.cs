@@ -66,14 +66,6 @@ namespace M8Device
             set { endpoint = value; }
         }
 
-        /// <summary>
-        /// The endpoints of the open connection, or null.
-        /// </summary>
-        public ConnectArgs Connection
-        {
-            get { return connection; }
-        }
-
         public bool IsConnected
         {
             get { return connection != null; }

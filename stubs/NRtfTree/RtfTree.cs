@@ -82,7 +82,7 @@ namespace Net.Sgoliver.NRtfTree.Core
                     while (i < rtf.Length && char.IsDigit(rtf[i]))
                         i++;
                     int number;
-                    bool hasNumber = int.TryParse(rtf.Substring(numberStart, i - numberStart), out number);
+                    int.TryParse(rtf.Substring(numberStart, i - numberStart), out number);
                     if (i >= rtf.Length || rtf[i] != ' ')
                         i--;
                     switch (word)

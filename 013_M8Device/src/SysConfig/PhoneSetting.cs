@@ -28,11 +28,6 @@ namespace M8Device.SysConfig
 
         private static readonly string[] WallpaperKeys = { "DestopPaper", "StandbyPaper", "CallPaper" };
 
-        public static string GetWallpaper(WallpaperType type)
-        {
-            return Get(WallpaperKeys[(int)type]);
-        }
-
         public static bool SetWallpaper(WallpaperType type, string devicePath)
         {
             return Set(WallpaperKeys[(int)type], devicePath);
