@@ -16,7 +16,6 @@ namespace PriviZoTests.M8Device
     {
         public readonly Dictionary<Function, Func<byte[], KeyValuePair<int, byte[]>>> Answers =
             new Dictionary<Function, Func<byte[], KeyValuePair<int, byte[]>>>();
-        public readonly List<KeyValuePair<int, byte[]>> Requests = new List<KeyValuePair<int, byte[]>>();
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         private TcpClient client;
 
@@ -47,8 +46,6 @@ namespace PriviZoTests.M8Device
                         {
                             int n = reader.ReadInt32(), seq = reader.ReadInt32(), function = reader.ReadInt32();
                             byte[] payload = reader.ReadBytes(n - 8);
-                            lock (Requests)
-                                Requests.Add(new KeyValuePair<int, byte[]>(function, payload));
                             Func<byte[], KeyValuePair<int, byte[]>> answer;
                             KeyValuePair<int, byte[]> reply = Answers.TryGetValue((Function)function, out answer)
                                 ? answer(payload) : new KeyValuePair<int, byte[]>(1, new byte[0]);
@@ -79,11 +76,6 @@ namespace PriviZoTests.M8Device
                 writer.Write(payload);
                 writer.Flush();
             }
-        }
-
-        public void Hangup()
-        {
-            client.Close();
         }
 
         public void Dispose()

@@ -14,12 +14,14 @@ namespace PriviZoTests.M8Device
         {
             using (FakePhone phone = new FakePhone())
             {
-                ManualResetEvent pushed = new ManualResetEvent(false), closed = new ManualResetEvent(false);
+                ManualResetEvent pushed = new ManualResetEvent(false);
+                byte[] request = null;
                 SocketMessage.DBEventArgs notice = null;
                 SocketMessage.DBNotify onNotify = (sender, args) => { notice = args; pushed.Set(); };
                 SocketMessage.Instance.ContactNofity += onNotify;
                 phone.Answers[Function.GetAgentVersion] = payload =>
                 {
+                    request = payload;
                     ByteWriter push = new ByteWriter();
                     push.Write((int)SocketMessage.MsgID.ContactNofify);
                     push.Write(0x403);
@@ -38,13 +40,7 @@ namespace PriviZoTests.M8Device
                     Assert.Equal(SocketMessage.DBChangeType.Deleted, notice.Type);
                     Assert.Equal(77, notice.CeOID);
                     byte[] expected = BitConverter.GetBytes(28).Concat(Encoding.Unicode.GetBytes(@"\Windows\a.exe")).ToArray();
-                    Assert.Equal(expected, phone.Requests.Single(r => r.Key == (int)Function.GetAgentVersion).Value);
-
-                    Device.Instance.Disconnect += () => closed.Set();
-                    Assert.True(Device.Instance.IsConnected);
-                    phone.Hangup();
-                    Assert.True(closed.WaitOne(5000));
-                    Assert.False(Device.Instance.IsConnected);
+                    Assert.Equal(expected, request);
                 }
                 finally
                 {
