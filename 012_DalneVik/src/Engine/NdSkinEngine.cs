@@ -116,15 +116,6 @@ namespace DalneVik.Engine
             }
         }
 
-        /// <summary>
-        /// 获取引擎所服务的窗体或用户控件。
-        /// </summary>
-        [Browsable(false)]
-        public Control Host
-        {
-            get { return mHost; }
-        }
-
         [Category("NdSkinEngine")]
         [DefaultValue(true)]
         public bool AllowSystemMenu { get; set; }

@@ -45,11 +45,6 @@ namespace DalneVik.PelriRix
 
     public partial class NdPopPanel
     {
-        internal NdPopForm PopForm
-        {
-            get { return popForm; }
-        }
-
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);

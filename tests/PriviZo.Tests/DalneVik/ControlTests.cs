@@ -71,7 +71,6 @@ namespace PriviZoTests.DalneVikTests
                 Application.DoEvents();
                 foreach (Control c in form.Controls)
                     Assert.True(c.Visible && c.IsHandleCreated && c.Width > 0 && c.Height > 0, c.GetType().Name);
-                Assert.Same(form, form.ndSkinEngine1.Host);
 
                 int clicks = 0, searches = 0, clears = 0, texts = 0;
                 form.btnOk.Click += delegate { clicks++; };
@@ -114,9 +113,8 @@ namespace PriviZoTests.DalneVikTests
             {
                 form.Show();
                 Application.DoEvents();
-                NdPopForm pop = form.popPanel.PopForm;
+                NdPopForm pop = (NdPopForm)Assert.Single(form.OwnedForms);
                 Assert.True(pop.Visible);
-                Assert.Same(form, pop.Owner);
                 Assert.Equal("弹出", pop.Controls[0].Text);
                 Assert.Equal(form.popPanel.PointToScreen(Point.Empty), pop.Location);
 
