@@ -23,7 +23,6 @@ namespace DalneVik.PelriRix
 
         public bool ButtonEnable
         {
-            get { return _buttonEnable; }
             set
             {
                 _buttonEnable = value;
@@ -32,7 +31,6 @@ namespace DalneVik.PelriRix
 
         public Color BackColor
         {
-            get { return _backColor; }
             set
             {
                 _backColor = value;

@@ -23,7 +23,6 @@ namespace DalneVik.PelriRix
 
         public bool CheckBoxEnable
         {
-            get { return _checkboxEnable; }
             set
             {
                 _checkboxEnable = value;
@@ -32,7 +31,6 @@ namespace DalneVik.PelriRix
 
         public Color BackColor
         {
-            get { return _backColor; }
             set
             {
                 _backColor = value;
@@ -41,7 +39,6 @@ namespace DalneVik.PelriRix
 
         public Color TextColor
         {
-            get { return _textColor; }
             set
             {
                 _textColor = value;
@@ -50,7 +47,6 @@ namespace DalneVik.PelriRix
 
         public Font TextFont
         {
-            get { return _font; }
             set
             {
                 _font = value;
@@ -59,7 +55,6 @@ namespace DalneVik.PelriRix
 
         public System.Drawing.ContentAlignment TextAlignment
         {
-            get { return _textAlignment; }
             set
             {
                 _textAlignment = value;
@@ -91,7 +86,6 @@ namespace DalneVik.PelriRix
         /// </summary>
         public CheckBoxState CheckBoxState
         {
-            get { return _checkboxState; }
             set
             {
                 _checkboxState = value;
@@ -100,7 +94,6 @@ namespace DalneVik.PelriRix
 
         public CheckState CheckState
         {
-            get { return _checkState; }
             set
             {
                 _checkState = value;

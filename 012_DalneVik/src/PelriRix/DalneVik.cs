@@ -146,7 +146,6 @@ namespace DalneVik.PelriRix
         {
             // Panel has no opacity of its own: the value goes to the pop form that shows the
             // panel's content.
-            get { return this.opacity; }
             set
             {
                 this.opacity = value;

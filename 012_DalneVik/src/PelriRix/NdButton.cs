@@ -90,7 +90,6 @@ namespace DalneVik.PelriRix
         /// </summary>
         public ImageList ImageList
         {
-            get { return mImageList; }
             set { mImageList = value; Invalidate(); }
         }
         /// <summary>
@@ -98,7 +97,6 @@ namespace DalneVik.PelriRix
         /// </summary>
         public int ImageIndex
         {
-            get { return mImageIndex; }
             set { mImageIndex = value; Invalidate(); }
         }
         /// <summary>
@@ -106,7 +104,6 @@ namespace DalneVik.PelriRix
         /// </summary>
         public TextImageRelation TextImageRelation
         {
-            get { return mTextImageRelation; }
             set { mTextImageRelation = value; Invalidate(); }
         }
         /// <summary>

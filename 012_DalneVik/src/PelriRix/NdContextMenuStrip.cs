@@ -115,10 +115,10 @@ namespace DalneVik.PelriRix
 		[Category("NdContextMenuStrip")]
 		public System.Drawing.Size ImageSize
 		{
-			// Forwards to ImageScalingSize.
-			get { return this.ImageScalingSize; }
 			set
 			{
+				// Only forwards to ImageScalingSize, so reading the size back goes through that
+				// property.
 				this.ImageScalingSize = value;
 			}
 		}

@@ -148,7 +148,6 @@ namespace DalneVik.PelriRix
 		[Browsable(true)]
         public bool UseSystemDrag
         {
-            get { return useSystemDrag; }
             set { useSystemDrag = value; }
         }
 
@@ -160,7 +159,6 @@ namespace DalneVik.PelriRix
 		[Browsable(true)]
         public bool IsDragOutForm
         {
-            get { return isDragOutForm; }
             set { isDragOutForm = value; }
         }
 		/// <summary>
