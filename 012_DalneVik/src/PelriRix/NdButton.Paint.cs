@@ -265,18 +265,8 @@ namespace DalneVik.PelriRix
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Image frame = null;
             if (mSkin != null && mSkin.Visible)
-            {
-                switch (state)
-                {
-                    case PushButtonState.Hot: frame = mSkin.Mouseover; break;
-                    case PushButtonState.Pressed: frame = mSkin.Pressed; break;
-                    case PushButtonState.Disabled: frame = mSkin.Disabled; break;
-                    case PushButtonState.Default: frame = mSkin.Default; break;
-                }
-                PaintHelper.DrawImage(g, frame ?? mSkin.Normal, ClientRectangle, mSkin.SkinImage.Padding);
-            }
+                mSkin.Draw(g, state, ClientRectangle);
             else
             {
                 Color from = mBackColorFrom.IsEmpty ? SystemColors.ControlLightLight : mBackColorFrom;

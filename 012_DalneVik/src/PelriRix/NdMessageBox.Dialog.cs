@@ -253,11 +253,7 @@ namespace DalneVik.PelriRix
             {
                 Skins.NdButtonSkin skin = mSkin == null ? null : mSkin.ButtonSkin;
                 if (skin != null && skin.Visible)
-                {
-                    Image frame = b.ButtonState == PushButtonState.Hot ? skin.Mouseover : b.ButtonState == PushButtonState.Pressed ? skin.Pressed
-                        : b.ButtonState == PushButtonState.Default ? skin.Default : skin.Normal;
-                    PaintHelper.DrawImage(g, frame ?? skin.Normal, b.ButtonRect, skin.SkinImage.Padding);
-                }
+                    skin.Draw(g, b.ButtonState, b.ButtonRect);
                 else
                     PaintHelper.DrawPlainButton(g, b.ButtonRect, SystemColors.ControlLightLight, SystemColors.Control, 3,
                         b.ButtonState, b.ButtonState == PushButtonState.Default);

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 
 namespace DalneVik.Skins
 {
@@ -36,6 +37,17 @@ namespace DalneVik.Skins
         }
 
         private void skinImage_PropertyChanged(object sender, PropertyChangedEventArgs e) { ChangeSkinSource(); }
+
+        /// <summary>
+        /// Draws the state's frame into the bounds by nine-grid; a state without a frame is drawn
+        /// with the normal one.
+        /// </summary>
+        internal void Draw(Graphics g, PushButtonState state, Rectangle bounds)
+        {
+            Image frame = state == PushButtonState.Hot ? mMouseover : state == PushButtonState.Pressed ? mPressed
+                : state == PushButtonState.Disabled ? mDisabled : state == PushButtonState.Default ? mDefault : null;
+            PaintHelper.DrawImage(g, frame ?? mNormal, bounds, skinImage.Padding);
+        }
 
         protected override void OnWriteStream(Stream stream) { SkinStremHelper.WriteSkin(stream, Name, skinImage); }
 
