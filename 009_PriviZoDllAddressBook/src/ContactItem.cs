@@ -37,7 +37,6 @@ namespace PriviZo.Dll.AddressBook
         /// field, but code that holds the item as a Control uses the base Tag.
         /// </summary>
         public object Tag {
-            get { return this.tag; }
             set { this.tag = value; }
         }
         public ContactItem() {

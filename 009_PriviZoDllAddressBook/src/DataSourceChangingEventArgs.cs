@@ -11,7 +11,6 @@ namespace PriviZo.Dll.AddressBook
     {
         public Contact OldData
         {
-            get { return m_OldData; }
             set { m_OldData = value; }
         }
 

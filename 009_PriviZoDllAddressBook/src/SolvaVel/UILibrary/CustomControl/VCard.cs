@@ -130,23 +130,13 @@ namespace SolvaVel.UILibrary.CustomControl {
             set { lableArea = value; }
         }
 
-        private Image photo;
-
         public string TitleText {
             get { return titleText; }
             set { titleText = value; Invalidate(); }
         }
 
         /// <summary>
-        /// 头像，画在左边的图片栏
-        /// </summary>
-        public Image Photo {
-            get { return photo; }
-            set { photo = value; Invalidate(); }
-        }
-
-        /// <summary>
-        /// 画名片：边框、标题栏、左边的头像，右边的姓名和各项（标签与内容，空的项不画）
+        /// 画名片：边框、标题栏、左边的头像栏，右边的姓名和各项（标签与内容，空的项不画）
         /// </summary>
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
@@ -157,10 +147,7 @@ namespace SolvaVel.UILibrary.CustomControl {
             TextRenderer.DrawText(g, titleText, labelFont, new Rectangle(lableArea.Left, 0, Width, titleHeight), Color.White,
                 TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
             Rectangle image = new Rectangle(lableArea.Left, titleHeight + lableArea.Top, imageWidth, imageWidth);
-            if (photo != null)
-                g.DrawImage(photo, image);
-            else
-                g.DrawRectangle(Pens.Silver, image);
+            g.DrawRectangle(Pens.Silver, image);
             int x = image.Right + lableArea.Left + spacing, y = image.Top;
             TextRenderer.DrawText(g, fullName, nameFont, new Point(x, y), ForeColor);
             y += nameFont.Height + spacing + lableArea.Vertical;
