@@ -363,7 +363,7 @@ namespace PriviZo.Dll.AddressBook
             }
             int index = lvwContacts.SelectedIndices[0];
             int failed = 0;
-            foreach (ListViewItem row in new List<ListViewItem>(GetSelectedRows()))
+            foreach (ListViewItem row in new System.Collections.ArrayList(lvwContacts.SelectedItems))
             {
                 bool isDeleted;
                 try
@@ -832,14 +832,6 @@ namespace PriviZo.Dll.AddressBook
             row.Selected = true;
             row.Focused = true;
             row.EnsureVisible();
-        }
-
-        private IEnumerable<ListViewItem> GetSelectedRows()
-        {
-            foreach (ListViewItem row in lvwContacts.SelectedItems)
-            {
-                yield return row;
-            }
         }
 
         /// <summary>
