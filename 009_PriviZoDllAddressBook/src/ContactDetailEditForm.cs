@@ -138,12 +138,6 @@ namespace PriviZo.Dll.AddressBook {
             EditImage();
         }
 
-        #region 对话框（AddressEditForm、CategoriesForm、DateChooseForm，见 ContactDialogs.cs）
-        partial void SelectCategories();
-        partial void PickDate();
-        partial void EditAddress(ContactItem item);
-        #endregion
-
         /// <summary>
         /// 生日的显示格式
         /// </summary>
@@ -246,20 +240,47 @@ namespace PriviZo.Dll.AddressBook {
             LabelSelectionMenu.Show(item, new System.Drawing.Point(0, item.Height));
         }
 
+        /// <summary>
+        /// 编辑地址行所持有的地址
+        /// </summary>
         private void item_BtnExClick(object sender, EventArgs e) {
-            EditAddress((ContactItem)sender);
+            ContactItem item = (ContactItem)sender;
+            using (AddressEditForm form = new AddressEditForm()) {
+                form.Address = (AddressProperty)item.Value;
+                if (form.ShowDialog(this) == DialogResult.OK) {
+                    item.Value = form.Address;
+                    item.Text = form.Address.ToString().Trim();
+                    BeginEdit();
+                }
+            }
         }
 
         private void btnAddDetail_Click(object sender, EventArgs e) {
             AddFieldMenu.Show(btnAddDetail, new System.Drawing.Point(0, btnAddDetail.Height));
         }
 
+        /// <summary>
+        /// 选择联系人所属的分组
+        /// </summary>
         private void btnSelectCategories_Click(object sender, EventArgs e) {
-            SelectCategories();
+            using (CategoriesForm form = new CategoriesForm()) {
+                form.Categories = txtCategories.Text;
+                if (form.ShowDialog(this) == DialogResult.OK)
+                    txtCategories.Text = form.Categories;
+            }
         }
 
+        /// <summary>
+        /// 选择或清除生日
+        /// </summary>
         private void btnDatePick_Click(object sender, EventArgs e) {
-            PickDate();
+            DateTime birthday;
+            if (!DateTime.TryParseExact(txtBirthday.Text.Trim(), BirthdayFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out birthday))
+                birthday = DateTime.Today;
+            using (DateChooseForm form = new DateChooseForm(birthday)) {
+                if (form.ShowDialog(this) == DialogResult.OK)
+                    txtBirthday.Text = form.Date.HasValue ? form.Date.Value.ToString(BirthdayFormat) : string.Empty;
+            }
         }
 
         /// <summary>

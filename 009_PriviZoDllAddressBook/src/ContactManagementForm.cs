@@ -954,13 +954,14 @@ namespace PriviZo.Dll.AddressBook
         }
 
         /// <summary>
-        /// 编辑分组（GroupEditForm，见 ContactDialogs.cs）；分组改变时 GroupChanged 重建分组树
+        /// 编辑分组；分组改变时 GroupChanged 重建分组树
         /// </summary>
-        partial void EditGroups();
-
         private void menuGroupEdit_Click(object sender, EventArgs e)
         {
-            EditGroups();
+            using (GroupEditForm form = new GroupEditForm())
+            {
+                form.ShowDialog(this);
+            }
         }
 
         private void menuSelectAll_Click(object sender, EventArgs e)
