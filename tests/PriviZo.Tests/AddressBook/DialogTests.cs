@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DalneVik.PelriRix;
 using M8Device;
 using M8Device.PocketOutlook;
-using MobileSyncGuide;
 using PriviZo.Dll.AddressBook;
 using PriviZo.SDK.Utility;
 using SolvaVel.UILibrary.CustomControl;
@@ -223,6 +222,13 @@ namespace PriviZoTests.AddressBook
                 string vcf = File.ReadAllText(Path.Combine(folder, "a.vcf"));
                 Assert.Equal(2, vcf.Split(new[] { "BEGIN:VCARD" }, StringSplitOptions.None).Length - 1);
                 Assert.Contains("FN:导出乙\r\n", vcf);
+                // The vCard text of phones, e-mails and addresses, by label.
+                Assert.Contains("N:导出;乙\r\n", vcf);
+                Assert.Contains("TEL;VOICE;CELL:13900000001\r\n", vcf);
+                Assert.Contains("TEL;HOME;VOICE:02000000002\r\n", vcf);
+                Assert.Contains("TEL;FAX:02000000003\r\n", vcf);
+                Assert.Contains("EMAIL;INTERNET;WORK:导出@example.com\r\n", vcf);
+                Assert.Contains("ADR;HOME:;;长街1号;广州;广东;510000;中国\r\n", vcf);
                 string[] sheet = File.ReadAllLines(Path.Combine(folder, "a.xls"));
                 Assert.StartsWith("姓名,姓,名,公司,手机", sheet[0].TrimStart('\uFEFF'));
                 Assert.StartsWith("导出甲,导出,甲,对话公司,13900000001,02000000002", sheet[1]);
@@ -270,18 +276,6 @@ namespace PriviZoTests.AddressBook
                 Assert.Equal((int)M8_CONTACT_LABEL.OTHER, c.Email.Single().Label);
                 Assert.Equal("02000000003", c.Phone.Single(p => p.Label == (int)M8_CONTACT_LABEL.FAX).PhoneNumber);
             }
-        }
-
-        [Fact]
-        public void VCard_text_types_phones_emails_and_addresses_by_label()
-        {
-            string card = MobileExportForm.ToCard(Card("名", "片")).ToString();
-            Assert.Contains("N:名;片\r\n", card);
-            Assert.Contains("TEL;VOICE;CELL:13900000001\r\n", card);
-            Assert.Contains("TEL;HOME;VOICE:02000000002\r\n", card);
-            Assert.Contains("TEL;FAX:02000000003\r\n", card);
-            Assert.Contains("EMAIL;INTERNET;WORK:名@example.com\r\n", card);
-            Assert.Contains("ADR;HOME:;;长街1号;广州;广东;510000;中国\r\n", card);
         }
 
         [Fact]
