@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
 
 namespace PriviZoTests
 {
@@ -69,6 +72,42 @@ namespace PriviZoTests
                 WindowsFormsSynchronizationContext.AutoInstall = true;
                 mTarget.Dispose();
             }
+        }
+
+        /// <summary>Runs act on the next modal dialog of type T that opens.</summary>
+        public static Timer Answer<T>(Action<T> act) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 30;
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    act(form);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Lets the UI thread run until done holds (at most 20 s), and asserts that it does.</summary>
+        public static void Pump(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>Calls a (private) method of a form with the given arguments.</summary>
+        public static void Call(object form, string method, params object[] args)
+        {
+            form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
         }
 
         /// <summary>Calls a (private) handler of a form with sender null and empty arguments.</summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Windows.Forms;
 using PriviZo.Dll.ClosePhone;
 using Xunit;
@@ -27,9 +26,9 @@ namespace PriviZoTests.ClosePhone
                 Dialogs.Invoke(form, "btn_Confirm_Click");
                 Assert.True(form.IsDisposed);
             }
-            Assert.True(WaitFor(() => phone.Reboots == reboots + 1));
+            Dialogs.Pump(() => phone.Reboots == reboots + 1);
             // The restarting phone drops the link; the next command connects again.
-            Assert.True(WaitFor(() => !global::M8Device.Device.Instance.IsConnected));
+            Dialogs.Pump(() => !global::M8Device.Device.Instance.IsConnected);
 
             using (ClosePhoneForm form = new ClosePhoneForm())
             {
@@ -37,20 +36,9 @@ namespace PriviZoTests.ClosePhone
                 Dialogs.Invoke(form, "btn_shutdown_Click");
                 Dialogs.Invoke(form, "btn_Confirm_Click");
             }
-            Assert.True(WaitFor(() => phone.PowerOffs == powerOffs + 1));
+            Dialogs.Pump(() => phone.PowerOffs == powerOffs + 1);
             Assert.Equal(reboots + 1, phone.Reboots);
-            Assert.True(WaitFor(() => !global::M8Device.Device.Instance.IsConnected));
-        }
-
-        private static bool WaitFor(Func<bool> condition)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < 10000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            return condition();
+            Dialogs.Pump(() => !global::M8Device.Device.Instance.IsConnected);
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DalneVik.PelriRix;
@@ -34,7 +32,7 @@ namespace PriviZoTests.FileManagerTests
         {
             FileManagerForm form = new FileManagerForm();
             form.Show();
-            Pump(() => Field<Control>(form, "btnNew").Enabled);
+            Dialogs.Pump(() => Field<Control>(form, "btnNew").Enabled);
             Go(form, dir);
             return form;
         }
@@ -50,11 +48,6 @@ namespace PriviZoTests.FileManagerTests
             return Dialogs.Field<T>(form, name);
         }
 
-        private static object Call(object form, string method, params object[] args)
-        {
-            return form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
-        }
-
         private static string[] Names(FileManagerForm form)
         {
             return Field<FileListView>(form, "lvwFileList").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
@@ -64,35 +57,6 @@ namespace PriviZoTests.FileManagerTests
         {
             foreach (ListViewItem item in Field<FileListView>(form, "lvwFileList").Items)
                 item.Selected = names.Contains(item.Text);
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 5000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
-        /// <summary>Runs act on the next modal dialog of type T that opens.</summary>
-        private static System.Windows.Forms.Timer Answer<T>(Action<T> act) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 30;
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible);
-                if (form != null)
-                {
-                    timer.Stop();
-                    act(form);
-                }
-            };
-            timer.Start();
-            return timer;
         }
 
         [Fact]
@@ -185,7 +149,7 @@ namespace PriviZoTests.FileManagerTests
                 Assert.True(Directory.Exists(StandInPhone.Local(dir + "新建文件夹")));
 
                 DataObject drop = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(pc, "up.txt") });
-                Call(form, "lvwFileList_DragDrop", null, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Dialogs.Call(form, "lvwFileList_DragDrop", null, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.Equal("from the pc", File.ReadAllText(StandInPhone.Local(dir + "up.txt")));
                 Assert.Contains("up.txt", Names(form));
 
@@ -194,11 +158,11 @@ namespace PriviZoTests.FileManagerTests
                 File.WriteAllText(Path.Combine(down, "up.txt"), "old");
                 Select(form, "up.txt");
                 using (Dialogs.Answer(DialogResult.Cancel))
-                    Call(form, "DownloadTo", down);
+                    Dialogs.Call(form, "DownloadTo", down);
                 Assert.Equal("old", File.ReadAllText(Path.Combine(down, "up.txt")));
                 Select(form, "up.txt");
                 using (Dialogs.Answer(DialogResult.Yes))
-                    Call(form, "DownloadTo", down);
+                    Dialogs.Call(form, "DownloadTo", down);
                 Assert.Equal("from the pc", File.ReadAllText(Path.Combine(down, "up.txt")));
                 Assert.Equal(100, Field<ProgressBar>(Field<M8Common.FileTransfer>(form, "mFileTransfer"), "progressBar").Value);
                 Assert.True(Field<Control>(form, "btnNew").Enabled);
@@ -248,7 +212,7 @@ namespace PriviZoTests.FileManagerTests
             Directory.CreateDirectory(StandInPhone.Local(@"\Windows"));
             using (FileManagerForm form = Open(dir + "Sub"))
             {
-                using (Answer<AddFavorForm>(f => Dialogs.Invoke(f, "btnOk_Click")))
+                using (Dialogs.Answer<AddFavorForm>(f => Dialogs.Invoke(f, "btnOk_Click")))
                     Dialogs.Invoke(form, "tsmiAddFavorite_Click");
                 Assert.Equal("Sub\t" + dir + @"Sub\", File.ReadAllText(StandInPhone.Local(remote)).Trim());
 
@@ -269,14 +233,14 @@ namespace PriviZoTests.FileManagerTests
                 using (EditFavorForm edit = new EditFavorForm(local, remote))
                 {
                     edit.Show();
-                    using (Answer<AddFavorForm>(f =>
+                    using (Dialogs.Answer<AddFavorForm>(f =>
                     {
                         Field<NdTextBox>(f, "txtName").Text = "Root";
                         Field<NdTextBox>(f, "txtPath").Text = @"\";
                         Dialogs.Invoke(f, "btnOk_Click");
                     }))
                         Dialogs.Invoke(edit, "btnNew_Click");
-                    using (Answer<AddFavorForm>(f => { Field<NdTextBox>(f, "txtName").Text = "Top"; Dialogs.Invoke(f, "btnOk_Click"); }))
+                    using (Dialogs.Answer<AddFavorForm>(f => { Field<NdTextBox>(f, "txtName").Text = "Top"; Dialogs.Invoke(f, "btnOk_Click"); }))
                         Dialogs.Invoke(edit, "btnEdit_Click");
                     Dialogs.Invoke(edit, "btnSeparator_Click");
                     Dialogs.Invoke(edit, "btnUp_Click");
@@ -312,14 +276,14 @@ namespace PriviZoTests.FileManagerTests
                     Field<NdSearchBox>(search, "ndtxtSearch").Text = text;
                     Dialogs.Invoke(search, "nd_btn_Go_Click");
                     Field<Thread>(search, "searchThread").Join();
-                    Pump(() => Field<Label>(search, "lblState").Text.StartsWith("搜索完成"));
+                    Dialogs.Pump(() => Field<Label>(search, "lblState").Text.StartsWith("搜索完成"));
                 }
                 ListView results = Field<ListView>(search, "lv_iPhone");
                 Assert.Equal(new[] { "report2.doc" }, results.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal(new[] { "*.doc", "REPORT" }, Field<ContextMenuStrip>(search, "searchHistoryMenu").Items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
                 Field<ContextMenuStrip>(search, "searchHistoryMenu").Items[1].PerformClick();
                 Field<Thread>(search, "searchThread").Join();
-                Pump(() => Field<int>(search, "matchNum") == 2 && Field<Label>(search, "lblState").Text.StartsWith("搜索完成"));
+                Dialogs.Pump(() => Field<int>(search, "matchNum") == 2 && Field<Label>(search, "lblState").Text.StartsWith("搜索完成"));
 
                 results.Items.Cast<ListViewItem>().First(i => i.Text == "report2.doc").Selected = true;
                 Dialogs.Invoke(search, "btn_Location_Click");
@@ -334,7 +298,7 @@ namespace PriviZoTests.FileManagerTests
                     Dialogs.Invoke(all, "nd_btn_Go_Click");
                     Dialogs.Invoke(all, "nd_btn_Go_Click");
                     Field<Thread>(all, "searchThread").Join();
-                    Pump(() => Field<Label>(all, "lblState").Text.StartsWith("搜索已停止"));
+                    Dialogs.Pump(() => Field<Label>(all, "lblState").Text.StartsWith("搜索已停止"));
                 }
                 form.Close();
             }
@@ -351,7 +315,7 @@ namespace PriviZoTests.FileManagerTests
                 {
                     SocketAgent.Instance.Endpoint = dead.Endpoint;
                     SocketAgent.Instance.Close();
-                    Pump(() => !Field<Control>(form, "btnNew").Enabled);
+                    Dialogs.Pump(() => !Field<Control>(form, "btnNew").Enabled);
                     Dialogs.Invoke(form, "TimerCheck_Tick");
                     Assert.False(Field<Control>(form, "lvwFileList").Enabled);
                     Assert.Empty(Names(form));

@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using M8Device.SysConfig;
 using PriviZo.Dll.Rings;
@@ -63,22 +61,6 @@ namespace PriviZoTests.Rings
             tree.SelectedNode = tree.Nodes[node];
         }
 
-        private static void Call(object form, string method, params object[] args)
-        {
-            form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
-        }
-
-        private static void Pump(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done());
-        }
-
         [Fact]
         public void The_tree_switches_between_the_site_the_system_and_the_user_tones()
         {
@@ -106,21 +88,21 @@ namespace PriviZoTests.Rings
             {
                 Tree(form, 2);
                 ListView list = List(form, true);
-                Call(form, "AddUserRingTones", (object)new[] { PcFile(a), PcFile(b) });
+                Dialogs.Call(form, "AddUserRingTones", (object)new[] { PcFile(a), PcFile(b) });
                 Assert.Equal("pc " + a, File.ReadAllText(StandInPhone.Local(@"\Disk\UserRing\" + a)));
                 Assert.Contains(b, Names(list));
 
                 int answered = Dialogs.Answered.Count;
                 int index = Array.IndexOf(Names(list), a);
-                Call(form, "lvwUserRingTone_AfterLabelEdit", null, new LabelEditEventArgs(index, b.ToUpper()));
+                Dialogs.Call(form, "lvwUserRingTone_AfterLabelEdit", null, new LabelEditEventArgs(index, b.ToUpper()));
                 Assert.Equal(answered + 1, Dialogs.Answered.Count);
                 Assert.True(File.Exists(StandInPhone.Local(@"\Disk\UserRing\" + a)));
-                Call(form, "lvwUserRingTone_AfterLabelEdit", null, new LabelEditEventArgs(index, c));
-                Pump(() => Names(list).Contains(c) && !Names(list).Contains(a));
+                Dialogs.Call(form, "lvwUserRingTone_AfterLabelEdit", null, new LabelEditEventArgs(index, c));
+                Dialogs.Pump(() => Names(list).Contains(c) && !Names(list).Contains(a));
 
                 string folder = Path.GetDirectoryName(PcFile("x"));
                 Select(list, c);
-                Call(form, "ExportRingTonesTo", list, folder);
+                Dialogs.Call(form, "ExportRingTonesTo", list, folder);
                 Assert.Equal("pc " + a, File.ReadAllText(Path.Combine(folder, c)));
 
                 Select(list, b, c);
@@ -165,9 +147,9 @@ namespace PriviZoTests.Rings
             {
                 string folder = Path.GetDirectoryName(PcFile("new.wav"));
                 Select(List(form, false), "sys" + id + ".wav");
-                Call(form, "ExportRingTonesTo", List(form, false), folder);
+                Dialogs.Call(form, "ExportRingTonesTo", List(form, false), folder);
                 Assert.Equal(tone, File.ReadAllText(Path.Combine(folder, "sys" + id + ".wav")));
-                Call(form, "ReplaceSystemRingTone", Path.Combine(folder, "new.wav"));
+                Dialogs.Call(form, "ReplaceSystemRingTone", Path.Combine(folder, "new.wav"));
                 Assert.Equal("pc new.wav", File.ReadAllText(StandInPhone.Local(tone)));
                 form.Close();
             }
@@ -185,11 +167,11 @@ namespace PriviZoTests.Rings
                 foreach (string name in new[] { "闹铃_" + id + ".mp3", "信息_" + id + ".mp3" })
                 {
                     WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri(new Uri(PcFile(name)).AbsoluteUri + "?action=readfile&r_type=0"), "");
-                    Call(form, "WebBrowser_Navigating", null, e);
+                    Dialogs.Call(form, "WebBrowser_Navigating", null, e);
                     Assert.True(e.Cancel);
-                    Pump(() => Names(List(form, true)).Contains(name) && !Dialogs.Field<Control>(form, "pnlNetProgress").Visible);
+                    Dialogs.Pump(() => Names(List(form, true)).Contains(name) && !Dialogs.Field<Control>(form, "pnlNetProgress").Visible);
                 }
-                Pump(() => Dialogs.Answered.Count == answered + 1);
+                Dialogs.Pump(() => Dialogs.Answered.Count == answered + 1);
                 Assert.Equal(@"\Disk\UserRing\信息_" + id + ".mp3", PhoneSetting.GetTone(ToneType.MessageTone));
                 Assert.Equal("pc 闹铃_" + id + ".mp3", File.ReadAllText(StandInPhone.Local(@"\Disk\UserRing\闹铃_" + id + ".mp3")));
                 form.Close();
@@ -200,21 +182,13 @@ namespace PriviZoTests.Rings
         public void A_tone_made_by_the_tool_is_added_and_exit_closes()
         {
             using (RingsForm form = Open())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
             {
-                timer.Interval = 30;
-                timer.Tick += delegate
+                using (Dialogs.Answer<RingtoneMakerForm>(maker =>
                 {
-                    RingtoneMakerForm maker = Application.OpenForms.OfType<RingtoneMakerForm>().FirstOrDefault(f => f.Visible);
-                    if (maker != null)
-                    {
-                        timer.Stop();
-                        maker.SourceFile = PcFile("song.mp3");
-                        Dialogs.Invoke(maker, "btnMake_Click");
-                    }
-                };
-                timer.Start();
-                Dialogs.Invoke(form, "btnMake_Click");
+                    maker.SourceFile = PcFile("song.mp3");
+                    Dialogs.Invoke(maker, "btnMake_Click");
+                }))
+                    Dialogs.Invoke(form, "btnMake_Click");
                 Assert.Equal("pc song.mp3", File.ReadAllText(StandInPhone.Local(@"\Disk\UserRing\song_铃声.mp3")));
                 Dialogs.Invoke(form, "btnExit_Click");
                 Assert.True(form.IsDisposed);
