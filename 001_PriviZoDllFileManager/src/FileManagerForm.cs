@@ -748,8 +748,6 @@ namespace PriviZo.Dll.FileManager
                     }
                 }
             }
-            mRemoteImagePath = item.FileFullPath;
-            mBlnIsImage = image != null;
             picBox.Image = image;
         }
 
@@ -759,8 +757,6 @@ namespace PriviZo.Dll.FileManager
             picBox.Image = null;
             if (image != null)
                 image.Dispose();
-            mBlnIsImage = false;
-            mRemoteImagePath = String.Empty;
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ namespace PriviZo.Dll.FileManager
     /// <summary>
     /// Event param
     /// </summary>
-    public class ItemChangedEventArgs : System.EventArgs
+    public class ItemChangedEventArgs
     {
         private ChangedType mChangedType;
 
