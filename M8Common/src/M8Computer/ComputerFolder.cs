@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-
 namespace M8Computer
 {
     /// <summary>
@@ -9,16 +6,11 @@ namespace M8Computer
     public static class ComputerFolder
     {
         /// <summary>
-        /// The suite's own temporary folder on the PC; it exists once read.
+        /// The suite's own temporary folder on the PC (PriviZo.SDK.Utility.Folder.TempFolder); it exists once read.
         /// </summary>
         public static string Temp
         {
-            get
-            {
-                string path = Path.Combine(Path.GetTempPath(), "PriviZo");
-                Directory.CreateDirectory(path);
-                return path;
-            }
+            get { return global::PriviZo.SDK.Utility.Folder.TempFolder; }
         }
     }
 }
