@@ -1,5 +1,4 @@
 using Microsoft.VisualBasic;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -37,16 +36,6 @@ namespace PriviZo.SDK.Utility
                 Marshal.ReleaseComObject(obj);
             }
             obj = null;
-        }
-
-        /// <summary>
-        /// 後期綁定調用：按名稱調用方法、讀取或設置屬性（COM對象與普通對象都可以）
-        /// </summary>
-        public static object CallByName(object obj, string name, enmCallType callType, params object[] args)
-        {
-            BindingFlags flags = callType == enmCallType.Method ? BindingFlags.InvokeMethod
-                : callType == enmCallType.Get ? BindingFlags.GetProperty : BindingFlags.SetProperty;
-            return obj.GetType().InvokeMember(name, flags, null, obj, args);
         }
 
         static CommonPlus()

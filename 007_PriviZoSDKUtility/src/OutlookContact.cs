@@ -95,7 +95,7 @@ namespace PriviZo.SDK.Utility
                     contact.DisplayAs = contact.LastName + contact.FirstName;
                 contact.CompanyName = Get(item, "CompanyName");
                 contact.Note = Get(item, "Body");
-                object birthday = CommonPlus.CallByName(item, "Birthday", CommonPlus.enmCallType.Get);
+                object birthday = Interaction.CallByName(item, "Birthday", CallType.Get);
                 // Outlook以4501-01-01表示沒有生日
                 if (birthday is DateTime && ((DateTime)birthday).Year < 4501)
                     contact.Birthday = ((DateTime)birthday).Date;
@@ -131,7 +131,7 @@ namespace PriviZo.SDK.Utility
             Set(item, "CompanyName", contact.CompanyName);
             Set(item, "Body", contact.Note);
             if (contact.Birthday.HasValue)
-                CommonPlus.CallByName(item, "Birthday", CommonPlus.enmCallType.Let, contact.Birthday.Value);
+                Interaction.CallByName(item, "Birthday", CallType.Let, contact.Birthday.Value);
             foreach (PhoneProperty phone in contact.Phone)
                 for (int i = 0; i < PhoneFields.GetLength(0); i++)
                     if (phone.Label == (int)(M8_CONTACT_LABEL)PhoneFields[i, 0] && Get(item, (string)PhoneFields[i, 1]).Length == 0)
@@ -148,18 +148,18 @@ namespace PriviZo.SDK.Utility
                         for (int j = 0; j < parts.Length; j++)
                             Set(item, AddressFields[i, 1] + AddressParts[j], parts[j]);
                     }
-            CommonPlus.CallByName(item, "Save", CommonPlus.enmCallType.Method);
+            Interaction.CallByName(item, "Save", CallType.Method);
             CommonPlus.ReleaseComObject(ref item);
         }
 
         private static string Get(object item, string name)
         {
-            return Convert.ToString(CommonPlus.CallByName(item, name, CommonPlus.enmCallType.Get)) ?? string.Empty;
+            return Convert.ToString(Interaction.CallByName(item, name, CallType.Get)) ?? string.Empty;
         }
 
         private static void Set(object item, string name, string value)
         {
-            CommonPlus.CallByName(item, name, CommonPlus.enmCallType.Let, value ?? string.Empty);
+            Interaction.CallByName(item, name, CallType.Let, value ?? string.Empty);
         }
 
         #region IDisposable Members
