@@ -33,7 +33,6 @@ namespace MobileSyncGuide
 
         private LanguageManager langManager;
         private string ndFolder = string.Empty;
-        private PlatForm platForm = PlatForm.WinMobie;
         private System.Windows.Forms.Timer tmrWait;
         private volatile bool isCancel = false;
         private bool isRunning = false;
@@ -48,7 +47,6 @@ namespace MobileSyncGuide
             btnNext.ndText = langManager.GetString("Text.Export", "导出");
             btnCancel.ndText = langManager.GetString("Text.Cancel", "取消");
             ndFolder = folder;
-            this.platForm = platForm;
             chkAddressBook.Checked = (option & ExportOption.AddressBook) != 0;
             chkCallLog.Checked = (option & ExportOption.CallLog) != 0;
             chkSMS.Checked = (option & ExportOption.SMS) != 0;

@@ -236,8 +236,6 @@ namespace MobileSyncGuide
 		}
 
 		public DeliveryAddressType_enum AddressType { get; set; }
-		public string PostOfficeAddress { get{return m_Parts[0];} }
-		public string ExtendedAddress { get{return m_Parts[1];} }
 		public string Street { get{return m_Parts[2];} }
 		public string Locality { get{return m_Parts[3];} }
 		public string Region { get{return m_Parts[4];} }
@@ -279,11 +277,6 @@ namespace MobileSyncGuide
 			PhoneNumber phone = new PhoneNumber(m_pOwner.Items.Add("TEL", vCardTool.TypeParameters((int)type, PhoneNumber.TypeNames), number), type, number);
 			m_pCollection.Add(phone);
 			return phone;
-		}
-
-		public PhoneNumber this[int index]
-		{
-			get{return index >= 0 && index < m_pCollection.Count ? m_pCollection[index] : null;}
 		}
 
 		public IEnumerator GetEnumerator()
