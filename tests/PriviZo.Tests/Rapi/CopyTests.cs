@@ -99,6 +99,7 @@ namespace PriviZoTests.Rapi
             string local = Path.Combine(LocalFolder(), "missing.bin");
             Assert.False(new FileHelper().CopyFromDevice(@"\Disk\missing.bin", local));
             Assert.False(File.Exists(local));
+            Assert.Throws<RAPIException>(() => Device.Instance.RAPI.GetDeviceFileSize(@"\Disk\missing.bin"));
             Assert.Equal(string.Empty, FileHelper.GetDeviceShortcutTarget(@"\Disk\missing.lnk"));
         }
     }

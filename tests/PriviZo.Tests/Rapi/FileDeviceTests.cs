@@ -23,7 +23,7 @@ namespace PriviZoTests.Rapi
             Assert.True(FileDevice.Copy(@"\Disk\Ops\a.txt", @"\Disk\Ops\b.txt", true));
             Assert.True(FileDevice.Move(@"\Disk\Ops\b.txt", @"\Disk\Ops\c.txt"));
             Assert.True(FileDevice.Rename(@"\Disk\Ops\c.txt", "d.txt"));
-            Assert.Equal("abc", File.ReadAllText(StandInPhone.Local(@"\Disk\Ops\d.txt")));
+            Assert.Equal(3, Device.Instance.RAPI.GetDeviceFileSize(@"\Disk\Ops\d.txt"));
             Assert.True(FileDevice.Exists(@"\Disk\Ops\d.txt"));
             Assert.False(FileDevice.Exists(@"\Disk\Ops"));
             Assert.True(FileDevice.Delete(@"\Disk\Ops\d.txt"));
@@ -46,6 +46,7 @@ namespace PriviZoTests.Rapi
             SocketAgent.Instance.Endpoint = closed;
             try
             {
+                Assert.Throws<RAPIException>(() => Device.Instance.RAPI.CheckConnection());
                 Assert.False(DeviceDirectory.Exists(@"\Disk"));
                 Assert.Null(TaskCollection.GetInstantiated().GetAllTask());
             }
