@@ -217,6 +217,10 @@ namespace PriviZo.Dll.FileManager
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
+            // The folder's node, once read, is read again: folders made or deleted since show in the tree.
+            TreeNode node = tvwFileTree.SelectedNode;
+            if (node != null && !(node.Nodes.Count == 1 && node.Nodes[0].Tag == null))
+                LoadTreeNode(node);
             SetAddress(mCurrentPath);
             LoadFileList(false);
         }
@@ -346,11 +350,8 @@ namespace PriviZo.Dll.FileManager
         private void tvwFileTree_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
             // A node holds one empty child until it is first expanded.
-            if (e.Node.Nodes.Count != 1 || e.Node.Nodes[0].Tag != null)
-                return;
-            e.Node.Nodes.Clear();
-            foreach (FileItem item in mDeviceFolder.GetFolders((string)e.Node.Tag))
-                e.Node.Nodes.Add(NewTreeNode(item.FileName, DeviceDirectory.UnifiedPath(item.FileFullPath)));
+            if (e.Node.Nodes.Count == 1 && e.Node.Nodes[0].Tag == null)
+                LoadTreeNode(e.Node);
         }
 
         private void tvwFileTree_AfterSelect(object sender, TreeViewEventArgs e)
@@ -469,6 +470,9 @@ namespace PriviZo.Dll.FileManager
         /// </summary>
         private void mTimer_Tick(object sender, EventArgs e)
         {
+            // A refresh would end a name edit: it waits, ticking, until the edit is over.
+            if (lvwFileList.IsEditingLabel)
+                return;
             mTimer.Stop();
             if (mDeviceState == DeviceState.Normal && !IsDisposed)
                 btnRefresh_Click(sender, e);
@@ -651,6 +655,21 @@ namespace PriviZo.Dll.FileManager
             node.Tag = path;
             node.Nodes.Add(new TreeNode());
             return node;
+        }
+
+        /// <summary>
+        /// Makes the node's children the folder's sub-folders on the phone now, keeping the nodes
+        /// of those that are still there.
+        /// </summary>
+        private void LoadTreeNode(TreeNode node)
+        {
+            List<string> paths = mDeviceFolder.GetFolders((string)node.Tag).ConvertAll(item => DeviceDirectory.UnifiedPath(item.FileFullPath));
+            for (int i = node.Nodes.Count - 1; i >= 0; i--)
+                if (!paths.Contains((string)node.Nodes[i].Tag))
+                    node.Nodes.RemoveAt(i);
+            for (int i = 0; i < paths.Count; i++)
+                if (i == node.Nodes.Count || (string)node.Nodes[i].Tag != paths[i])
+                    node.Nodes.Insert(i, NewTreeNode(FolderName(paths[i]), paths[i]));
         }
 
         /// <summary>

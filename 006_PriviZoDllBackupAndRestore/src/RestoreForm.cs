@@ -264,6 +264,8 @@ namespace PriviZo.Dll.BackupAndRestore
                 lvContact.Items.Add(new ListViewItem(new string[] { item.DisplayAs, item.CompanyName,
                     mobile == null ? string.Empty : mobile.PhoneNumber, item.Email.Count == 0 ? string.Empty : item.Email[0].Email }));
             }
+            // The call log and the SMS name the phone's contacts by number: the phone's contacts are read first.
+            contactCollection.Refresh();
             lvCallLog.Items.Clear();
             foreach (AlvaLorCallItem item in calllogList)
             {

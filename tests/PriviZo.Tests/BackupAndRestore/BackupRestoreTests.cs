@@ -182,7 +182,10 @@ namespace PriviZoTests.BackupAndRestore
                     {
                         Func<string, bool> open = file => (bool)typeof(RestoreForm).GetMethod("OpenArchive", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { file });
                         int answered = Dialogs.Answered.Count;
+                        // As in a new run, no contact has been read yet: the SMS list still names the sender.
+                        ContactCollection.Instance.Clear();
                         Assert.True(open(archive));
+                        Assert.StartsWith("备份", Dialogs.Field<ListView>(form, "lvSMS").Items[0].SubItems[1].Text);
                         Assert.False(open(notArchive));
                         Assert.Equal(answered + 1, Dialogs.Answered.Count);
                         Assert.False(Dialogs.Field<CheckBox>(form, "chkContact").Checked);

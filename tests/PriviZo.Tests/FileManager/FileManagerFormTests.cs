@@ -130,8 +130,14 @@ namespace PriviZoTests.FileManagerTests
                 Dialogs.Invoke(form, "btnUp_Click");
                 Assert.Equal(dir, Field<string>(form, "mCurrentPath"));
                 File.WriteAllText(StandInPhone.Local(dir + "new.txt"), "x");
+                Directory.CreateDirectory(StandInPhone.Local(dir + "Made"));
+                Directory.Delete(StandInPhone.Local(dir + "Sub"));
                 Dialogs.Invoke(form, "btnRefresh_Click");
-                Assert.Equal(new[] { "Sub", "new.txt" }, Names(form));
+                Assert.Equal(new[] { "Made", "new.txt" }, Names(form));
+                TreeNode node = Field<TreeView>(form, "tvwFileTree").SelectedNode;
+                Assert.Equal(dir, node.Tag);
+                Assert.True(node.IsExpanded);
+                Assert.Equal(new[] { "Made" }, node.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 form.Close();
             }
         }
@@ -147,6 +153,18 @@ namespace PriviZoTests.FileManagerTests
             {
                 Dialogs.Invoke(form, "tsmiNewFolder_Click");
                 Assert.True(Directory.Exists(StandInPhone.Local(dir + "新建文件夹")));
+                // The phone's push of the new folder asks for a refresh; the name edit outlasts it.
+                System.Windows.Forms.Timer refresh = Field<System.Windows.Forms.Timer>(form, "mTimer");
+                Dialogs.Pump(() => refresh.Enabled);
+                System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                Dialogs.Pump(() => watch.ElapsedMilliseconds > 1000);
+                object items = typeof(ListView).GetField("item_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Field<FileListView>(form, "lvwFileList"));
+                TextBox name = Field<TextBox>(items, "edit_text_box");
+                Assert.True(name.Visible);
+                name.Text = "照片";
+                Dialogs.Call(name, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Assert.True(Directory.Exists(StandInPhone.Local(dir + "照片")));
+                Assert.False(Directory.Exists(StandInPhone.Local(dir + "新建文件夹")));
 
                 DataObject drop = new DataObject(DataFormats.FileDrop, new[] { Path.Combine(pc, "up.txt") });
                 Dialogs.Call(form, "lvwFileList_DragDrop", null, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
