@@ -51,6 +51,14 @@ namespace DalneVik.Entities
 		}
 		public event PropertyChangedEventHandler PropertyChanged;
 		/// <summary>
+		/// Tells the listeners which layout property was set.
+		/// </summary>
+		protected void OnPropertyChanged(string propertyName)
+		{
+			if (PropertyChanged != null)
+				PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+		}
+		/// <summary>
 		/// 获取或设置布局名称。
 		/// </summary>
 		[Description("获取或设置布局名称")]
@@ -58,7 +66,7 @@ namespace DalneVik.Entities
 		public string Name
 		{
 			get { return _name; }
-			set { _name = value; }
+			set { _name = value; OnPropertyChanged("Name"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件的Location。
@@ -68,7 +76,7 @@ namespace DalneVik.Entities
 		public System.Drawing.Point Location
 		{
 			get { return mLocation; }
-			set { mLocation = value; }
+			set { mLocation = value; OnPropertyChanged("Location"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件的Size。
@@ -78,7 +86,7 @@ namespace DalneVik.Entities
 		public System.Drawing.Size Size
 		{
 			get { return mSize; }
-			set { mSize = value; }
+			set { mSize = value; OnPropertyChanged("Size"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件随父窗体拉伸变化。
@@ -88,7 +96,7 @@ namespace DalneVik.Entities
 		public System.Windows.Forms.AnchorStyles Anchor
 		{
 			get { return mAnchor; }
-			set { mAnchor = value; }
+			set { mAnchor = value; OnPropertyChanged("Anchor"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件停靠在父容器的方式。
@@ -98,7 +106,7 @@ namespace DalneVik.Entities
 		public System.Windows.Forms.DockStyle Dock
 		{
 			get { return mDock; }
-			set { mDock = value; }
+			set { mDock = value; OnPropertyChanged("Dock"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件的内部边距。
@@ -108,7 +116,7 @@ namespace DalneVik.Entities
 		public System.Windows.Forms.Padding Padding
 		{
 			get { return mPadding; }
-			set { mPadding = value; }
+			set { mPadding = value; OnPropertyChanged("Padding"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件与周围控件的边距。
@@ -118,7 +126,7 @@ namespace DalneVik.Entities
 		public System.Windows.Forms.Padding Margin
 		{
 			get { return mMargin; }
-			set { mMargin = value; }
+			set { mMargin = value; OnPropertyChanged("Margin"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件的最大Size。
@@ -128,7 +136,7 @@ namespace DalneVik.Entities
 		public System.Drawing.Size MaximumSize
 		{
 			get { return mMaximumSize; }
-			set { mMaximumSize = value; }
+			set { mMaximumSize = value; OnPropertyChanged("MaximumSize"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件的最小Size。
@@ -138,7 +146,7 @@ namespace DalneVik.Entities
 		public System.Drawing.Size MinimumSize
 		{
 			get { return mMinimumSize; }
-			set { mMinimumSize = value; }
+			set { mMinimumSize = value; OnPropertyChanged("MinimumSize"); }
 		}
 		/// <summary>
 		/// 获取或设置赋予此布局的控件是否显示。
@@ -149,7 +157,7 @@ namespace DalneVik.Entities
 		public bool Visialbe
 		{
 			get { return mVisialbe; }
-			set { mVisialbe = value; }
+			set { mVisialbe = value; OnPropertyChanged("Visialbe"); }
 		}
 		public void WriteStream(Stream stream)
 		{

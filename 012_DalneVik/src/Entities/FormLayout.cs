@@ -51,7 +51,7 @@ namespace DalneVik.Entities
 		public System.Windows.Forms.FormStartPosition StartPosition
 		{
 			get { return mStartPosition; }
-			set { mStartPosition = value; }
+			set { mStartPosition = value; OnPropertyChanged("StartPosition"); }
 		}
 		/// <summary>
 		/// 获取或设置显示窗体的窗口状态。 
@@ -61,7 +61,7 @@ namespace DalneVik.Entities
 		public System.Windows.Forms.FormWindowState WindowState
 		{
 			get { return mWindowState; }
-			set { mWindowState = value; }
+			set { mWindowState = value; OnPropertyChanged("WindowState"); }
 		}
 		/// <summary>
 		/// 获取或设置是否在窗体控件框中显示窗体的图标。
@@ -71,7 +71,7 @@ namespace DalneVik.Entities
 		public bool ShowIcon
 		{
 			get { return mShowIcon; }
-			set { mShowIcon = value; }
+			set { mShowIcon = value; OnPropertyChanged("ShowIcon"); }
 		}
 		/// <summary>
 		/// 获取或设置一个值，指示窗体在 Windows 任务栏中是否显示。
@@ -82,7 +82,7 @@ namespace DalneVik.Entities
 		public bool ShowInTaskbar
 		{
 			get { return mShowInTaskbar; }
-			set { mShowInTaskbar = value; }
+			set { mShowInTaskbar = value; OnPropertyChanged("ShowInTaskbar"); }
 		}
 		/// <summary>
 		/// 获取或设置窗体是否应显示为最顶层窗体。
@@ -93,7 +93,7 @@ namespace DalneVik.Entities
 		public bool TopMost
 		{
 			get { return mTopMost; }
-			set { mTopMost = value; }
+			set { mTopMost = value; OnPropertyChanged("TopMost"); }
 		}
 		/// <summary>
 		/// 获取或设置将完全透明的颜色 如果未使用任何颜色，则为 Empty。
@@ -103,7 +103,7 @@ namespace DalneVik.Entities
 		public Color TransparencyKey
 		{
 			get { return mTransparencyKey; }
-			set { mTransparencyKey = value; }
+			set { mTransparencyKey = value; OnPropertyChanged("TransparencyKey"); }
 		}
 		protected override void OnWriteStream(System.IO.Stream stream)
 		{

@@ -55,7 +55,7 @@ namespace DalneVik.Entities
 		public bool CloseBox
 		{
 			get { return mCloseBox; }
-			set { mCloseBox = value; }
+			set { mCloseBox = value; OnPropertyChanged("CloseBox"); }
 		}
 		/// <summary>
 		/// 获取或设置一个值，指示在控件框中是否显示最大化按钮。
@@ -65,7 +65,7 @@ namespace DalneVik.Entities
 		public bool MaximizeBox
 		{
 			get { return mMaximizeBox; }
-			set { mMaximizeBox = value; }
+			set { mMaximizeBox = value; OnPropertyChanged("MaximizeBox"); }
 		}
 		/// <summary>
 		/// 获取或设置一个值，指示在控件框中是否显示最小化按钮。
@@ -75,7 +75,7 @@ namespace DalneVik.Entities
 		public bool MinimizeBox
 		{
 			get { return mMinimizeBox; }
-			set { mMinimizeBox = value; }
+			set { mMinimizeBox = value; OnPropertyChanged("MinimizeBox"); }
 		}
 		/// <summary>
 		/// 获取或设置一个值，表示窗体是否可以拉伸。
@@ -85,7 +85,7 @@ namespace DalneVik.Entities
 		public bool Resizeable
 		{
 			get { return mResizeable; }
-			set { mResizeable = value; }
+			set { mResizeable = value; OnPropertyChanged("Resizeable"); }
 		}
 		/// <summary>
 		/// 获取或设置窗体用于拉伸的客户端有效区域大小。
@@ -95,7 +95,7 @@ namespace DalneVik.Entities
 		public System.Drawing.Size ResizeActiveRegion
 		{
 			get { return mResizeActiveRegion; }
-			set { mResizeActiveRegion = value; }
+			set { mResizeActiveRegion = value; OnPropertyChanged("ResizeActiveRegion"); }
 		}
 		/// <summary>
 		/// 获取或设置窗体是否允许系统拖放。
@@ -105,7 +105,7 @@ namespace DalneVik.Entities
 		public bool UseSystemDrag
 		{
 			get { return mUseSystemDrag; }
-			set { mUseSystemDrag = value; }
+			set { mUseSystemDrag = value; OnPropertyChanged("UseSystemDrag"); }
 		}
 		/// <summary>
 		/// 获取或设置窗体的控制按钮组的相对坐标。
@@ -115,7 +115,7 @@ namespace DalneVik.Entities
 		public System.Drawing.Point CaptionButtonRelativeLocation
 		{
 			get { return mCaptionButtonRelativeLocation; }
-			set { mCaptionButtonRelativeLocation = value; }
+			set { mCaptionButtonRelativeLocation = value; OnPropertyChanged("CaptionButtonRelativeLocation"); }
 		}
 		/// <summary>
 		/// 获取或设置窗体的控制按钮组对齐方式。
@@ -125,7 +125,7 @@ namespace DalneVik.Entities
 		public QuariNexForm.CaptionButtonAnchorTo CaptionButtonsAnchorTo
 		{
 			get { return mCaptionButtonsAnchorTo; }
-			set { mCaptionButtonsAnchorTo = value; }
+			set { mCaptionButtonsAnchorTo = value; OnPropertyChanged("CaptionButtonsAnchorTo"); }
 		}
 		protected override void OnWriteStream(System.IO.Stream stream)
 		{

@@ -838,6 +838,10 @@ namespace DalneVik
                         // The item is looked up by value because its key is still the old name.
                         if (Object.Equals(t.Value, item))
                         {
+                            // A name that another item already holds is refused before the entry
+                            // moves, so the item stays in the collection under its old key.
+                            if (!string.IsNullOrEmpty(item.Name) && item.Name != t.Key && this.ContainsKey(item.Name))
+                                throw new ArgumentException("已存在同名的皮肤：" + item.Name);
                             // Detached by hand because the key-based Remove on the next line is
                             // the inherited one, which does not touch handlers. Without this, Add
                             // below would attach a second handler. A new delegate instance still

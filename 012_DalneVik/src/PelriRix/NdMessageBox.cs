@@ -102,7 +102,7 @@ namespace DalneVik.PelriRix
         {
             // Button3 is kept out only when exactly two buttons are listed. Otherwise the caller's
             // default button is used.
-            if (!(_ltButtons.Count == 2 && defaultButton == MessageBoxDefaultButton.Button3))
+            if (!(Answers[messageButton].Length == 2 && defaultButton == MessageBoxDefaultButton.Button3))
             {
                 _messageDefaultButton = defaultButton;
             }
@@ -137,7 +137,7 @@ namespace DalneVik.PelriRix
         public NdMessageBox(string message, string title, MessageBoxButtons messageButton,
             MessageBoxIcon messageIcon, MessageBoxDefaultButton defaultButton, string checkBoxText, ref bool checkBox) : this()
         {
-            if (!(_ltButtons.Count == 2 && defaultButton == MessageBoxDefaultButton.Button3))
+            if (!(Answers[messageButton].Length == 2 && defaultButton == MessageBoxDefaultButton.Button3))
             {
                 _messageDefaultButton = defaultButton;
             }

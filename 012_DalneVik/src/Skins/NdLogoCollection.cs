@@ -39,6 +39,9 @@ namespace DalneVik.Skins
 				// hook sees the item being replaced rather than the new one.
 				OnRemoveComplete(index);
 				logoList[index] = value;
+				// The new logo is watched like one that is added, so its changes reach the subscribers.
+				if (value != null)
+					value.PropertyChanged += new PropertyChangedEventHandler(ItemChanged);
 			}
 		}
 		/// <summary>

@@ -72,10 +72,18 @@ namespace PriviZoTests.DalneVikTests
             QuariNexFormSkin formSkin = new QuariNexFormSkin();
             formSkin.Name = "QuariNexForm";
             formSkin.CloseBoxImage.Image = Strip(4);
-            formSkin.LogoList.Add(new NdLogo { AnchorTo = AnchorToStyles.BottomRight, RelativeLocation = new Point(5, 7) });
+            formSkin.LogoList.Add(new NdLogo());
+            formSkin.LogoList[0] = new NdLogo { AnchorTo = AnchorToStyles.BottomRight, RelativeLocation = new Point(5, 7) };
+            string logoChanged = null;
+            formSkin.LogoList.PropertyChanged += (s, e) => logoChanged = e.PropertyName;
+            formSkin.LogoList[0].Source.Image = Strip(1);
+            Assert.NotNull(logoChanged);
             pack.Skins.Add(formSkin.Name, formSkin);
             NdFormLayout layout = new NdFormLayout("MainForm");
+            string layoutChanged = null;
+            layout.PropertyChanged += (s, e) => layoutChanged = e.PropertyName;
             layout.Size = new Size(640, 480);
+            Assert.Equal("Size", layoutChanged);
             layout.Padding = new Padding(2);
             layout.TopMost = true;
             layout.Resizeable = false;
@@ -112,6 +120,10 @@ namespace PriviZoTests.DalneVikTests
                 panels.Add(new NdPanelSkin());
             Assert.Equal(11, panels.Count);
             Assert.True(panels.ContainsKey("NdPanelSkin11"));
+            NdPanelSkin second = panels["NdPanelSkin2"];
+            Assert.Throws<System.ArgumentException>(() => second.Name = "NdPanelSkin3");
+            Assert.Same(second, panels["NdPanelSkin2"]);
+            Assert.Equal(11, panels.Count);
         }
     }
 }
