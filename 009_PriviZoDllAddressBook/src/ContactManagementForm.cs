@@ -208,16 +208,15 @@ namespace PriviZo.Dll.AddressBook
             #region 根据list显示
 
             // The number is split only on ';'. For example "123;456" gives two home phones, "123;"
-            // gives "123" plus an empty entry, and a string with no ';' is added as one phone
-            // unchanged.
+            // gives "123" alone, and a string with no ';' is added as one phone unchanged.
             if (phoneNumber.Contains(";"))
             {
-                string[] phoneNumbers=phoneNumber.Split(';');
+                string[] phoneNumbers=phoneNumber.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string number in phoneNumbers)
                 {
-                    // Every part goes in under the same home-phone label, including empty parts
-                    // from doubled or trailing semicolons.
+                    // Every part goes in under the same home-phone label; empty parts from doubled
+                    // or trailing semicolons are skipped.
                     m_contact.AddPhone(M8_CONTACT_LABEL.HOME, number);
                 }
             }                    

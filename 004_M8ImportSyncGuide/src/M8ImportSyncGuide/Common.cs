@@ -54,9 +54,10 @@ namespace M8ImportSyncGuide
             try
             {
                 IFormatter fmt = new BinaryFormatter();
-                Stream stream = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.None);
-                fmt.Serialize(stream, tObj);
-                stream.Close();
+                using (Stream stream = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.None))
+                {
+                    fmt.Serialize(stream, tObj);
+                }
                 return true;
             }
             catch
