@@ -995,7 +995,7 @@ namespace M8Device.PocketOutlook
                 if (parent != null && parent.IsBeingEdited)
                 {
                     //如果是在编辑状态只是修改属性
-                    base.Update();
+                    return base.Update();
                 }
                 // parent is dereferenced here without a null check, so an added contact is assumed
                 // to always have a parent.

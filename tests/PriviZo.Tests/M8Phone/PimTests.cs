@@ -34,10 +34,14 @@ namespace PriviZoTests.M8Phone
             contact.CompanyName = "魅族";
             Assert.True(contact.Update());
             Assert.Equal(id, contact.ItemId);
+            contacts.BeginEdit();
+            contact.Note = "备注二";
+            Assert.True(contact.Update());
+            contacts.EndEdit();
 
             Assert.True(contacts.Refresh());
             Contact read = contacts.GetContactByID(id);
-            Assert.Equal(new[] { "魅族", "张三" + Tag, "备注" }, new[] { read.CompanyName, read.DisplayAs, read.Note });
+            Assert.Equal(new[] { "魅族", "张三" + Tag, "备注二" }, new[] { read.CompanyName, read.DisplayAs, read.Note });
             Assert.Same(read, contacts.GetContactByTelNumber("+86139" + number));
             Assert.True(read.Delete());
             Assert.False(contacts.Contains(id));
