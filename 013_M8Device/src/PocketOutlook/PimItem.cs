@@ -72,8 +72,8 @@ namespace M8Device.PocketOutlook
                     ItemEventArgs e = new ItemEventArgs(parent.IndexOf(this), this.ItemId);
                     e.IsConnWithDevice = true;
                     itemAdded(this, e);
-                    isNew = false;
                 }
+                isNew = false;
             }
             else
             {
