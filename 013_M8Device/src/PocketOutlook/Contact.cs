@@ -723,8 +723,7 @@ namespace M8Device.PocketOutlook
         /// </summary>
         public void Clear()
         {
-            // birthday and pictureImage are not reset, so values parsed earlier remain after
-            // Clear.
+            birthday = null;
             groups = string.Empty;
             companyName = string.Empty;
             displayAs = string.Empty;
@@ -732,6 +731,7 @@ namespace M8Device.PocketOutlook
             lastName = string.Empty;
             note = string.Empty;
             picture = string.Empty;
+            pictureImage = null;
             ringTone = string.Empty;
             propertyList.Clear();
         }
