@@ -841,17 +841,21 @@ namespace M8Device.PocketOutlook
                         {
                             try
                             {
-                                // The stream is disposed as soon as this block ends, but GDI+
-                                // needs the source stream to stay open for the image's lifetime,
-                                // so later use of pictureImage can fail.
+                                // GDI+ needs the source stream to stay open for the image's
+                                // lifetime, so pictureImage is a copy made while it is open.
                                 using (FileStream fileStream = new FileStream(filePath, FileMode.Open))
+                                using (Image image = Image.FromStream(fileStream))
                                 {
-                                    pictureImage = Image.FromStream(fileStream);
+                                    pictureImage = new Bitmap(image);
                                     return true;
                                 }
                             }
                             catch
                             {
+                            }
+                            finally
+                            {
+                                File.Delete(filePath);
                             }
                         }
                     }
