@@ -1047,7 +1047,7 @@ namespace M8Device.PocketOutlook
                             string localFilePath = imgTempDirectory + tempFileName;
                             string deviceFilePath = materialDirectory + tempFileName;
 
-                            this.PictureImage.Save(localFilePath, ImageFormat.Png);
+                            this.PictureImage.Save(localFilePath, ImageFormat.Jpeg);
                             if (File.Exists(localFilePath))
                             {
                                 FileHelper fileHelper = new FileHelper();
@@ -1057,6 +1057,7 @@ namespace M8Device.PocketOutlook
                                     // the old path is written.
                                     this.Picture = deviceFilePath;
                                 }
+                                File.Delete(localFilePath);
                             }
                         }
                         catch

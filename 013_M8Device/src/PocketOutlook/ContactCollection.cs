@@ -187,8 +187,10 @@ namespace M8Device.PocketOutlook
                                 string pFileName = Guid.NewGuid().ToString() + ".jpg";
                                 string locationFileName = this.mTmpLocationFolder + pFileName;
                                 string deviceFileName = this.mDeviceContactPhotoFolder + pFileName;
-                                Bitmap bmp = new Bitmap(contact.PictureImage);
-                                bmp.Save(locationFileName, ImageFormat.Png);
+                                using (Bitmap bmp = new Bitmap(contact.PictureImage))
+                                {
+                                    bmp.Save(locationFileName, ImageFormat.Jpeg);
+                                }
                                 if (System.IO.File.Exists(locationFileName))
                                 {
                                     if (this.mFileHelper.CopyToDevice(locationFileName, deviceFileName))
@@ -199,6 +201,7 @@ namespace M8Device.PocketOutlook
                                         // still written.
                                         contact.Picture = deviceFileName;
                                     }
+                                    System.IO.File.Delete(locationFileName);
                                 }
                             }
                             catch
