@@ -956,9 +956,9 @@ namespace M8Device.PocketOutlook
                         Console.WriteLine("UpdateGroup-updateGroup" + DateTime.Now.ToString());
                         _result = Device.Instance.Command.Invoke(M8Device.Function.UpdateGroup, writer.Buffer, out result);
                         Console.WriteLine("UpdateGroup-updateGroup" + DateTime.Now.ToString());
-                        if (_result != 0)
+                        if (_result != 1)
                         {
-                            isSuccess = true;
+                            isSuccess = false;
                         }
                     }
                 }
@@ -967,8 +967,9 @@ namespace M8Device.PocketOutlook
                 {
                     this.GroupChanged(this, new EventArgs());
                 }
+                return isSuccess;
             }
-            // This always returns true, even for a null or empty dictionary.
+            // A null or empty dictionary returns true.
             return true;
         }
 
