@@ -289,8 +289,8 @@ namespace M8Device.Phone
         }
 
         /// <summary>
-        /// Sends the IDs of all items marked deleted and drops them locally unless the handset
-        /// replies 1. Always returns true.
+        /// Sends the IDs of all items marked deleted and drops them locally only when the handset
+        /// replies 0 (Error.NoError); otherwise they stay and false is returned.
         /// </summary>
         internal override bool DoBulkDelete()
         {
@@ -311,7 +311,7 @@ namespace M8Device.Phone
                 }
                 byte[] recvBuffer;
                 int result = Device.Instance.Command.Invoke(Function.DeleteCallRecords, buffer.Buffer, out recvBuffer);
-                if (result != 1)
+                if (result == (int)Error.NoError)
                 {
                     base.DoBulkDelete();
                     lock (this)
@@ -327,6 +327,8 @@ namespace M8Device.Phone
                         }
                     }
                 }
+                else
+                    return false;
             }
             return true;
         }

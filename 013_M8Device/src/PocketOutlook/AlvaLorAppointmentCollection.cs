@@ -313,9 +313,9 @@ namespace M8Device.PocketOutlook
 
                 byte[] response;
                 int result = Device.Instance.Command.Invoke(Function.DeleteAppointments, writer.Buffer, out response);
-                // Local removal runs only when the device result is not 1, and the method returns
-                // true whatever the device reports.
-                if (result != 1)
+                // Local removal runs only when the device reports success (Error.NoError); any
+                // other result keeps the items and returns false.
+                if (result == (int)Error.NoError)
                 {
                     base.DoBulkDelete();
                     lock (this)
@@ -328,6 +328,8 @@ namespace M8Device.PocketOutlook
                         }
                     }
                 }
+                else
+                    return false;
             }
             return true;
         }
@@ -866,11 +868,11 @@ namespace M8Device.PocketOutlook
                     }
                 }
                 // The phone can send one appointment more than once; a repeat with the same ID and
-                // same start day is dropped, while one on a different day is kept. StartDate must
-                // be set here or .Value throws.
+                // same start day is dropped, while one on a different day is kept. One without a
+                // start date counts as on day DateTime.MinValue.
                 if (htAppointment.ContainsKey(item.ItemId))
                 {
-                    if(item.StartDate.Value.Date != htAppointment[item.ItemId])
+                    if(item.StartDate.GetValueOrDefault().Date != htAppointment[item.ItemId])
                         lstResult.Add(item);
                     else
                         continue;
@@ -878,7 +880,7 @@ namespace M8Device.PocketOutlook
                 else
                 {
                     //通过魅族手机播发的日历索引数据添加数据,把重复数据过滤
-                    htAppointment.Add(item.ItemId, item.StartDate.Value.Date);
+                    htAppointment.Add(item.ItemId, item.StartDate.GetValueOrDefault().Date);
                     lstResult.Add(item);
                 }
             }

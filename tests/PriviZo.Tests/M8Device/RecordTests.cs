@@ -74,7 +74,8 @@ namespace PriviZoTests.M8Device
                     2, 1, 3, 3725, 4, 2, 5, 9, 6, 51)));
                 phone.Answer(Function.GetAllCalendar, 0, Record(Record(0, 61, 1, "工作, 私人", 2, "会议",
                     3, "2009-03-04 09:00:00", 4, "室", 6, "2009-03-04 10:30:00", 7, 0, 8, 2, 9, 1,
-                    10, Encoding.ASCII.GetBytes(RtfNote), 11, "a@b;c@d;", 13, -1, 15, 10, 16, 4, 17, 1, 25, 2, 30, -1)));
+                    10, Encoding.ASCII.GetBytes(RtfNote), 11, "a@b;c@d;", 13, -1, 15, 10, 16, 4, 17, 1, 25, 2, 30, -1),
+                    Record(0, 62, 2, "待定", 3, "4501-01-01 00:00:00")));
 
                 Assert.True(AlvaLorSmsCollection.Instance.Refresh());
                 AlvaLorSms sms = AlvaLorSmsCollection.Instance.GetSmsByID(41);
@@ -110,6 +111,21 @@ namespace PriviZoTests.M8Device
                 Assert.Equal("10|4", item.ReminderMinutesBeforeStart + "|" + item.ReminderOptions);
                 Assert.Equal(RecurrenceType.olRecursWeekly, item.RecurrencePattern.RecurrenceType);
                 Assert.Equal(OlDaysOfWeek.olMonday, item.RecurrencePattern.DayOfWeekmask);
+                AlvaLorAppointmentItem undated = AlvaLorAppointmentCollection.Instance.FindAppointmentByID(62);
+                Assert.Equal("待定", undated.Subject);
+                Assert.Null(undated.StartDate);
+
+                // Deletes the phone answers with an error status keep the call and the appointment.
+                phone.Answer(Function.DeleteCallRecords, 2, new byte[0]);
+                phone.Answer(Function.DeleteAppointments, -1, new byte[0]);
+                AlvaLorCallCollection.Instance.BeginEdit();
+                call.Delete();
+                AlvaLorCallCollection.Instance.EndEdit();
+                AlvaLorAppointmentCollection.Instance.BeginEdit();
+                item.Delete();
+                AlvaLorAppointmentCollection.Instance.EndEdit();
+                Assert.Contains(call, AlvaLorCallCollection.Instance);
+                Assert.Contains(item, AlvaLorAppointmentCollection.Instance);
             }
         }
 
