@@ -579,7 +579,10 @@ namespace M8Device.PocketOutlook
             {
                 DateTime tempStartTime = item.StartDate.Value;
                 DateTime tempEndTime = item.EndDate.Value;
-                while (tempStartTime < endTime)
+                // The pattern repeats every Interval days, weeks, months or years (0, unset, as 1)
+                // and ends after its PatternEndDate's day unless NoEndDate is set.
+                int interval = (int)Math.Max(1, item.RecurrencePattern.Interval);
+                while (tempStartTime < endTime && (item.RecurrencePattern.NoEndDate || item.RecurrencePattern.PatternEndDate == null || tempStartTime.Date <= item.RecurrencePattern.PatternEndDate.Value.Date))
                 {
                     // An occurrence is kept when it overlaps the window at all, not only when it
                     // lies fully inside it.
@@ -605,16 +608,16 @@ namespace M8Device.PocketOutlook
                     switch (item.RecurrencePattern.RecurrenceType)
                     {
                         case RecurrenceType.olRecursDaily:
-                            tempStartTime = tempStartTime.AddDays(1);
+                            tempStartTime = tempStartTime.AddDays(interval);
                             break;
                         case RecurrenceType.olRecursWeekly:
-                            tempStartTime = tempStartTime.AddDays(7);
+                            tempStartTime = tempStartTime.AddDays(7 * interval);
                             break;
                         case RecurrenceType.olRecursMonthly:
-                            tempStartTime = tempStartTime.AddMonths(1);
+                            tempStartTime = tempStartTime.AddMonths(interval);
                             break;
                         case RecurrenceType.olRecursYearly:
-                            tempStartTime = tempStartTime.AddYears(1);
+                            tempStartTime = tempStartTime.AddYears(interval);
                             break;
                         default:
                             // Other recurrence types, such as the Nth-weekday kinds, stop after

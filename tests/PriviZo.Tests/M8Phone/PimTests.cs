@@ -103,6 +103,11 @@ namespace PriviZoTests.M8Phone
             Assert.Equal(new DateTime(2009, 3, 2, 10, 30, 0), read.EndDate);
             List<AlvaLorAppointmentItem> march = calendar.GetAppointmentByDate(read, new DateTime(2009, 3, 1), new DateTime(2009, 3, 31), true);
             Assert.Equal(new[] { 2, 9, 16, 23, 30 }, march.Select(a => a.StartDate.Value.Day));
+            // Every two weeks until 16 March.
+            read.RecurrencePattern.Interval = 2;
+            read.RecurrencePattern.NoEndDate = false;
+            read.RecurrencePattern.PatternEndDate = new DateTime(2009, 3, 16);
+            Assert.Equal(new[] { 2, 16 }, calendar.GetAppointmentByDate(read, new DateTime(2009, 3, 1), new DateTime(2009, 3, 31), true).Select(a => a.StartDate.Value.Day));
             Assert.Equal(60, calendar.FindAppointmentByID(onceId).Duration);
             Assert.Single(calendar.GetAppointmentByDate(calendar.FindAppointmentByID(onceId), new DateTime(2009, 3, 5), new DateTime(2009, 3, 6), true));
             Assert.Empty(calendar.GetAppointmentByDate(calendar.FindAppointmentByID(onceId), new DateTime(2009, 2, 1), new DateTime(2009, 2, 28), true));
