@@ -313,7 +313,7 @@ namespace M8Device
                 writer.Write(4); // StartDate
                 writer.Write(startDate.Value);
             }
-            if (dueDate.HasValue && dueDate.Value.Year < MaxDATE)
+            if (dueDate.HasValue && dueDate.Value.Year <= MaxDATE)
             {
                 writer.Write(5); // dueDate
                 writer.Write(dueDate.Value);

@@ -280,13 +280,14 @@ namespace M8Device.PocketOutlook
         #region --- Internal methods ----------------------------------
         internal override bool DoBulkRead()
         {
-            // Local items are cleared before the read, so a failed or empty response leaves the
-            // collection empty, not holding its old contents.
-            this.Clear();
             int nResult = 0;
             //没有参数 只要输出 是魅族存储的手机日历所有缓存数据的Buffer数组
             byte[] response = new byte[0];
             nResult = Device.Instance.Command.Invoke(Function.GetAllCalendar, null, out response);
+            // Local items are cleared only once the phone has answered the read, so an empty
+            // calendar leaves the collection empty while a failed read keeps its old contents.
+            if (nResult == (int)Error.NoError)
+                this.Clear();
             if (nResult >= 0 && response != null && response.GetLength(0) > 0)
             {             
                 // With isCache true, TryParse replaces the contents with what the phone returned
@@ -486,8 +487,7 @@ namespace M8Device.PocketOutlook
                     if (lst != null&&lst.Count>0)
                     {
                         // IDs the phone assigned are copied back by position only when the counts
-                        // match; if they differ, none are copied, but the items are still marked
-                        // as saved below.
+                        // match; if they differ, none are copied and the items stay unsaved.
                         if (lsatIndex.Count == lst.Count)
                         {
                             int j = 0;
@@ -499,6 +499,8 @@ namespace M8Device.PocketOutlook
                             }
                         }
                     }
+                    if (lst == null || lsatIndex.Count != lst.Count)
+                        return false;
                         base.DoBulkUpdate();
                         foreach (PimItem item in this)
                         {
