@@ -135,13 +135,14 @@ namespace M8Device.Phone
 
         /// <summary>
         /// Replaces the whole list with the handset's records, so unsent local changes are lost.
-        /// Always returns true, even when the command fails or returns no data.
+        /// Returns false, keeping the list, when the command fails; no data gives an empty list.
         /// </summary>
         internal override bool DoBulkRead()
         {
-            this.Clear();
             byte[] buffer;
             int res = Device.Instance.Command.Invoke(Function.GetCallRecords, null, out buffer);
+            if (res == 0)
+                this.Clear();
             if (res == 0 && buffer != null && buffer.Length > 0)
             {
                 ByteReader reader = new ByteReader(ref buffer);
@@ -206,7 +207,7 @@ namespace M8Device.Phone
                     }
                 }
             }
-            return true;
+            return res == 0;
         }
 
         /// <summary>

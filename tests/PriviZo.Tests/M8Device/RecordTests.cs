@@ -126,6 +126,10 @@ namespace PriviZoTests.M8Device
                 AlvaLorAppointmentCollection.Instance.EndEdit();
                 Assert.Contains(call, AlvaLorCallCollection.Instance);
                 Assert.Contains(item, AlvaLorAppointmentCollection.Instance);
+                // A call read the phone fails keeps the list and says so.
+                phone.Answer(Function.GetCallRecords, 1, new byte[0]);
+                Assert.False(AlvaLorCallCollection.Instance.Refresh());
+                Assert.Contains(call, AlvaLorCallCollection.Instance);
             }
         }
 
