@@ -755,9 +755,9 @@ namespace M8Device.PocketOutlook
                 ByteWriter bw = new ByteWriter();
                 bw.Write(this.Poomid);
                 int ret = Device.Instance.Command.Invoke(Function.DeleteContact, bw.Buffer, out outData);
-                // A return code of 1 from the device counts as failure; any other code removes the
-                // contact locally and reports success.
-                if (ret == 1)
+                // Any return code but Error.NoError from the device counts as failure; success
+                // removes the contact locally.
+                if (ret != (int)Error.NoError)
                 {
                     return false;
                 }

@@ -397,8 +397,9 @@ namespace M8Device.PocketOutlook
                 int r = Device.Instance.Command.Invoke(M8Device.Function.DeleteContact, writer.Buffer, out result);
                 Console.WriteLine(DateTime.Now.ToString());
 
-                // Local removal goes ahead for any return value except 1.
-                if (r != 1)
+                // Local removal goes ahead only when the device reports success (Error.NoError);
+                // any other result keeps the contacts and returns false.
+                if (r == (int)Error.NoError)
                 {
                     base.DoBulkDelete();
 
@@ -415,6 +416,8 @@ namespace M8Device.PocketOutlook
                         }
                     }
                 }
+                else
+                    return false;
             }
             return true;
         }
