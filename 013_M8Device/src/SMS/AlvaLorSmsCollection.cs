@@ -359,15 +359,16 @@ namespace M8Device.SMS
                     {
                         //判断记录是否加入中
                         int i = 0;
-                        // An item with ID 0 means a local add is still waiting for its phone ID,
+                        // An item with ID 0 means a local add may still be waiting for its phone ID,
                         // and this notice may be for that same record. It waits up to about 12 ×
-                        // 200 ms and then ignores the notice, so the record is not added twice.
+                        // 200 ms for the ID and then goes on to the check below, since an item not
+                        // yet sent (AddNew or ReadXml before EndEdit) keeps ID 0.
                         while (this.Contains(0))
                         {
                             System.Threading.Thread.Sleep(200);
                             if (i++ > 10)
                             {
-                                return;
+                                break;
                             }
                         }
 

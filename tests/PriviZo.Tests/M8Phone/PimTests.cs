@@ -182,7 +182,9 @@ namespace PriviZoTests.M8Phone
             Assert.True(messages.Refresh());
             Assert.Equal(new[] { "138 " + Tag, "你好" + Tag }, new[] { messages.GetSmsByID(id).MobileNumber, messages.GetSmsByID(id).Content });
 
-            // Another program on the PC adds and deletes one: the collection follows the SmsNotify pushes.
+            // Another program on the PC adds and deletes one: the collection follows the SmsNotify pushes,
+            // also while a message of its own is not yet sent (ID 0).
+            AlvaLorSms draft = messages.AddNew();
             ByteWriter record = new ByteWriter();
             record.Write(0);
             record.Write("10086");
@@ -196,6 +198,7 @@ namespace PriviZoTests.M8Phone
             Assert.True(SpinWait.SpinUntil(() => messages.GetSmsByID(other) != null && messages.GetSmsByID(other).Content == "通知" + Tag, 5000));
             Assert.Equal(0, Device.Instance.Command.Invoke(Function.DeleteSms, BitConverter.GetBytes(other), out reply));
             Assert.True(SpinWait.SpinUntil(() => !messages.Contains(other), 5000));
+            draft.Delete();
 
             AlvaLorSms read = messages.GetSmsByID(id);
             messages.BeginEdit();
