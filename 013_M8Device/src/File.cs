@@ -143,9 +143,9 @@ namespace M8Device
 			SW_SHOW = 5,
 			SW_MINIMIZE = 6,
 			SW_SHOWNA = 8,
-			SW_SHOWMAXIMIZED = 11,
-			SW_MAXIMIZE = 12,
-			SW_RESTORE = 13,
+			SW_SHOWMAXIMIZED = 3,
+			SW_MAXIMIZE = 3,
+			SW_RESTORE = 9,
 		}
 
 		/// <summary>

@@ -41,6 +41,11 @@ namespace PriviZoTests.M8Device
                     Assert.Equal(77, notice.CeOID);
                     byte[] expected = BitConverter.GetBytes(28).Concat(Encoding.Unicode.GetBytes(@"\Windows\a.exe")).ToArray();
                     Assert.Equal(expected, request);
+
+                    // The show mode goes out as its Win32 value (SW_SHOWMAXIMIZED is 3).
+                    phone.Answers[Function.ShellFile] = payload => { request = payload; return new System.Collections.Generic.KeyValuePair<int, byte[]>(0, BitConverter.GetBytes(1)); };
+                    Assert.True(FileDevice.Shell(@"\Windows\a.exe", string.Empty, FileDevice.ShowFlags.SW_SHOWMAXIMIZED));
+                    Assert.Equal(3, BitConverter.ToInt32(request, request.Length - 4));
                 }
                 finally
                 {
