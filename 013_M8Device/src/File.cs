@@ -18,8 +18,8 @@ namespace M8Device
 
 		/// <summary>
 		/// Fixed layout read by the properties below: attributes at 0, three 8-byte file times at
-		/// 4, 12 and 20, size fields at 28 and 32, and a 256-byte UTF-16 name at 40, ending at byte
-		/// 296.
+		/// 4, 12 and 20, the size's high and low words at 28 and 32, and a 256-byte UTF-16 name
+		/// at 40, ending at byte 296.
 		/// </summary>
 		byte[] data=new byte[512];
 		
@@ -80,7 +80,7 @@ namespace M8Device
 		{
 			get
 			{
-				return (int)(BitConverter.ToInt32(data, 28) + BitConverter.ToInt32(data, 32));
+				return ((long)BitConverter.ToUInt32(data, 28) << 32) | BitConverter.ToUInt32(data, 32);
 			}
 		}
 		
