@@ -1161,15 +1161,16 @@ namespace M8Device
                         copyEventArgs.UseSize += numBytesToRead;
                         copyHandler(this, copyEventArgs);
                     }
-                    // A local read error ends the loop as if the end of the file had been reached.
-                    // The copy is then still finalized and counted as successful.
+                    // A local read error fails the copy like a write error: the device file is not
+                    // finalized and the copy is not counted as successful.
                     try
                     {
                         numBytesToRead = fileInformation.Read(databuffer, 0, databuffer.Length);
                     }
                     catch (Exception)
                     {
-                        numBytesToRead = 0;
+                        RAPI.CeCloseHandle(hRemoteFile);
+                        throw new RAPIException("Could not read local file");
                     }
                 }
 
