@@ -824,7 +824,8 @@ namespace M8Device
                                 FileStructItem structItem = GetPathInfo(sourceFileName);
                                 copyEventArgs.CopySourceFileName = sourceFileName;
                                 copyEventArgs.CopyDestFileName = destFileName;
-                                copyEventArgs.UseSize += structItem.FilesSize;
+                                if (structItem != null)
+                                    copyEventArgs.UseSize += structItem.FilesSize;
                                 copyHandler(this, copyEventArgs);
                             }
                             return false;
