@@ -230,11 +230,12 @@ namespace M8Device
                 // failure.
                 if (mThumbData.Length > 0)
                 {
-                    // FileMode.Create overwrites an existing file at path. If Write throws, the
-                    // stream is never closed.
-                    FileStream fs = new FileStream(path, FileMode.Create);
-                    fs.Write(mThumbData, 0, mThumbData.Length);
-                    fs.Close();
+                    // FileMode.Create overwrites an existing file at path. The stream is closed
+                    // also when Write throws.
+                    using (FileStream fs = new FileStream(path, FileMode.Create))
+                    {
+                        fs.Write(mThumbData, 0, mThumbData.Length);
+                    }
                     return path;
                 }
             }
