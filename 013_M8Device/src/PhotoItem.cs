@@ -187,8 +187,8 @@ namespace M8Device
 
         /// <summary>
         /// Returns a new Image on every read, or null when the bytes cannot be decoded. The clone
-        /// lets the result be used apart from the stream it was decoded from; callers own and
-        /// dispose it.
+        /// lets the result be used apart from the image it was decoded into, which is disposed
+        /// here; callers own and dispose the clone.
         /// </summary>
         public Image ThumbImage
         {
@@ -197,7 +197,8 @@ namespace M8Device
                 try
                 {
                     Stream ms = new MemoryStream(mThumbData);
-                    return Image.FromStream(ms).Clone() as Image;
+                    using (Image image = Image.FromStream(ms))
+                        return image.Clone() as Image;
                 }
                 catch (Exception ex)
                 {
