@@ -414,8 +414,7 @@ namespace M8Device.SMS
 
         /// <summary>
         /// Clears the list and rebuilds it from one GetAllSms call. Each record is a byte array of
-        /// (field id, value) pairs. Any non-zero return code still ends with an empty list and
-        /// true.
+        /// (field id, value) pairs. A non-zero return code ends with an empty list and false.
         /// </summary>
         internal override bool DoBulkRead()
         {
@@ -443,7 +442,7 @@ namespace M8Device.SMS
                     }
                 }
             }
-            return true;
+            return rt == 0;
         }
 
         /// <summary>
