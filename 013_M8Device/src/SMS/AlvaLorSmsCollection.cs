@@ -606,7 +606,7 @@ namespace M8Device.SMS
                     {
                         
                         // IDs are applied only when the counts match. Otherwise the items keep
-                        // their old IDs, and new ones stay at 0.
+                        // their old IDs, and new ones stay at 0 and new, to be sent again.
                         if (itemIndex.Count == ids.Count)
                         {
                             int t = 0;
@@ -622,7 +622,7 @@ namespace M8Device.SMS
                     base.DoBulkUpdate();
                     foreach (SmsItem item in this)
                     {
-                        if (item.isNew)
+                        if (item.isNew && item.ItemId != 0)
                         {
                             item.isNew = false;
                         }
