@@ -414,14 +414,15 @@ namespace M8Device.SMS
 
         /// <summary>
         /// Clears the list and rebuilds it from one GetAllSms call. Each record is a byte array of
-        /// (field id, value) pairs. A non-zero return code ends with an empty list and false.
+        /// (field id, value) pairs. A non-zero return code keeps the list and gives false.
         /// </summary>
         internal override bool DoBulkRead()
         {
-            Clear();
             Console.WriteLine("GetSMS " + DateTime.Now.ToString());
             byte[] result;
             int rt = Device.Instance.Command.Invoke(Function.GetAllSms, null, out result);
+            if (rt == 0)
+                Clear();
             Console.WriteLine("GetSMS " + DateTime.Now.ToString());
             if (rt == 0 && result != null && result.Length > 0)
             {
@@ -527,10 +528,10 @@ namespace M8Device.SMS
                 }
                 byte[] result;
                 int rt = Device.Instance.Command.Invoke(Function.DeleteSms, writer.Buffer, out result);
-                // A return code of 1 leaves the local items in place. Any other code also removes
-                // them from the list. The loop runs backwards so RemoveAt does not shift indexes
-                // still to be visited.
-                if (rt != 1)
+                // Only Error.NoError removes them from the list; any other code leaves the local
+                // items in place and gives false. The loop runs backwards so RemoveAt does not
+                // shift indexes still to be visited.
+                if (rt == (int)Error.NoError)
                 {
                     base.DoBulkDelete();
                     lock (this)
@@ -544,6 +545,8 @@ namespace M8Device.SMS
                         }
                     }
                 }
+                else
+                    return false;
             }
             return true;
         }
