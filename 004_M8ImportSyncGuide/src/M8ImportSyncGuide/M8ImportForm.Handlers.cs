@@ -132,7 +132,7 @@ namespace M8ImportSyncGuide
                 StartImport();
         }
 
-        private void ExportMainProgress(object sender, SyncProgressEventArgs e)
+        private void ImportMainProgress(object sender, SyncProgressEventArgs e)
         {
             e.Cancel = isCancel;
             RunOnUI(delegate
@@ -145,7 +145,7 @@ namespace M8ImportSyncGuide
             });
         }
 
-        private void ExportSubProgress(object sender, SyncProgressEventArgs e)
+        private void ImportSubProgress(object sender, SyncProgressEventArgs e)
         {
             e.Cancel = isCancel;
             RunOnUI(delegate
@@ -156,7 +156,7 @@ namespace M8ImportSyncGuide
             });
         }
 
-        private void ExportCompleted(object sender, SyncCompletedEventArgs e)
+        private void ImportCompleted(object sender, SyncCompletedEventArgs e)
         {
             RunOnUI(delegate
             {

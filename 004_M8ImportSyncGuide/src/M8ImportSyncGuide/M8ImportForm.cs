@@ -47,9 +47,9 @@ namespace M8ImportSyncGuide
             // The three progress and completion handlers must be attached before SwitchViewPanel
             // runs, or the first updates are not shown.
             syncManager = new SyncManager(ndFolder);
-            syncManager.SyncSubProgress += new EventHandler<SyncProgressEventArgs>(ExportSubProgress);
-            syncManager.SyncMainProgress += new EventHandler<SyncProgressEventArgs>(ExportMainProgress);
-            syncManager.SyncMainCompleted += new EventHandler<SyncCompletedEventArgs>(ExportCompleted);
+            syncManager.SyncSubProgress += new EventHandler<SyncProgressEventArgs>(ImportSubProgress);
+            syncManager.SyncMainProgress += new EventHandler<SyncProgressEventArgs>(ImportMainProgress);
+            syncManager.SyncMainCompleted += new EventHandler<SyncCompletedEventArgs>(ImportCompleted);
 
             ndMobile = Device.Instance;
             // Removing before adding keeps exactly one Mobile_Connected subscription on the shared
@@ -82,9 +82,9 @@ namespace M8ImportSyncGuide
             pnl_Step_2.Visible = false;
 
             syncManager = new SyncManager(ndFolder);
-            syncManager.SyncSubProgress += new EventHandler<SyncProgressEventArgs>(ExportSubProgress);
-            syncManager.SyncMainProgress += new EventHandler<SyncProgressEventArgs>(ExportMainProgress);
-            syncManager.SyncMainCompleted += new EventHandler<SyncCompletedEventArgs>(ExportCompleted);
+            syncManager.SyncSubProgress += new EventHandler<SyncProgressEventArgs>(ImportSubProgress);
+            syncManager.SyncMainProgress += new EventHandler<SyncProgressEventArgs>(ImportMainProgress);
+            syncManager.SyncMainCompleted += new EventHandler<SyncCompletedEventArgs>(ImportCompleted);
 
             // The step must be assigned before SwitchViewPanel, which reads mintStep to pick the
             // panel.
@@ -124,9 +124,9 @@ namespace M8ImportSyncGuide
 
             ndMobile.Disconnect += new InactiveHandler(Mobile_DisConnected);
             syncManager = new SyncManager(ndFolder);
-            syncManager.SyncSubProgress += new EventHandler<SyncProgressEventArgs>(ExportSubProgress);
-            syncManager.SyncMainProgress += new EventHandler<SyncProgressEventArgs>(ExportMainProgress);
-            syncManager.SyncMainCompleted += new EventHandler<SyncCompletedEventArgs>(ExportCompleted);
+            syncManager.SyncSubProgress += new EventHandler<SyncProgressEventArgs>(ImportSubProgress);
+            syncManager.SyncMainProgress += new EventHandler<SyncProgressEventArgs>(ImportMainProgress);
+            syncManager.SyncMainCompleted += new EventHandler<SyncCompletedEventArgs>(ImportCompleted);
             SwitchViewPanel();
         }
 
