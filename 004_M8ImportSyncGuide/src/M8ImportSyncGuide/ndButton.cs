@@ -142,8 +142,7 @@ namespace M8ImportSyncGuide
             }
             set
             {
-                quariNexSplitStructure Split = new quariNexSplitStructure(value);
-                m_Split = Split;
+                m_Split = new quariNexSplitStructure(value);
             }
         }
 
@@ -433,8 +432,7 @@ namespace M8ImportSyncGuide
         {
             get
             {
-                CreateParams cpCreateParams = base.CreateParams;
-                return cpCreateParams;
+                return base.CreateParams;
             }
         }
 

@@ -87,8 +87,7 @@ namespace M8ImportSyncGuide
             }
             set
             {
-                quariNexSplitStructure Split = new quariNexSplitStructure(value);
-                m_Split = Split;
+                m_Split = new quariNexSplitStructure(value);
             }
         }
         
