@@ -13,12 +13,12 @@ namespace M8ImportSyncGuide
         public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
         
         private Device mobile = null;
-        private string tmpFolder = string.Empty;
+        private string tmpFile = string.Empty;
 
         public CalenderSync(Device mobile, string tmpFolder)
         {
             this.mobile = mobile;
-            this.tmpFolder = Path.Combine(tmpFolder, "calendar.dat");
+            this.tmpFile = Path.Combine(tmpFolder, "calendar.dat");
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace M8ImportSyncGuide
         /// </summary>
         public void Sync()
         {
-            Common.Import(this, mobile, Common.Deserialize<List<AppointmentRecord>>(tmpFolder), delegate(AppointmentRecord record)
+            Common.Import(this, mobile, Common.Deserialize<List<AppointmentRecord>>(tmpFile), delegate(AppointmentRecord record)
             {
                 AlvaLorAppointmentCollection phone = AlvaLorAppointmentCollection.Instance;
                 phone.BeginEdit();

@@ -14,12 +14,12 @@ namespace M8ImportSyncGuide
         public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
 
         private Device mobile = null;
-        private string tmpFolder = string.Empty;
+        private string tmpFile = string.Empty;
 
         public CallHistorySync(Device mobile,string tmpFolder)
         {
             this.mobile = mobile;
-            this.tmpFolder = Path.Combine(tmpFolder, "callhistory.dat");
+            this.tmpFile = Path.Combine(tmpFolder, "callhistory.dat");
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace M8ImportSyncGuide
         /// </summary>
         public void Sync()
         {
-            Common.Import(this, mobile, Common.Deserialize<List<CallRecord>>(tmpFolder), delegate(CallRecord record)
+            Common.Import(this, mobile, Common.Deserialize<List<CallRecord>>(tmpFile), delegate(CallRecord record)
             {
                 AlvaLorCallCollection phone = AlvaLorCallCollection.Instance;
                 AlvaLorCallItem call = new AlvaLorCallItem();

@@ -15,7 +15,7 @@ namespace M8ImportSyncGuide
         public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
 
         private Device mobile = null;
-        private string tmpFolder = string.Empty;
+        private string tmpFile = string.Empty;
 
         /// <summary>
         /// 构造函数，初始化信息
@@ -24,8 +24,7 @@ namespace M8ImportSyncGuide
         public M8CalenderSync( Device mobile, string tmpFolder)
         {
             this.mobile = mobile;
-            // tmpFolder holds the full file path, not the folder itself.
-            this.tmpFolder = Path.Combine(tmpFolder, "calendar.xml");
+            this.tmpFile = Path.Combine(tmpFolder, "calendar.xml");
         }
 
         /// <summary>
@@ -34,7 +33,7 @@ namespace M8ImportSyncGuide
         public void Sync()
         {
             AlvaLorAppointmentCollection phone = AlvaLorAppointmentCollection.Instance;
-            Common.Import(this, mobile, phone.ReadFromXml(tmpFolder), delegate(AlvaLorAppointmentItem item)
+            Common.Import(this, mobile, phone.ReadFromXml(tmpFile), delegate(AlvaLorAppointmentItem item)
             {
                 phone.BeginEdit();
                 phone.Add(item);

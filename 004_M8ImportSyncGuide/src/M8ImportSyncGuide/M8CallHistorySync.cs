@@ -17,15 +17,14 @@ namespace M8ImportSyncGuide
         public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
 
         private Device mobile = null;
-        private string tmpFolder = string.Empty;
+        private string tmpFile = string.Empty;
         /// <summary>
         /// 构造函数，初始化信息
         /// </summary>
         public M8CallHistorySync(Device mobile, string tmpFolder)
         {
             this.mobile = mobile;
-            // tmpFolder holds the full file path, not the folder itself.
-            this.tmpFolder = Path.Combine(tmpFolder, "callhistory.xml");
+            this.tmpFile = Path.Combine(tmpFolder, "callhistory.xml");
         }
 
         /// <summary>
@@ -34,7 +33,7 @@ namespace M8ImportSyncGuide
         public void Sync()
         {
             AlvaLorCallCollection phone = AlvaLorCallCollection.Instance;
-            Common.Import(this, mobile, phone.ReadFromXml(tmpFolder), delegate(AlvaLorCallItem call)
+            Common.Import(this, mobile, phone.ReadFromXml(tmpFile), delegate(AlvaLorCallItem call)
             {
                 phone.BeginEdit();
                 phone.Add(call);

@@ -12,12 +12,12 @@ namespace M8ImportSyncGuide
         public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
         
         private Device mobile = null;
-        private string tmpFolder = string.Empty;
+        private string tmpFile = string.Empty;
 
         public M8ContactSync(Device mobile, string tmpFolder)
         {
             this.mobile = mobile;
-            this.tmpFolder = Path.Combine(tmpFolder, "contact.xml");
+            this.tmpFile = Path.Combine(tmpFolder, "contact.xml");
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace M8ImportSyncGuide
         /// </summary>
         public void Sync()
         {
-            Common.Import(this, mobile, ContactCollection.Instance.ReadFromXml(tmpFolder), delegate(Contact contact)
+            Common.Import(this, mobile, ContactCollection.Instance.ReadFromXml(tmpFile), delegate(Contact contact)
             {
                 ContactCollection.Instance.Add(contact);
                 contact.Update();

@@ -12,12 +12,12 @@ namespace M8ImportSyncGuide
         public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
 
         private Device mobile = null;
-        private string tmpFolder = string.Empty;
+        private string tmpFile = string.Empty;
 
         public M8SMSSync(Device mobile,string tmpFolder)
         {
             this.mobile = mobile;
-            this.tmpFolder = Path.Combine(tmpFolder, "sms.xml");
+            this.tmpFile = Path.Combine(tmpFolder, "sms.xml");
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace M8ImportSyncGuide
         /// </summary>
         public void Sync()
         {
-            Common.Import(this, mobile, AlvaLorSmsCollection.Instance.ReadFromXml(tmpFolder), delegate(AlvaLorSms sms)
+            Common.Import(this, mobile, AlvaLorSmsCollection.Instance.ReadFromXml(tmpFile), delegate(AlvaLorSms sms)
             {
                 AlvaLorSmsCollection phone = AlvaLorSmsCollection.Instance;
                 phone.BeginEdit();

@@ -18,7 +18,7 @@ namespace M8ImportSyncGuide
         public event EventHandler<SyncCompletedEventArgs> SyncCompleted;
 
         private Device mobile = null;
-        private string tmpFolder = string.Empty;
+        private string tmpFile = string.Empty;
 
         /// <summary>
         /// 构造函数，初始化信息
@@ -26,8 +26,7 @@ namespace M8ImportSyncGuide
         public SMSSync(Device mobile, string tmpFolder)
         {
             this.mobile = mobile;
-            // tmpFolder holds the full file path, not the folder itself.
-            this.tmpFolder = Path.Combine(tmpFolder, "sms.dat");
+            this.tmpFile = Path.Combine(tmpFolder, "sms.dat");
         }
 
         /// <summary>
@@ -35,7 +34,7 @@ namespace M8ImportSyncGuide
         /// </summary>
         public void Sync()
         {
-            Common.Import(this, mobile, Common.Deserialize<List<SMSRecord>>(tmpFolder), delegate(SMSRecord record)
+            Common.Import(this, mobile, Common.Deserialize<List<SMSRecord>>(tmpFile), delegate(SMSRecord record)
             {
                 AlvaLorSmsCollection phone = AlvaLorSmsCollection.Instance;
                 phone.BeginEdit();
