@@ -131,7 +131,7 @@ namespace PriviZo.Dll.FileManager
             this.cmbAddress.Name = "cmbAddress";
             this.cmbAddress.Size = new System.Drawing.Size(820, 22);
             this.cmbAddress.TabIndex = 12;
-            this.cmbAddress.SelectedIndexChanged += new System.EventHandler(this.cmbAddressbook_SelectedIndexChanged);
+            this.cmbAddress.SelectedIndexChanged += new System.EventHandler(this.cmbAddress_SelectedIndexChanged);
             this.cmbAddress.KeyDown += new System.Windows.Forms.KeyEventHandler(this.cmbAddress_KeyDown);
             // 
             // btnGoto

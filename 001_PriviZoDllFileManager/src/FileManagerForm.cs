@@ -164,7 +164,7 @@ namespace PriviZo.Dll.FileManager
 
         #region UI Events
 
-        private void cmbAddressbook_SelectedIndexChanged(object sender, EventArgs e)
+        private void cmbAddress_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Reloads the file list whenever a different address is picked, passing true as the Go
             // button does.
