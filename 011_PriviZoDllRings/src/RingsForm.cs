@@ -193,7 +193,7 @@ namespace PriviZo.Dll.Rings
                 return;
             }
             FileItem item = (FileItem)list.SelectedItems[0].Tag;
-            if (!PhoneSetting.SetTone((ToneType)(int)type, item.FileFullPath))
+            if (!PhoneSetting.SetTone((ToneType)type, item.FileFullPath))
             {
                 ShowMessage("设置铃声失败。", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -452,7 +452,7 @@ namespace PriviZo.Dll.Rings
                 if (ShowMessage(string.Format("铃声“{0}”已下载到手机，是否设为{1}？", name, type == DeviceRingToneType.MessageTone ? "短信铃声" : "来电铃声"),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    PhoneSetting.SetTone((ToneType)(int)type, devicePath);
+                    PhoneSetting.SetTone((ToneType)type, devicePath);
                     UpdateRingToneValue();
                 }
             }
