@@ -28,7 +28,7 @@ namespace TransferProxy
 
                 // Matching is case-insensitive; only "wm" does any work, and any other value falls
                 // through to exit.
-                string platform = args[0].ToString().ToLower();
+                string platform = args[0].ToLower();
 
                 string param = "";
 
@@ -37,7 +37,7 @@ namespace TransferProxy
 
                 {
 
-                    param += args[index].ToString() + " ";
+                    param += args[index] + " ";
 
                 }
 
