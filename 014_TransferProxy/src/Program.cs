@@ -122,11 +122,9 @@ namespace TransferProxy
 
         {
 
-            var tmp = System.IO.Path.GetTempPath();
-
             // Trimming first avoids a doubled separator, since GetTempPath usually ends with a
             // backslash; the result always ends with one.
-            string destDcim = tmp.TrimEnd('\\') + "\\WM PCSuite\\";
+            string destDcim = System.IO.Path.GetTempPath().TrimEnd('\\') + "\\WM PCSuite\\";
 
             if (!System.IO.Directory.Exists(destDcim))
 
