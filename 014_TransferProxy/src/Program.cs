@@ -87,16 +87,16 @@ namespace TransferProxy
 
         {
 
-            string sourceDcim = GetTemp();
+            string exportFolder = GetTemp();
 
-            if (MobileExportForm.ShowDialog(ref sourceDcim, string.Empty, MobileExportForm.PlatForm.WinMobie, ExportOption.AddressBook | ExportOption.CallLog | ExportOption.SMS) == DialogResult.OK)
+            if (MobileExportForm.ShowDialog(ref exportFolder, string.Empty, MobileExportForm.PlatForm.WinMobie, ExportOption.AddressBook | ExportOption.CallLog | ExportOption.SMS) == DialogResult.OK)
 
             {
 
                 // The trailing "|success" marker follows the folder path so a reader can split on
                 // the last '|'; passing true keeps the data on the clipboard after this process
                 // exits.
-                Clipboard.SetDataObject(sourceDcim + "|success", true);
+                Clipboard.SetDataObject(exportFolder + "|success", true);
 
                 return true;
 
@@ -124,13 +124,13 @@ namespace TransferProxy
 
             // Trimming first avoids a doubled separator, since GetTempPath usually ends with a
             // backslash; the result always ends with one.
-            string destDcim = System.IO.Path.GetTempPath().TrimEnd('\\') + "\\WM PCSuite\\";
+            string exportFolder = System.IO.Path.GetTempPath().TrimEnd('\\') + "\\WM PCSuite\\";
 
-            if (!System.IO.Directory.Exists(destDcim))
+            if (!System.IO.Directory.Exists(exportFolder))
 
-            { System.IO.Directory.CreateDirectory(destDcim); }
+            { System.IO.Directory.CreateDirectory(exportFolder); }
 
-            return destDcim;
+            return exportFolder;
 
         }
 
