@@ -63,7 +63,15 @@ namespace PriviZoTests
 
             public override void Post(System.Threading.SendOrPostCallback d, object state)
             {
-                mTarget.BeginInvoke(d, state);
+                try
+                {
+                    mTarget.BeginInvoke(d, state);
+                }
+                catch (InvalidOperationException)
+                {
+                    // Disposed: a download the test no longer waits for ends on the pool.
+                    base.Post(d, state);
+                }
             }
 
             public void Dispose()
