@@ -316,14 +316,11 @@ namespace PriviZo.SDK.Utility
                                     pl.Value = Conversions.ToString(Conversions.ToBoolean(childNode.Name));
 
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
                                     // A failed conversion stores an empty value but the pair is
-                                    // still added; SetProjectError and ClearProjectError keep the
-                                    // VB Err object in step with the caught exception.
-                                    ProjectData.SetProjectError(ex);
+                                    // still added.
                                     pl.Value = "";
-                                    ProjectData.ClearProjectError();
                                 }
                                 m_Keys.Add(pl);
                                 isKey = false;
