@@ -171,7 +171,7 @@ namespace PriviZo.SDK.Utility
 
 
             // 變數聲明
-            plistSeek sk = default(plistSeek);
+            plistSeek sk;
             int i;
             int j;
             int lastSeekPostion;
