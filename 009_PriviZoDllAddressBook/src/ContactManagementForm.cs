@@ -313,7 +313,7 @@ namespace PriviZo.Dll.AddressBook
         {          
             // Calls the overload with a null contact, which starts a new contact with nothing
             // prefilled.
-            Add((M8Device.PocketOutlook.Contact)null);
+            Add(null);
         }
 
         /// <summary>
