@@ -30,7 +30,7 @@ namespace PriviZo.Dll.AddressBook {
             this.labelMobileTelephoneNumberTitle = new System.Windows.Forms.Label();
             this.labelHomeTelephoneNumberTitle = new System.Windows.Forms.Label();
             this.labelBusinessTelephoneNumberTitle = new System.Windows.Forms.Label();
-            this.labelAssistantTelephoneNumberTitle = new System.Windows.Forms.Label();
+            this.labelFaxNumberTitle = new System.Windows.Forms.Label();
             this.labelContactBodyTitle = new System.Windows.Forms.Label();
             this.txtLastName = new DalneVik.PelriRix.NdTextBox();
             this.txtFirstName = new DalneVik.PelriRix.NdTextBox();
@@ -129,11 +129,11 @@ namespace PriviZo.Dll.AddressBook {
             this.labelBusinessTelephoneNumberTitle.Text = "工作电话：";
             this.labelBusinessTelephoneNumberTitle.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.tableLayoutPanel1.Controls.Add(this.labelBusinessTelephoneNumberTitle, 0, 5);
-            this.labelAssistantTelephoneNumberTitle.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.labelAssistantTelephoneNumberTitle.Name = "labelAssistantTelephoneNumberTitle";
-            this.labelAssistantTelephoneNumberTitle.Text = "传真：";
-            this.labelAssistantTelephoneNumberTitle.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.tableLayoutPanel1.Controls.Add(this.labelAssistantTelephoneNumberTitle, 0, 6);
+            this.labelFaxNumberTitle.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.labelFaxNumberTitle.Name = "labelFaxNumberTitle";
+            this.labelFaxNumberTitle.Text = "传真：";
+            this.labelFaxNumberTitle.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.tableLayoutPanel1.Controls.Add(this.labelFaxNumberTitle, 0, 6);
             this.labelContactBodyTitle.Dock = System.Windows.Forms.DockStyle.Fill;
             this.labelContactBodyTitle.Name = "labelContactBodyTitle";
             this.labelContactBodyTitle.Text = "备注：";

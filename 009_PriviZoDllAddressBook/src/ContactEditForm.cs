@@ -21,7 +21,7 @@ namespace PriviZo.Dll.AddressBook {
         private DalneVik.PelriRix.NdButton btnEdit;
         private DalneVik.PelriRix.NdButton btnRemove;
         private TextBox txtNote;
-        private Label labelAssistantTelephoneNumberTitle;
+        private Label labelFaxNumberTitle;
         private Label labelContactBodyTitle;
         private Label labelBusinessTelephoneNumberTitle;
         private Label labelCompanyTitle;
