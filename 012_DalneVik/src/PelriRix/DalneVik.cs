@@ -897,11 +897,11 @@ namespace DalneVik
                 index = name.IndexOf(newName);
                 if (index > -1)
                 {
-                    string str2 = name.Replace(newName, "");
+                    string suffix = name.Replace(newName, "");
                     // Only a remainder that is a number counts; "NdPanelSkin12" gives 12 and
                     // "NdPanelSkinA" is skipped.
                     int p;
-                    if (int.TryParse(str2, out p))
+                    if (int.TryParse(suffix, out p))
                     {
                         if (p > i)
                         {
