@@ -50,11 +50,11 @@ namespace DalneVik.PelriRix
         {
             get
             {
-                int tmp = this.IndexOfKey(key);
+                int index = this.IndexOfKey(key);
                 // IndexOfKey returns -1 when no page has the key.
-                if (tmp != -1)
+                if (index != -1)
                 {
-                    return this[tmp];
+                    return this[index];
                 }
                 return null;
             }
