@@ -1,527 +1,413 @@
 using System;
-using M8Device.Data;
 using M8Device.PocketOutlook;
-using System.Collections.Generic;
 
 namespace M8Device
-{    
-    #region CEOutlook Task
-    
+{
 	/// <summary>
-	/// 抽象Task项类，实现与数据访问设施无关的CEOutlook对象模型抽象
+	/// A task is sent as tag/value pairs to the agent on the device, and the tag numbers are the
+	/// ones in the comments below.
 	/// </summary>
-    public abstract class TaskItem
-    {
-        public delegate void DataChangedDelegate(Task objContact, ChangeMode changeMode);
-        public event DataChangedDelegate ContactDataChanged;
-
-
-        #region Abstract class members
-        public abstract string Body
-        {
-            get;
-            set;
-        }
-
-        public abstract string Categories
-        {
-            get;
-            set;
-        }
-
-
-        public abstract bool Complete
-        {
-            get;
-            set;
-        }
-
-        public abstract DateTime? DateCompleted
-        {
-            get;
-            set;
-        }
-
-        public abstract DateTime? DueDate
-        {
-            get;
-            set;
-        }
-
-        public abstract OlImportance Importance
-        {
-            get;
-            set;
-        }
-        public abstract bool IsRecurring
-        {
-            get;
-            set;
-        }
-
-        public abstract int OID
-        {
-            get;
-            set;
-        }
-
-        public abstract ReminderOptions ReminderOptions
-        {
-            get;
-            set;
-        }
-
-        public abstract string ReminderSoundFile
-        {
-            get;
-            set;
-        }
-
-        public abstract DateTime? ReminderTime
-        {
-            get;
-            set;
-        }
-
-        public abstract bool ReminderSet
-        {
-            get;
-            set;
-        }
-
-        public abstract olSensitivity Sensitivity
-        {
-            get;
-            set;
-        }
-
-        public abstract DateTime? StartDate
-        {
-            get;
-            set;
-        }
-
-        public abstract string Subject
-        {
-            get;
-            set;
-        }
-
-        public abstract bool TeamTask
-        {
-            get;
-            set;
-        }
-
-        public abstract RecurrencePattern RecurrencePattern
-        {
-            get;
-            set;
-        }
-        #endregion
-
-        #region abstract class method
-        public abstract bool Save();
-        public abstract bool Delete();
-        #endregion
-    }
-    #endregion
-
-	#region Task collection
-
-
-	/// <summary>
-	/// TaskCollection类实现OA模型在WINDOWS CE下的任务模块，
-	/// 是对单个或多个Task对象的集合封装。该类派生自Dictionary类，
-	/// 一般情况下，该类的每个成员代表了一条任务数据的记录。同时，该类定义了一系列基本为Task数据服务的方法，
-	/// 通过这些方法可以实现用户访问和操作任务数据的功能。
-	/// </summary>
-	public class TaskCollection : Dictionary<int,Task>
+	public class Task : TaskItem
 	{
-		#region 域
-		/// <summary>
-		/// Created on the first GetInstantiated call and shared by every caller after that. The
-		/// methods here return fresh lists and never fill the dictionary itself.
-		/// </summary>
-		private static TaskCollection taskCollection = null;
-
-		/// <summary>
-		/// Tags in the device reply. Each tag is an int32 followed by its value: an int32 for
-		/// flags, numbers and enums, or a string for text and dates. 14 and 17 have no case below.
-		/// </summary>
-		private const int ID = 0;
-		private const int CATEGORIES = 1;
-		private const int SUBJECT = 2;
-		private const int IMPORTANCE = 3;
-		private const int STARTDATE = 4;
-		private const int DUEDATE = 5;
-		private const int DATECOMPLETED = 6;
-		private const int COMPLETE = 7;
-		private const int SENSITIVITY = 8;
-		private const int TEAMTASK = 9;
-		private const int BODY = 10;
-		private const int REMINDERSET = 11;
-		private const int REMINDERTIME = 12;
-		private const int REMINDEROPTIONS = 13;
-		private const int RECURRENCESTARTDATE = 15;
-		private const int RECURRENCEENDDATE = 16;
-		private const int RECURRENCEPATTERNENDDATE = 18;
-		private const int RECURRENCENONENDDATE = 19;
-		private const int RECURRENCEOCCURRENCES = 20;
-		private const int RECURRENCEINTERVAL = 21;
-		private const int RECURRENCEDAYOFWEAK = 22;
-		private const int RECURRENCEDAYOFMONTH = 23;
-		private const int RECURRENCEINSTANCE = 24;
-		private const int RECURRENCEDURATION = 25;
-		private const int RECURRENCE_MONTH = 26;
-		private const int ISRECURRING = 27;
-		private const int REMINDERSOUNDFILE = 28;
-		/// <summary>
-		/// Closes one task record. TryParse adds the task built so far when it meets this tag.
-		/// </summary>
-		private const int ENDListItem = 65537;
-		#endregion
-
-		#region 构造函数及实例化
-		/// <summary>
-		/// 私有的构造方法——实现单例模式的构造方法
-		/// </summary>  
-		private  TaskCollection()
+        private const int MaxDATE = 3000;
+		private string body;
+		private string categories;
+		private bool complete;
+		private DateTime? dateCompleted;
+		private DateTime? dueDate;
+		private OlImportance importance;
+		private int oID;
+		private ReminderOptions reminderOptions;
+		private string reminderSoundFile;
+		private bool reminderSet;
+		private DateTime? reminderTime;
+		private olSensitivity sensitivity;
+		private DateTime? startDate;
+		private string subject;
+		private bool teamTask;
+		public override string Body
 		{
-			
+			get
+			{
+				return body;
+			}
+			set
+			{
+				body = value;
+			}
 		}
-
-		/// <summary>
-		/// 公共的静态实例方法，实现单例模式
-		/// </summary>
-		/// <returns>TaskCollection单个实例对象</returns>
-		public  static TaskCollection GetInstantiated()
+		public override string Categories
 		{
-			if(taskCollection ==null)
-				taskCollection=new TaskCollection();
-			return taskCollection;
+			get
+			{
+				return categories;
+			}
+			set
+			{
+				categories = value;
+			}
 		}
-		#endregion
-
-		#region 公有方法
-		/// <summary>
-		/// 根据起始时间和结束时间返回任务集合
-		/// </summary>
-		/// <param name="StartDate">起始时间</param>
-        /// <param name="EndDate">截止时间</param>
-        /// <param name="isCache">是否缓存</param>
-		/// <returns>TaskCollection对象</returns>
-		public List<Task> GetTasksByDay(DateTime StartDate,DateTime EndDate,bool isCache)
+		public override bool Complete
 		{
-			int result =0;
-			ByteWriter writer=new ByteWriter();
-			byte[] outData=new byte[0];
-
-			// An end year of 3000 or later skips the device call, so the method returns null.
-			// Dates go out as yyyy-MM-dd, dropping the time of day.
-			if(EndDate.Year<3000)
+			get
 			{
-				writer.Write(StartDate.ToString("yyyy-MM-dd"));
-				writer.Write(EndDate.ToString("yyyy-MM-dd"));
-				byte[] buffer=writer.Buffer;
-				result = RAPI.Instance.Invoke(Device.Instance.Agent.AgentDevicePath,"GetTaskByDay",buffer,out outData);
+				return complete;
 			}
-			// Returns null, not an empty list, when the call fails or the reply is empty.
-			if(result == 0 && outData!=null && outData.GetLength(0)>0)
+			set
 			{
-				return TryParse(ref outData);
+				complete = value;
 			}
-			return null;
 		}
-
-		/// <summary>
-		/// 获取所有的任务集合
-		/// </summary>
-		/// <returns>TaskCollection对象</returns>
-		public List<Task> GetAllTask()
+		public override DateTime? DateCompleted
 		{
-			int result =0;
-
-			ByteWriter writer=new ByteWriter();
-			byte[] outData=new byte[0];
-			byte[] data = new byte[0];
-			// Same reply handling as GetTasksByDay, but with an empty request payload.
-			result = RAPI.Instance.Invoke(Device.Instance.Agent.AgentDevicePath,"GetAllTask",data,out outData);
-			if(result == 0 && outData!=null && outData.GetLength(0)>0)
+			get
 			{
-                List<Task> list = TryParse(ref outData);
-                return list;
+				return dateCompleted;
 			}
-			return null;
-
+			set
+			{
+				dateCompleted = value;
+			}
 		}
-
-
-
-
-		/// <summary>
-		/// 删除知道ID的Task
-		/// </summary>
-		/// <param name="oIDList">要删除TaskID的集合</param>
-		/// <returns>成功为true，否则为false</returns>
-		public bool Delete(IntCollection oIDList)
+		public override DateTime? DueDate
 		{
-            // An empty list returns true without contacting the device.
-            if (oIDList.Count == 0) return true;
+			get
+			{
+				return dueDate;
+			}
+			set
+			{
+				dueDate = value;
+			}
+		}
+		public override OlImportance Importance
+		{
+			get
+			{
+				return importance;
+			}
+			set
+			{
+				importance = value;
+			}
+		}
+		private bool isRecurring = false;
+		public override bool IsRecurring
+		{
+			get { return isRecurring; }
+			set { isRecurring = value; }
+		}
+		public override int OID
+		{
+			get
+			{
+				return oID;
+			}
+			set
+			{
+				oID = value;
+			}
+		}
+		public override bool ReminderSet
+		{
+			get
+			{
+				return reminderSet;
+			}
+			set
+			{
+				reminderSet = value;
+			}
+		}
+		public override ReminderOptions ReminderOptions
+		{
+			get
+			{
+				return reminderOptions;
+			}
+			set
+			{
+				reminderOptions = value;
+			}
+		}
+		public override string ReminderSoundFile
+		{
+			get
+			{
+				return reminderSoundFile;
+			}
+			set
+			{
+				reminderSoundFile = value;
+			}
+		}
+		public override DateTime? ReminderTime
+		{
+			get
+			{
+				return reminderTime;
+			}
+			set
+			{
+				reminderTime = value;
+			}
+		}
+		public override olSensitivity Sensitivity
+		{
+			get
+			{
+				return sensitivity;
+			}
+			set
+			{
+				sensitivity = value;
+			}
+		}
+		public override DateTime? StartDate
+		{
+			get
+			{
+				return startDate;
+			}
+			set
+			{
+				startDate = value;
+			}
+		}
+		public override string Subject
+		{
+			get
+			{
+				return subject;
+			}
+			set
+			{
+				subject = value;
+			}
+		}
+		public override bool TeamTask
+		{
+			get
+			{
+				return teamTask;
+			}
+			set
+			{
+				teamTask = value;
+			}
+		}
+        private RecurrencePattern recurrencePattern = new RecurrencePattern();
+        public override RecurrencePattern RecurrencePattern
+        {
+            get { return recurrencePattern; }
+            set { recurrencePattern = value; }
+        }
+        public Task()
+		{
+		}
+        /// <summary>
+        /// This returns true only when the agent reports success. A failed call, an empty reply, a
+        /// zero result or any exception all give false.
+        /// </summary>
+        public override bool Save()
+        {
+            ByteWriter writer = new ByteWriter();
 
-			byte[] outData = new byte[0];
-			ByteWriter writer=new ByteWriter();
-			// IDs are written one after another in list order.
-			foreach(int ii in oIDList)
-			{
-				writer.Write(ii);
-			}
-			byte[] buffer=writer.Buffer;
-			int result = RAPI.Instance.Invoke(Device.Instance.Agent.AgentDevicePath,"DeleteTask",buffer,out outData);
-			if(result == 0 && outData!=null && outData.GetLength(0)>0)
-			{
-				ByteReader reader=new ByteReader(ref outData);
-				int back=reader.ReadInt32();
-				if(back !=0)
-				{
-					return true;
-				}
-			}
+            if (oID != 0)
+            {
+                // Only an existing task starts the buffer with its ID, and that ID has no tag in
+                // front of it. A new task has no ID field, which matches the AddTask call below.
+                writer.Write(oID); //  ID
+            }
+            // Null or empty strings are skipped, so their tags are not written at all.
+            if (!string.IsNullOrEmpty(subject))
+            {
+                writer.Write(2); // Subject
+                writer.Write(subject);
+            }
+            if (!string.IsNullOrEmpty(body))
+            {
+                writer.Write(10); // Body
+                writer.Write(body);
+            }
+            if (!string.IsNullOrEmpty(categories))
+            {
+                writer.Write(1); // Categories
+                writer.Write(categories);
+            }
+            // Complete, importance, reminder options, reminder set, sensitivity and team task are
+            // always written, whatever their values.
+            writer.Write(7); // Complete
+            writer.Write(complete);
+
+            if (isRecurring)
+            {
+                writer.Write(14); // Recurrence Type
+                writer.Write((int)recurrencePattern.RecurrenceType);
+                // Only daily, weekly, nth-of-month and nth-of-year patterns send the day-of-week
+                // mask. Monthly and yearly send a day of the month instead, and yearly also sends
+                // the month.
+                if ((int)recurrencePattern.RecurrenceType == (int)RecurrenceType.olRecursDaily || recurrencePattern.RecurrenceType == RecurrenceType.olRecursWeekly || recurrencePattern.RecurrenceType == RecurrenceType.olRecursMonthNth || recurrencePattern.RecurrenceType == RecurrenceType.olRecursYearNth)
+                {
+                    writer.Write(22); // Recur Day of the week Mask ==> Sun, Mon.....  
+                    writer.Write((int)recurrencePattern.DayOfWeekmask);
+                }
+                if (recurrencePattern.RecurrenceType == RecurrenceType.olRecursMonthly || recurrencePattern.RecurrenceType == RecurrenceType.olRecursYearly)
+                {
+                    writer.Write(23); // Day of the month(1-31)
+                    writer.Write((int)recurrencePattern.DayOfMonth);
+                }
+                if (recurrencePattern.RecurrenceType == RecurrenceType.olRecursYearly )
+                {
+                    writer.Write(26); // Month of the year
+                    writer.Write((int)recurrencePattern.MonthOfYear);
+                }
+
+                if (recurrencePattern.EndTime.HasValue)
+                {
+                    writer.Write(17); // End Time
+                    writer.Write(recurrencePattern.EndTime.Value);
+                }
+                writer.Write(21); // Recurrence interval
+                writer.Write((int)recurrencePattern.Interval);
+                writer.Write(19); // No End Date
+                writer.Write(recurrencePattern.NoEndDate);
+                // The occurrence count and the pattern end date are never both sent. A positive
+                // count wins, and the end date goes out only when the count is zero and NoEndDate
+                // is false.
+                if (!recurrencePattern.NoEndDate && recurrencePattern.Occurrences > 0)
+                {
+                    writer.Write(20); // No of Occurences
+                    writer.Write((int)recurrencePattern.Occurrences);
+                }
+                if (!recurrencePattern.NoEndDate && recurrencePattern.Occurrences == 0)
+                {
+                    if (recurrencePattern.PatternEndDate.HasValue == true)
+                    {
+                        writer.Write(18); // Pattern End Date
+                        writer.Write(recurrencePattern.PatternEndDate.Value);
+                    }
+                }
+                if (recurrencePattern.PatternStartDate.HasValue)
+                {
+                    writer.Write(15); // Pattern Start Date
+                    writer.Write(recurrencePattern.PatternStartDate.Value);
+                }
+                if (recurrencePattern.StartTime.HasValue)
+                {
+                    writer.Write(16); // Start Time
+                    writer.Write(recurrencePattern.StartTime.Value);
+                }
+            }
+            else
+            {
+                // A task that does not repeat still sends field 14, with -1 as its type, so the
+                // recurrence type is written on every save.
+                writer.Write(14); // Recurrence Type
+                writer.Write(-1);
+            }
+
+            // Dates whose year is past MaxDATE are left out of the buffer instead of being sent.
+            if (startDate.HasValue && startDate.Value.Year <= MaxDATE)
+            {
+                writer.Write(4); // StartDate
+                writer.Write(startDate.Value);
+            }
+            if (dueDate.HasValue && dueDate.Value.Year <= MaxDATE)
+            {
+                writer.Write(5); // dueDate
+                writer.Write(dueDate.Value);
+            }
+            if (dateCompleted.HasValue && dateCompleted.Value.Year <= MaxDATE)
+            {
+                writer.Write(6); // Date Completed
+                writer.Write(dateCompleted.Value);
+            }
+            writer.Write(3); // Importance
+            writer.Write((int)importance);
+            writer.Write(13); // Reminder Options
+            writer.Write((int)reminderOptions);
+            writer.Write(11); // Reminder Set
+            writer.Write(reminderSet);
+            if (reminderTime.HasValue && reminderTime.Value.Year <= MaxDATE)
+            {
+                writer.Write(12); // ReminderTime
+                writer.Write(reminderTime.Value);
+            }
+            writer.Write(8); // Sensitivity
+            writer.Write((int)sensitivity);
+            writer.Write(9); // TeamTask
+            writer.Write(teamTask);
+            try
+            {
+                string strMethod = "";
+                if (oID == 0)//Add new task
+                {
+                    strMethod = "AddTask";
+                }
+                else
+                {
+                    strMethod = "EditTask";
+                }
+                Byte[] reply = new byte[0];
+                byte[] buffer = writer.Buffer;
+                int result = RAPI.Instance.Invoke(Device.Instance.Agent.AgentDevicePath, strMethod, buffer, out reply);
+                // Success needs both a zero return from Invoke and a non-empty reply, because the
+                // first Int32 of that reply is the agent's own result.
+                if (result == 0 && reply != null && reply.GetLength(0) > 0)
+                {
+                    ByteReader reader = new ByteReader(ref reply);
+                    int intResult = reader.ReadInt32();
+                    // The reply to AddTask carries the new device ID. Keeping it in oID makes the
+                    // next Save send EditTask for this task, and zero means the add failed.
+                    if (oID == 0)//Add new task
+                    {
+                        if (intResult != 0)
+                            oID = intResult;
+                        else
+                            return false;
+                    }
+                    else//Edit task
+                    {
+                        // For EditTask, a zero result from the agent means the edit was not
+                        // applied.
+                        if (intResult == 0)
+                            return false;
+                    }
+                }
+                else
+                    return false;
+            }
+            catch
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public override bool Delete()
+        {
+            // An ID of zero means the task was never saved to the device, so there is nothing to
+            // delete.
+            if (oID == 0)
+                return false;
+
+            Byte[] reply = new byte[0];
+            ByteWriter writer = new ByteWriter();
+            // The delete request carries only the ID, with no tag.
+            writer.Write(oID);
+            byte[] buffer = writer.Buffer;
+            int result = RAPI.Instance.Invoke(Device.Instance.Agent.AgentDevicePath, "DeleteTask", buffer, out reply);
+            if (result == 0 && reply != null && reply.GetLength(0) > 0)
+            {
+                ByteReader reader = new ByteReader(ref reply);
+                int intResult = reader.ReadInt32();
+                if (intResult != 0)
+                {
+                    return true;
+                }
+            }
             return false;
-			
-		}
-		#endregion
-
-		#region 私有方法
-
-		/// <summary>
-		/// 尝试解析缓冲区数据，每一个方法对应着传输协议的一个命令或命令的部分布局。
-		/// 一个输入流解析方法是当用返回值调用一个方法时，该方法相应的所有的数据都被复制的输入流中
-		/// </summary>
-		/// <param name="inputStream">输入字节流</param>
-		/// <returns>解析后的TaskCollection对象</returns>
-        public  List<Task> TryParse(ref byte[] inputStream)
-		{
-            // Fields accumulate on one Task until the end tag. A field missing from a record keeps
-            // the value a new Task starts with, and fields after the last end tag are dropped.
-            List<Task> temp = new List<Task>();
-			ByteReader reader=new ByteReader(ref inputStream);
-			Task task=new Task();
-			while(reader.ReadedPosition<reader.DataLength)
-			{
-				int tag=reader.ReadInt32();
-				Console.WriteLine(tag);
-				switch(tag)
-				{
-					case ID:
-						task.OID=reader.ReadInt32();
-						break;
-					case CATEGORIES:
-						task.Categories=reader.ReadString();
-						break;
-					case SUBJECT:
-						task.Subject=reader.ReadString();
-						break;
-					case IMPORTANCE:
-						task.Importance=(OlImportance)reader.ReadInt32();
-						break;
-					case STARTDATE:
-						string startString=reader.ReadString();
-                        DateTime startTime;
-                        // DateTime.TryParse uses the current culture, so the desktop's date
-                        // settings decide how device strings are read. An unparseable string
-                        // clears StartDate, while a parsed year above 3000 leaves it unchanged.
-                        if (DateTime.TryParse(startString, out startTime))
-						{
-							if(startTime.Year<=3000)
-							{
-                                task.StartDate = startTime;
-							}
-
-						}
-						else
-						{
-							task.StartDate=null;
-						}
-						break;
-					case DUEDATE:
-						string endTime1=reader.ReadString();
-                        DateTime endDate;
-                        if (DateTime.TryParse(endTime1, out endDate))
-                        {
-                            // Due, completed and reminder dates accept years up to 4000. Beyond
-                            // that the property is left unchanged, while an unparseable string
-                            // sets it to null.
-                            if (endDate.Year <= 4000)
-                            {
-                                task.DueDate = endDate;
-                            }
-
-                        }
-                        else
-                        {
-                            task.DueDate = null;
-                        }
-						break;
-					case DATECOMPLETED:
-						string endDateComp=reader.ReadString();
-                        DateTime endDateCom;
-                        if (DateTime.TryParse(endDateComp, out endDateCom))
-                        {
-                            if (endDateCom.Year <= 4000)
-                            {
-                                task.DateCompleted = endDateCom;
-                            }
-
-                        }
-                        else
-                        {
-                            task.DateCompleted = null;
-                        }
-						break;
-					case COMPLETE:
-						task.Complete=reader.ReadInt32()==0?false:true;
-						break;
-					case SENSITIVITY:
-						task.Sensitivity=(olSensitivity)reader.ReadInt32();
-						break;
-					case TEAMTASK:
-						task.TeamTask=reader.ReadInt32()==0?false:true;
-						break;
-					case BODY:
-						task.Body=reader.ReadString();
-						break;
-					case REMINDERSET:
-						task.ReminderSet=reader.ReadInt32()==0?false:true;
-						break;
-					case REMINDERTIME:
-						string reminderTime=reader.ReadString();
-                        DateTime remindTime;
-						if(DateTime.TryParse(reminderTime,out remindTime))
-						{
-							if(remindTime.Year<=4000)
-							{
-                                task.ReminderTime = remindTime;
-							}
-
-						}
-						else
-						{
-							task.ReminderTime=null;
-						}
-						break;
-					case REMINDEROPTIONS:
-						string option=Convert.ToString(reader.ReadInt32());
-						// Enum.ToObject accepts any int, so values outside the named members pass
-						// through unchecked.
-						task.ReminderOptions=(ReminderOptions)Enum.ToObject(typeof(ReminderOptions),Convert.ToInt32(option));
-						break;
-                    case ISRECURRING:
-						task.IsRecurring=reader.ReadInt32()==0?false:true;
-						break;
-					case RECURRENCESTARTDATE:
-						string recurrenceStartTime=reader.ReadString();
-                        DateTime recPatterSDate;
-						if(DateTime.TryParse(recurrenceStartTime,out recPatterSDate))
-						{
-							// Recurrence dates differ from the task dates above: a year out of
-							// range sets the property to null, just as an unparseable string does.
-							if(recPatterSDate.Year<3000)
-							{
-                                task.RecurrencePattern.PatternStartDate = recPatterSDate;
-							}
-							else
-							{
-                                task.RecurrencePattern.PatternStartDate =null;
-							}
-						}
-						else
-						{
-                            task.RecurrencePattern.PatternStartDate = null;
-						}
-						break;
-					case RECURRENCEENDDATE:
-						string recurrenceEndDate=reader.ReadString();
-                        DateTime RecurStartTime;
-                        if (DateTime.TryParse(recurrenceEndDate, out RecurStartTime))
-                        {
-                            if (RecurStartTime.Year <= 3000)
-                            {
-                                task.RecurrencePattern.StartTime = RecurStartTime;
-                            }
-                            else
-                            {
-                                task.RecurrencePattern.StartTime = null;
-                            }
-                        }
-                        else
-                        {
-                            task.RecurrencePattern.StartTime = null;
-                        }
-						break;
-					case RECURRENCENONENDDATE:
-						task.RecurrencePattern.NoEndDate=reader.ReadInt32()==0?false:true;
-						break;
-					case RECURRENCEPATTERNENDDATE:
-						string PatternEndDate=reader.ReadString();
-                        DateTime PatterEndDate;
-                        if (DateTime.TryParse(PatternEndDate, out PatterEndDate))
-                        {
-                            if (PatterEndDate.Year < 3000)
-                            {
-                                task.RecurrencePattern.PatternEndDate = PatterEndDate;
-                            }
-                            else
-                            {
-                                task.RecurrencePattern.PatternEndDate = null;
-                            }
-                        }
-                        else
-                        {
-                            task.RecurrencePattern.PatternEndDate = null;
-                        }
-						break;
-					case RECURRENCEOCCURRENCES:
-						task.RecurrencePattern.Occurrences=reader.ReadInt32();
-						break;
-					case RECURRENCEINTERVAL:
-						task.RecurrencePattern.Interval=reader.ReadInt32();
-						break;
-					case RECURRENCEDAYOFWEAK:
-						// Any bit combination is kept as the mask, named or not.
-						task.RecurrencePattern.DayOfWeekmask=(OlDaysOfWeek)Enum.ToObject(typeof(OlDaysOfWeek),reader.ReadInt32());
-						break;
-					case RECURRENCE_MONTH:
-						task.RecurrencePattern.MonthOfYear=reader.ReadInt32();
-						break;
-					case RECURRENCEDAYOFMONTH:
-						task.RecurrencePattern.DayOfMonth=reader.ReadInt32();
-						break;
-					case RECURRENCEINSTANCE:
-						task.RecurrencePattern.Instance=reader.ReadInt32();
-						break;
-					case RECURRENCEDURATION:
-						task.RecurrencePattern.Duration = reader.ReadInt32();
-						break;
-					case REMINDERSOUNDFILE:
-						task.ReminderSoundFile=reader.ReadString();
-						break;
-					case ENDListItem:
-						// A new Task is started so the next record shares no fields with the one
-						// just added.
-						temp.Add(task);
-						task=new Task();
-						break;	
-					// An unknown tag consumes only its own four bytes. A new tag that carries a
-					// value needs a case here, or its value is read as the next tag.
-					default:
-						continue;
-				}
-			}
-			return temp;
-		}
-
-		#endregion
+        }
 	}
-	#endregion
 }
