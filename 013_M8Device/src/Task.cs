@@ -247,7 +247,7 @@ namespace M8Device
                 // Only daily, weekly, nth-of-month and nth-of-year patterns send the day-of-week
                 // mask. Monthly and yearly send a day of the month instead, and yearly also sends
                 // the month.
-                if ((int)recurrencePattern.RecurrenceType == (int)RecurrenceType.olRecursDaily || recurrencePattern.RecurrenceType == RecurrenceType.olRecursWeekly || recurrencePattern.RecurrenceType == RecurrenceType.olRecursMonthNth || recurrencePattern.RecurrenceType == RecurrenceType.olRecursYearNth)
+                if (recurrencePattern.RecurrenceType == RecurrenceType.olRecursDaily || recurrencePattern.RecurrenceType == RecurrenceType.olRecursWeekly || recurrencePattern.RecurrenceType == RecurrenceType.olRecursMonthNth || recurrencePattern.RecurrenceType == RecurrenceType.olRecursYearNth)
                 {
                     writer.Write(22); // Recur Day of the week Mask ==> Sun, Mon.....  
                     writer.Write((int)recurrencePattern.DayOfWeekmask);

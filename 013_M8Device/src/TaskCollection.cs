@@ -249,8 +249,7 @@ namespace M8Device
 			result = RAPI.Instance.Invoke(Device.Instance.Agent.AgentDevicePath,"GetAllTask",data,out outData);
 			if(result == 0 && outData!=null && outData.GetLength(0)>0)
 			{
-                List<Task> list = TryParse(ref outData);
-                return list;
+                return TryParse(ref outData);
 			}
 			return null;
 
@@ -345,9 +344,9 @@ namespace M8Device
 						}
 						break;
 					case DUEDATE:
-						string endTime1=reader.ReadString();
+						string dueString=reader.ReadString();
                         DateTime endDate;
-                        if (DateTime.TryParse(endTime1, out endDate))
+                        if (DateTime.TryParse(dueString, out endDate))
                         {
                             // Due, completed and reminder dates accept years up to 4000. Beyond
                             // that the property is left unchanged, while an unparseable string
