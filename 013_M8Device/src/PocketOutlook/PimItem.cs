@@ -104,13 +104,11 @@ namespace M8Device.PocketOutlook
         }
         internal int GetIntValueThroughPropId(int propId)
         {
-            int result = 0;
-            return result;
+            return 0;
         }
         internal string GetStringValueThroughPropId(int propId)
         {
-            string result = null;
-            return result;
+            return null;
         }
         /// <summary>
         /// A missing property gives an empty string, not null. A stored value that is not a string
