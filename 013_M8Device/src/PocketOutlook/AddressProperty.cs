@@ -33,9 +33,7 @@ namespace M8Device.PocketOutlook
         /// </summary>
         public AddressProperty()
         {
-            // Unlike the other property types, this one sets its ID with a literal number rather
-            // than an M8_CONTACT_PROPERTY value.
-            PropertyID = 0x100D;
+            PropertyID = (int)M8_CONTACT_PROPERTY.ADDRESS;
         }
 
         /// <summary>
