@@ -43,10 +43,10 @@ namespace M8Device
                             string xmlfilename = Path.GetFileName(RegeditDisPath);
 
                             string tempPath = Path.GetTempPath();
-                            string temppath = tempPath + xmlfilename;
+                            string tempFile = tempPath + xmlfilename;
                             FileHelper fh = new FileHelper();
-                            fh.CopyFromDevice(RegeditDisPath, temppath);
-                            UninstallXMLItem UxiItem = new UninstallXMLItem(temppath);
+                            fh.CopyFromDevice(RegeditDisPath, tempFile);
+                            UninstallXMLItem UxiItem = new UninstallXMLItem(tempFile);
                             item.DefaultIconPath = UxiItem.UnRegistryCollection[0].InforDirtionary["DefaultIcon"];
                             item.RegeditIconPath = UxiItem.UnRegistryCollection[0].Key;
                             item.DisplayName = UxiItem.UnRegistryCollection[0].InforDirtionary["DisplayName"];
