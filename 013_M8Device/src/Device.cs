@@ -22,15 +22,15 @@ namespace M8Device
         /// <returns>information and thumbnail data</returns>
         public static PhotoItem GetThumbnail(string path)
         {
-            StringCollection al = new StringCollection();
-            al.Add(path);
+            StringCollection paths = new StringCollection();
+            paths.Add(path);
 
             // Returns null unless exactly one item came back, including when the device returns
             // nothing.
-            List<PhotoItem> il = GetThumbnail(al);
-            if (il.Count == 1)
+            List<PhotoItem> items = GetThumbnail(paths);
+            if (items.Count == 1)
             {
-                return il[0];
+                return items[0];
             }
             else
             {
@@ -99,30 +99,30 @@ namespace M8Device
                 {
                     // Each record is a length-prefixed block, read as its own stream so an empty
                     // block can be skipped.
-                    byte[] b = br.ReadByteArray();
+                    byte[] block = br.ReadByteArray();
 
-                    ByteReader br1 = new ByteReader(ref b);
-                    if (!br1.IsEnd)
+                    ByteReader blockReader = new ByteReader(ref block);
+                    if (!blockReader.IsEnd)
                     {
                         PhotoItem item = new PhotoItem();
                         // Field order must match the device reply exactly: source path, seven
                         // photo ints, seven thumbnail ints, then the thumbnail bytes.
-                        item.SourcePhotoFilePath = br1.ReadString();
-                        item.PhotoWidth = br1.ReadInt32();
-                        item.PhotoHeight = br1.ReadInt32();
-                        item.PhotoTileWidth = br1.ReadInt32();
-                        item.PhotoTileHeight = br1.ReadInt32();
-                        item.PhotoXDpi = br1.ReadInt32();
-                        item.PhotoYDpi = br1.ReadInt32();
-                        item.PhotoFlags = br1.ReadInt32();
-                        item.ThumbWidth = br1.ReadInt32();
-                        item.ThumbHeight = br1.ReadInt32();
-                        item.ThumbTileWidth = br1.ReadInt32();
-                        item.ThumbTileHeight = br1.ReadInt32();
-                        item.ThumbXdpi = br1.ReadInt32();
-                        item.ThumbYdpi = br1.ReadInt32();
-                        item.ThumbFlags = br1.ReadInt32();
-                        item.ThumbData = br1.ReadByteArray();
+                        item.SourcePhotoFilePath = blockReader.ReadString();
+                        item.PhotoWidth = blockReader.ReadInt32();
+                        item.PhotoHeight = blockReader.ReadInt32();
+                        item.PhotoTileWidth = blockReader.ReadInt32();
+                        item.PhotoTileHeight = blockReader.ReadInt32();
+                        item.PhotoXDpi = blockReader.ReadInt32();
+                        item.PhotoYDpi = blockReader.ReadInt32();
+                        item.PhotoFlags = blockReader.ReadInt32();
+                        item.ThumbWidth = blockReader.ReadInt32();
+                        item.ThumbHeight = blockReader.ReadInt32();
+                        item.ThumbTileWidth = blockReader.ReadInt32();
+                        item.ThumbTileHeight = blockReader.ReadInt32();
+                        item.ThumbXdpi = blockReader.ReadInt32();
+                        item.ThumbYdpi = blockReader.ReadInt32();
+                        item.ThumbFlags = blockReader.ReadInt32();
+                        item.ThumbData = blockReader.ReadByteArray();
 
                         list.Add(item);
                     }
