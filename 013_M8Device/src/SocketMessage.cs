@@ -323,7 +323,7 @@ namespace M8Device
             if (this.FileChangeEvent != null)
             {
                 FileChangeInfo info = new FileChangeInfo();
-                info.EventID = (FileEventID)((long)read.ReadInt32());
+                info.EventID = (FileEventID)read.ReadInt32();
                 info.OldFileName = read.ReadString();
                 byte[] oldbytes = read.ReadByteArray();
                 // An item is built only when both a name and non-empty bytes are present;
@@ -386,12 +386,12 @@ namespace M8Device
         {
             try
             {
-                int type1 = reader.ReadInt32();
+                int type = reader.ReadInt32();
                 int ceoid = reader.ReadInt32();
 
                 if (this.ContactNofity != null)
                 {
-                    this.ContactNofity(this, new DBEventArgs((DBChangeType)type1, ceoid));
+                    this.ContactNofity(this, new DBEventArgs((DBChangeType)type, ceoid));
                 }
             }
             catch
@@ -403,10 +403,10 @@ namespace M8Device
         {
             try
             {
-                int type1 = reader.ReadInt32();
+                int type = reader.ReadInt32();
                 int ceoid = reader.ReadInt32();
                 if (this.SmsNotify != null)
-                    this.SmsNotify(this, new DBEventArgs((DBChangeType)type1, ceoid));
+                    this.SmsNotify(this, new DBEventArgs((DBChangeType)type, ceoid));
             }
             catch
             {
