@@ -162,7 +162,7 @@ namespace M8Device
         /// The getter hands out the collection itself, not a copy, so callers adding to it change
         /// this object. The setter accepts null, which later readers must allow for.
         /// </summary>
-        private StringCollection skipArray=new StringCollection();
+        private StringCollection successFile=new StringCollection();
         /// <summary>
         /// 复制成功的文件数组
         /// </summary>
@@ -170,11 +170,11 @@ namespace M8Device
         {
             get
             {
-                return this.skipArray;
+                return this.successFile;
             }
             set
             {
-                skipArray = value;
+                successFile = value;
             }
         }
 
@@ -260,10 +260,9 @@ namespace M8Device
         }
 
         /// <summary>
-        /// The field name does not limit where the path points. This holds the source path in
-        /// either copy direction.
+        /// This holds the source path in either copy direction.
         /// </summary>
-        string devicePath = string.Empty;
+        string source = string.Empty;
         /// <summary>
         /// 要复制的文件
         /// </summary>
@@ -271,15 +270,15 @@ namespace M8Device
         {
             get
             {
-                return this.devicePath;
+                return this.source;
             }
             set
             {
-                this.devicePath = value;
+                this.source = value;
             }
         }
 
-        string path = string.Empty;
+        string dest = string.Empty;
         /// <summary>
         /// 覆盖的对象
         /// </summary>
@@ -287,11 +286,11 @@ namespace M8Device
         {
             get
             {
-                return this.path;
+                return this.dest;
             }
             set
             {
-                this.path = value;
+                this.dest = value;
             }
         }
 
