@@ -157,18 +157,18 @@ namespace M8Device.Phone
                         // Marked not new so a later DoBulkUpdate does not send the record back
                         // unless it changes.
                         item.isNew = false;
-                        ByteReader reader2 = new ByteReader(ref cell);
-                        while (!reader2.IsEnd)
+                        ByteReader cellReader = new ByteReader(ref cell);
+                        while (!cellReader.IsEnd)
                         {
                             // An unknown tag falls to default without reading its value, so the
                             // rest of that record would be read out of step.
-                            switch ((AlvalorCallFieldID)reader2.ReadInt32())
+                            switch ((AlvalorCallFieldID)cellReader.ReadInt32())
                             {
                                 case AlvaLorCallCollection.AlvalorCallFieldID.CallMobileNumber:
-                                    item.CallMobileNumber = reader2.ReadString();
+                                    item.CallMobileNumber = cellReader.ReadString();
                                     break;
                                 case AlvaLorCallCollection.AlvalorCallFieldID.CallTimeStamp:
-                                    string dateValue = reader2.ReadString();
+                                    string dateValue = cellReader.ReadString();
                                     DateTime callTimeStamp;
                                     // An unparsable time stamp leaves CallTimeStamp at the item's
                                     // default instead of failing the record.
@@ -178,26 +178,26 @@ namespace M8Device.Phone
                                     }
                                     break;
                                 case AlvaLorCallCollection.AlvalorCallFieldID.CallType:
-                                    int callType = reader2.ReadInt32();
+                                    int callType = cellReader.ReadInt32();
                                     item.CallType = (CallType)callType;
                                     break;
                                 case AlvaLorCallCollection.AlvalorCallFieldID.CallRingCount:
-                                    item.RingCount = reader2.ReadInt32();
+                                    item.RingCount = cellReader.ReadInt32();
                                     break;
                                 case AlvaLorCallCollection.AlvalorCallFieldID.CallDurationTime:
                                     // Duration arrives as whole seconds and is split into hours,
                                     // minutes and seconds; for example 3725 gives 1 h, 2 min, 5 s.
-                                    int datetime = reader2.ReadInt32();
-                                    int h = datetime / 60 / 60;
-                                    int m = (datetime / 60) % 60;
-                                    int s = datetime - h * 60 * 60 - m * 60;
+                                    int seconds = cellReader.ReadInt32();
+                                    int h = seconds / 60 / 60;
+                                    int m = (seconds / 60) % 60;
+                                    int s = seconds - h * 60 * 60 - m * 60;
                                     item.DurationTime = new TimeSpan(h, m, s);
                                     break;
                                 case AlvaLorCallCollection.AlvalorCallFieldID.CallOID:
-                                    item.ItemID = reader2.ReadInt32();
+                                    item.ItemID = cellReader.ReadInt32();
                                     break;
                                 case AlvaLorCallCollection.AlvalorCallFieldID.CallAutoIndex:
-                                    item.AutoIndex = reader2.ReadInt32();
+                                    item.AutoIndex = cellReader.ReadInt32();
                                     break;
                                 default:
                                     break;
@@ -229,10 +229,9 @@ namespace M8Device.Phone
                 ByteWriter buffer = new ByteWriter();
                 foreach (int index in lstIndexes)
                 {
-                    int i = index;
                     // Items that are not AlvaLorCallItem are skipped here but stay in lstIndexes,
                     // so the reply count no longer matches and IDs are not written back.
-                    AlvaLorCallItem item = this[i] as AlvaLorCallItem;
+                    AlvaLorCallItem item = this[index] as AlvaLorCallItem;
                     if (item != null)
                     {
                         ByteWriter cell = new ByteWriter();
