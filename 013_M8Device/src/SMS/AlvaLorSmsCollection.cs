@@ -451,26 +451,26 @@ namespace M8Device.SMS
         /// </summary>
         internal static void TryParse(AlvaLorSms item, byte[] buffer)
         {
-            ByteReader reader2 = new ByteReader(ref buffer);
-            while (!reader2.IsEnd)
+            ByteReader reader = new ByteReader(ref buffer);
+            while (!reader.IsEnd)
             {
-                AlvalorSmsField field = (AlvalorSmsField)reader2.ReadInt32();
+                AlvalorSmsField field = (AlvalorSmsField)reader.ReadInt32();
                 switch (field)
                 {
                     case AlvalorSmsField.Content:
-                        item.Content = reader2.ReadString();
+                        item.Content = reader.ReadString();
                         break;
                     case AlvalorSmsField.ExtraInfo:
-                        item.ExtraInfo = reader2.ReadString();
+                        item.ExtraInfo = reader.ReadString();
                         break;
                     case AlvalorSmsField.GroupName:
-                        item.GroupName = reader2.ReadString();
+                        item.GroupName = reader.ReadString();
                         break;
                     case AlvalorSmsField.MobileNumber:
-                        item.MobileNumber = reader2.ReadString();
+                        item.MobileNumber = reader.ReadString();
                         break;
                     case AlvalorSmsField.NetTime:
-                        string s_NetTime = reader2.ReadString();
+                        string s_NetTime = reader.ReadString();
                         DateTime netTime;
                         // Time strings that fail to parse leave the field unset rather
                         // than failing the record.
@@ -480,25 +480,25 @@ namespace M8Device.SMS
                         }
                         break;
                     case AlvalorSmsField.SendRecvFlag:
-                        item.IsSendOrRecv = reader2.ReadInt32() == 0 ? false : true;
+                        item.IsSendOrRecv = reader.ReadInt32() == 0 ? false : true;
                         break;
                     case AlvalorSmsField.SendState:
-                        item.SendState = (SmsSendState)reader2.ReadInt32();
+                        item.SendState = (SmsSendState)reader.ReadInt32();
                         break;
                     case AlvalorSmsField.Time:
-                        string s_time = reader2.ReadString();
+                        string s_time = reader.ReadString();
                         DateTime time;
                         if (DateTime.TryParse(s_time, out time))
                             item.Time = time;
                         break;
                     case AlvalorSmsField.Type:
-                        item.SmsType = (SmsType)reader2.ReadInt32();
+                        item.SmsType = (SmsType)reader.ReadInt32();
                         break;
                     case AlvalorSmsField.ItemID:
-                        item.ItemId = reader2.ReadInt32();
+                        item.ItemId = reader.ReadInt32();
                         break;
                     case AlvalorSmsField.AutoIndex:
-                        item.AutoIndex = reader2.ReadInt32();
+                        item.AutoIndex = reader.ReadInt32();
                         break;
                     default:
                         System.Console.WriteLine((int)field);
@@ -569,8 +569,7 @@ namespace M8Device.SMS
                 ByteWriter writer = new ByteWriter();
                 foreach (int index in itemIndex)
                 {
-                    int itemI = index;
-                    AlvaLorSms item = this[itemI] as AlvaLorSms;
+                    AlvaLorSms item = this[index] as AlvaLorSms;
                     if (item != null)
                     {
                         ByteWriter buffer = new ByteWriter();
@@ -615,9 +614,8 @@ namespace M8Device.SMS
                             int t = 0;
                             foreach (int index in itemIndex)
                             {
-                                int itemI = index;
-                                if (this[itemI].ItemId != ids[t].ID)
-                                    this[itemI].ItemId = ids[t].ID;
+                                if (this[index].ItemId != ids[t].ID)
+                                    this[index].ItemId = ids[t].ID;
                                 t++;
                             }
                         }
