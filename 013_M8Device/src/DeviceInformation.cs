@@ -19,8 +19,7 @@ namespace M8Device
         /// </summary>
         private static Hashtable currentFileds = new Hashtable();
         /// <summary>
-        /// Field ids as they appear in the phone's reply. Changing one requires the matching case
-        /// in GetInfoByType, in GetTypeByInfo and in the property that reads it.
+        /// Field ids as they appear in the phone's reply.
         /// </summary>
         private const int Info_ACLineStatus = 10;
         private const int Info_AvailPhys = 0x16;
@@ -123,7 +122,7 @@ namespace M8Device
         public static void GetAllInfo()
         {
             ClearAllInfo();
-            GetInfoByType(0);
+            GetInfoByType(Type_ALL);
             bIsReadAll = true;
         }
 
@@ -135,7 +134,7 @@ namespace M8Device
         {
             ClearAllInfo();
             GetInfoByType(iType);
-            if (iType == 0)
+            if (iType == Type_ALL)
             {
                 bIsReadAll = true;
             }
@@ -203,34 +202,34 @@ namespace M8Device
                         // These ids carry Int32 values. An id added here must also get a group in
                         // GetTypeByInfo and be read through GetInt, because the getter casts the
                         // cached object to int.
-                        case 0:
-                        case 1:
-                        case 2:
-                        case 3:
-                        case 10:
-                        case 11:
-                        case 12:
-                        case 13:
-                        case 14:
-                        case 15:
-                        case 0x10:
-                        case 0x11:
-                        case 0x12:
-                        case 0x15:
-                        case 0x16:
-                        case 0x17:
-                        case 0x18:
-                        case 0x19:
-                        case 0x1a:
-                        case 0x1f:
-                        case 0x20:
-                        case 0x22:
-                        case 0x24:
-                        case 0x26:
-                        case 0x2a:
-                        case 0x2b:
-                        case 0x33:
-                        case 0x34:
+                        case Info_PlatformId:
+                        case Info_MajorVersion:
+                        case Info_MinorVersion:
+                        case Info_Param:
+                        case Info_ACLineStatus:
+                        case Info_BatteryFlag:
+                        case Info_BatteryLifePercent:
+                        case Info_BatteryLifeTime:
+                        case Info_BatteryFullLifeTime:
+                        case Info_BackupBatteryFlag:
+                        case Info_BackupBatteryLifePercent:
+                        case Info_BackupBatteryLifeTime:
+                        case Info_BackupBatteryFullLifeTime:
+                        case Info_TotalPhys:
+                        case Info_AvailPhys:
+                        case Info_StoreSize:
+                        case Info_FreeSize:
+                        case Info_CardSize:
+                        case Info_CardFreeSize:
+                        case Info_CXScreen:
+                        case Info_CYScreen:
+                        case Info_CYShell:
+                        case Info_CYMenu:
+                        case Info_BackLight:
+                        case Info_SYSWeekday:
+                        case Info_SYSTick:
+                        case Info_Bluetooth:
+                        case Info_Line:
                         {
                             int intValue = reader.ReadInt32();
                             if (!currentFileds.Contains(key))
@@ -243,17 +242,17 @@ namespace M8Device
                         }
                         // These ids carry strings and must be read through GetStr, since its cast
                         // to string fails on a boxed int.
-                        case 0x1b:
-                        case 0x29:
-                        case 0x3d:
-                        case 0x47:
-                        case 0x48:
-                        case 0x49:
-                        case 0x4a:
-                        case 0x4b:
-                        case 0x51:
-                        case 0x52:
-                        case 0x53:
+                        case Info_CardName:
+                        case Info_SYSTime:
+                        case Info_Model:
+                        case Info_Manufacturer:
+                        case Info_Mode:
+                        case Info_Revision:
+                        case Info_Serial:
+                        case Info_Subscriber:
+                        case Info_OwnerName:
+                        case Info_OwnerTelephone:
+                        case Info_OwnerEMail:
                         {
                             string strValue = reader.ReadString();
                             if (!currentFileds.Contains(key))
@@ -267,15 +266,15 @@ namespace M8Device
                     }
                     // Any id not listed above is read as an Int32, so the parse stays in step only
                     // if new unknown fields are integers.
-                    int num2 = reader.ReadInt32();
+                    int value = reader.ReadInt32();
                     // A repeated id in one reply, or across replies, overwrites the earlier value.
                     if (!currentFileds.Contains(key))
                     {
-                        currentFileds.Add(key, num2);
+                        currentFileds.Add(key, value);
                     }
                     else
                     {
-                        currentFileds[key] = num2;
+                        currentFileds[key] = value;
                     }
                 }
             }
@@ -326,66 +325,66 @@ namespace M8Device
         {
             switch (iInfo)
             {
-                case 0:
-                case 1:
-                case 2:
-                case 3:
-                    return 1;
+                case Info_PlatformId:
+                case Info_MajorVersion:
+                case Info_MinorVersion:
+                case Info_Param:
+                    return Type_OSInfo;
 
-                case 10:
-                case 11:
-                case 12:
-                case 13:
-                case 14:
-                case 15:
-                case 0x10:
-                case 0x11:
-                case 0x12:
-                    return 2;
+                case Info_ACLineStatus:
+                case Info_BatteryFlag:
+                case Info_BatteryLifePercent:
+                case Info_BatteryLifeTime:
+                case Info_BatteryFullLifeTime:
+                case Info_BackupBatteryFlag:
+                case Info_BackupBatteryLifePercent:
+                case Info_BackupBatteryLifeTime:
+                case Info_BackupBatteryFullLifeTime:
+                    return Type_BatteyInfo;
 
-                case 0x15:
-                case 0x16:
-                case 0x17:
-                case 0x18:
-                case 0x19:
-                case 0x1a:
-                case 0x1b:
-                    return 4;
+                case Info_TotalPhys:
+                case Info_AvailPhys:
+                case Info_StoreSize:
+                case Info_FreeSize:
+                case Info_CardSize:
+                case Info_CardFreeSize:
+                case Info_CardName:
+                    return Type_MemoryInfo;
 
-                case 0x1f:
-                case 0x20:
-                case 0x22:
-                case 0x24:
-                case 0x26:
-                    return 8;
+                case Info_CXScreen:
+                case Info_CYScreen:
+                case Info_CYShell:
+                case Info_CYMenu:
+                case Info_BackLight:
+                    return Type_ScreenInfo;
 
-                case 0x29:
-                case 0x2a:
-                case 0x2b:
-                    return 0x10;
+                case Info_SYSTime:
+                case Info_SYSWeekday:
+                case Info_SYSTick:
+                    return Type_SystemInfo;
 
-                case 0x33:
-                    return 0x20;
+                case Info_Bluetooth:
+                    return Type_BluetoothInfo;
 
-                case 0x34:
-                    return 0x40;
+                case Info_Line:
+                    return Type_Line;
 
-                case 0x3d:
-                    return 0x80;
+                case Info_Model:
+                    return Type_ModelInfo;
 
-                case 0x47:
-                case 0x48:
-                case 0x49:
-                case 0x4a:
-                case 0x4b:
-                    return 0x100;
+                case Info_Manufacturer:
+                case Info_Mode:
+                case Info_Revision:
+                case Info_Serial:
+                case Info_Subscriber:
+                    return Type_Hardware;
 
-                case 0x51:
-                case 0x52:
-                case 0x53:
-                    return 0x200;
+                case Info_OwnerName:
+                case Info_OwnerTelephone:
+                case Info_OwnerEMail:
+                    return Type_Owner;
             }
-            return 0;
+            return Type_ALL;
         }
 
         /// <summary>
@@ -404,7 +403,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0xf);
+                return GetInt(Info_BackupBatteryFlag);
             }
         }
 
@@ -412,7 +411,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x12);
+                return GetInt(Info_BackupBatteryFullLifeTime);
             }
         }
 
@@ -420,7 +419,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x10);
+                return GetInt(Info_BackupBatteryLifePercent);
             }
         }
 
@@ -428,7 +427,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x11);
+                return GetInt(Info_BackupBatteryLifeTime);
             }
         }
 
@@ -436,7 +435,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x33);
+                return GetInt(Info_Bluetooth);
             }
         }
 
@@ -444,7 +443,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(10);
+                return GetInt(Info_ACLineStatus);
             }
         }
 
@@ -452,7 +451,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x16);
+                return GetInt(Info_AvailPhys);
             }
         }
 
@@ -460,7 +459,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x26);
+                return GetInt(Info_BackLight);
             }
         }
 
@@ -468,7 +467,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(11);
+                return GetInt(Info_BatteryFlag);
             }
         }
 
@@ -476,7 +475,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(14);
+                return GetInt(Info_BatteryFullLifeTime);
             }
         }
 
@@ -484,7 +483,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(12);
+                return GetInt(Info_BatteryLifePercent);
             }
         }
 
@@ -492,7 +491,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(13);
+                return GetInt(Info_BatteryLifeTime);
             }
         }
 
@@ -500,7 +499,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x1a);
+                return GetInt(Info_CardFreeSize);
             }
         }
 
@@ -508,7 +507,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x19);
+                return GetInt(Info_CardSize);
             }
         }
 
@@ -516,7 +515,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x1f);
+                return GetInt(Info_CXScreen);
             }
         }
 
@@ -524,7 +523,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x24);
+                return GetInt(Info_CYMenu);
             }
         }
 
@@ -532,7 +531,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x20);
+                return GetInt(Info_CYScreen);
             }
         }
 
@@ -540,7 +539,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x22);
+                return GetInt(Info_CYShell);
             }
         }
 
@@ -548,7 +547,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x18);
+                return GetInt(Info_FreeSize);
             }
         }
 
@@ -556,7 +555,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x34);
+                return GetInt(Info_Line);
             }
         }
 
@@ -564,7 +563,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(1);
+                return GetInt(Info_MajorVersion);
             }
         }
 
@@ -572,7 +571,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(2);
+                return GetInt(Info_MinorVersion);
             }
         }
 
@@ -580,7 +579,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(3);
+                return GetInt(Info_Param);
             }
         }
 
@@ -588,7 +587,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0);
+                return GetInt(Info_PlatformId);
             }
         }
 
@@ -596,7 +595,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x17);
+                return GetInt(Info_StoreSize);
             }
         }
 
@@ -604,7 +603,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x2b);
+                return GetInt(Info_SYSTick);
             }
         }
 
@@ -612,7 +611,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x2a);
+                return GetInt(Info_SYSWeekday);
             }
         }
 
@@ -620,7 +619,7 @@ namespace M8Device
         {
             get
             {
-                return GetInt(0x15);
+                return GetInt(Info_TotalPhys);
             }
         }
 
@@ -628,7 +627,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x1b);
+                return GetStr(Info_CardName);
             }
         }
 
@@ -636,7 +635,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x47);
+                return GetStr(Info_Manufacturer);
             }
         }
 
@@ -644,7 +643,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x3d);
+                return GetStr(Info_Model);
             }
         }
 
@@ -652,7 +651,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x48);
+                return GetStr(Info_Mode);
             }
         }
 
@@ -660,7 +659,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x53);
+                return GetStr(Info_OwnerEMail);
             }
         }
 
@@ -668,7 +667,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x51);
+                return GetStr(Info_OwnerName);
             }
         }
 
@@ -676,7 +675,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x52);
+                return GetStr(Info_OwnerTelephone);
             }
         }
 
@@ -684,7 +683,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x49);
+                return GetStr(Info_Revision);
             }
         }
 
@@ -692,7 +691,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x4a);
+                return GetStr(Info_Serial);
             }
         }
 
@@ -700,7 +699,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x4b);
+                return GetStr(Info_Subscriber);
             }
         }
 
@@ -708,7 +707,7 @@ namespace M8Device
         {
             get
             {
-                return GetStr(0x29);
+                return GetStr(Info_SYSTime);
             }
         }
 
