@@ -93,7 +93,7 @@ namespace M8Device.PocketOutlook
                 return null;
             }
             List<AlvaLorAppointmentItem> list = new List<AlvaLorAppointmentItem>();
-             using(DataTable dtNetBook = new DataTable())
+             using(DataTable dtAppointment = new DataTable())
             {
                 try
                 {
@@ -104,9 +104,9 @@ namespace M8Device.PocketOutlook
                         // Properties are matched to table columns by name, so only columns whose
                         // names equal a public property of the item are read back.
                         PropertyInfo[] PIs = typeof(AlvaLorAppointmentItem).GetProperties(BindingFlags.Instance | BindingFlags.Public);
-                        dtNetBook.ReadXml(fileName);
-                        importArgs.Count = dtNetBook.Rows.Count;
-                        foreach (DataRow row in dtNetBook.Rows)
+                        dtAppointment.ReadXml(fileName);
+                        importArgs.Count = dtAppointment.Rows.Count;
+                        foreach (DataRow row in dtAppointment.Rows)
                         {
                             // Index is 1-based, so for a file of 5 rows the handlers see 1 through
                             // 5 against a Count of 5.
@@ -114,7 +114,7 @@ namespace M8Device.PocketOutlook
                             AlvaLorAppointmentItem item = new AlvaLorAppointmentItem();
                             foreach (PropertyInfo pi in PIs)
                             {
-                                if (dtNetBook.Columns.Contains(pi.Name))
+                                if (dtAppointment.Columns.Contains(pi.Name))
                                 {
                                     try
                                     {
@@ -166,7 +166,7 @@ namespace M8Device.PocketOutlook
                 {
                     // The using block already disposes the table; this second dispose is redundant
                     // but does no harm.
-                    if(dtNetBook!=null)(dtNetBook as IDisposable).Dispose();
+                    if(dtAppointment!=null)dtAppointment.Dispose();
                 }          
             }
             return list;
@@ -324,7 +324,7 @@ namespace M8Device.PocketOutlook
                         // Runs backwards so RemoveAt does not shift the items still to be checked.
                         for (int i = Count - 1; i >= 0; i--)
                         {
-                            if ((this[i] as PimItem).isDeleted)
+                            if (this[i].isDeleted)
                                 this.RemoveAt(i);
                         }
                     }
@@ -414,14 +414,14 @@ namespace M8Device.PocketOutlook
                             if (item.Duration != 0)
                             {
                                 subWriter.Write(5); 
-                                subWriter.Write((int)item.Duration);
+                                subWriter.Write(item.Duration);
                             }
                         }
                         else
                         {
                             subWriter.Write(17);
                             // -1 under tag 17 marks the record as not repeating.
-                            subWriter.Write((int)-1);
+                            subWriter.Write(-1);
                             if (item.StartDate != null)
                             {
                                 subWriter.Write(3); 
@@ -430,7 +430,7 @@ namespace M8Device.PocketOutlook
                             if (item.Duration != 0)
                             {
                                 subWriter.Write(5); 
-                                subWriter.Write((int)item.Duration);
+                                subWriter.Write(item.Duration);
                             }
                             if ((item.EndDate != null && item.AllDayEvent == true) && item.Duration == 0)
                             {         
@@ -454,11 +454,10 @@ namespace M8Device.PocketOutlook
                             // encoding; the two must match.
                             Encoding myCodePageEncoding = Encoding.GetEncoding(936);
                             subWriter.Write(10); 
-                            string tString = item.Body;
                             using (MemoryStream memoryStream = new MemoryStream())
                             {
                                 Net.Sgoliver.NRtfTree.Core.RTFWriter rtfWriter = new Net.Sgoliver.NRtfTree.Core.RTFWriter(memoryStream, myCodePageEncoding);
-                                rtfWriter.Writer(tString);
+                                rtfWriter.Writer(item.Body);
                                 subWriter.Write(memoryStream.ToArray()); 
                             }
                         }
@@ -466,11 +465,11 @@ namespace M8Device.PocketOutlook
                         subWriter.Write(13); 
                         // Booleans go over the wire as -1 for true and 0 for false, the same form
                         // TryParse expects.
-                        subWriter.Write(item.ReminderSet ? (int)-1 : 0);
+                        subWriter.Write(item.ReminderSet ? -1 : 0);
                         subWriter.Write(15); 
-                        subWriter.Write((int)item.ReminderMinutesBeforeStart); 
+                        subWriter.Write(item.ReminderMinutesBeforeStart); 
                         subWriter.Write(16); 
-                        subWriter.Write((int)item.ReminderOptions);
+                        subWriter.Write(item.ReminderOptions);
                         
                     }
                     // An item that is not a AlvaLorAppointmentItem still adds an empty record here,
@@ -732,9 +731,9 @@ namespace M8Device.PocketOutlook
                             if (bodyBuffer.Length > 0)
                             {
                                 Encoding pushEncoding = Encoding.GetEncoding(936);
-                                string tString = pushEncoding.GetString(bodyBuffer);
+                                string rtfString = pushEncoding.GetString(bodyBuffer);
                                 Net.Sgoliver.NRtfTree.Core.RtfTree RtfTree = new Net.Sgoliver.NRtfTree.Core.RtfTree();
-                                RtfTree.LoadRtfText(tString);
+                                RtfTree.LoadRtfText(rtfString);
                                 item.Body = RtfTree.Text;
                             }
                             break;
@@ -818,12 +817,12 @@ namespace M8Device.PocketOutlook
                             break;
                         case 21:
                             string patrternEndDate = subReader.ReadString();
-                            DateTime df;
+                            DateTime dtPatternEndDate;
                             
-                             if (DateTime.TryParse(patrternEndDate, out df))
+                             if (DateTime.TryParse(patrternEndDate, out dtPatternEndDate))
                              {
-                                if (df.Year < 3000)
-                                    item.RecurrencePattern.PatternEndDate = df;
+                                if (dtPatternEndDate.Year < 3000)
+                                    item.RecurrencePattern.PatternEndDate = dtPatternEndDate;
                                 else
                                     item.RecurrencePattern.PatternEndDate = null;
                              }
