@@ -222,80 +222,80 @@ namespace M8Device
             // Null or empty strings are skipped, so their tags are not written at all.
             if (!string.IsNullOrEmpty(subject))
             {
-                writer.Write(2); // Subject
+                writer.Write((int)TaskFiled.Subject); // Subject
                 writer.Write(subject);
             }
             if (!string.IsNullOrEmpty(body))
             {
-                writer.Write(10); // Body
+                writer.Write((int)TaskFiled.Body); // Body
                 writer.Write(body);
             }
             if (!string.IsNullOrEmpty(categories))
             {
-                writer.Write(1); // Categories
+                writer.Write((int)TaskFiled.Categories); // Categories
                 writer.Write(categories);
             }
             // Complete, importance, reminder options, reminder set, sensitivity and team task are
             // always written, whatever their values.
-            writer.Write(7); // Complete
+            writer.Write((int)TaskFiled.Complete); // Complete
             writer.Write(complete);
 
             if (isRecurring)
             {
-                writer.Write(14); // Recurrence Type
+                writer.Write((int)TaskFiled.TaskRecurrenceType); // Recurrence Type
                 writer.Write((int)recurrencePattern.RecurrenceType);
                 // Only daily, weekly, nth-of-month and nth-of-year patterns send the day-of-week
                 // mask. Monthly and yearly send a day of the month instead, and yearly also sends
                 // the month.
                 if (recurrencePattern.RecurrenceType == RecurrenceType.olRecursDaily || recurrencePattern.RecurrenceType == RecurrenceType.olRecursWeekly || recurrencePattern.RecurrenceType == RecurrenceType.olRecursMonthNth || recurrencePattern.RecurrenceType == RecurrenceType.olRecursYearNth)
                 {
-                    writer.Write(22); // Recur Day of the week Mask ==> Sun, Mon.....  
+                    writer.Write((int)TaskFiled.TaskRecurrenceDayOfWeekMask); // Recur Day of the week Mask ==> Sun, Mon.....  
                     writer.Write((int)recurrencePattern.DayOfWeekmask);
                 }
                 if (recurrencePattern.RecurrenceType == RecurrenceType.olRecursMonthly || recurrencePattern.RecurrenceType == RecurrenceType.olRecursYearly)
                 {
-                    writer.Write(23); // Day of the month(1-31)
+                    writer.Write((int)TaskFiled.TaskRecurrenceDayOfMonth); // Day of the month(1-31)
                     writer.Write((int)recurrencePattern.DayOfMonth);
                 }
                 if (recurrencePattern.RecurrenceType == RecurrenceType.olRecursYearly )
                 {
-                    writer.Write(26); // Month of the year
+                    writer.Write((int)TaskFiled.TaskRecurrenceMonthOfYear); // Month of the year
                     writer.Write((int)recurrencePattern.MonthOfYear);
                 }
 
                 if (recurrencePattern.EndTime.HasValue)
                 {
-                    writer.Write(17); // End Time
+                    writer.Write((int)TaskFiled.TaskRecurrenceEndTime); // End Time
                     writer.Write(recurrencePattern.EndTime.Value);
                 }
-                writer.Write(21); // Recurrence interval
+                writer.Write((int)TaskFiled.TaskRecurrenceInterval); // Recurrence interval
                 writer.Write((int)recurrencePattern.Interval);
-                writer.Write(19); // No End Date
+                writer.Write((int)TaskFiled.TaskRecurrenceNoEndDate); // No End Date
                 writer.Write(recurrencePattern.NoEndDate);
                 // The occurrence count and the pattern end date are never both sent. A positive
                 // count wins, and the end date goes out only when the count is zero and NoEndDate
                 // is false.
                 if (!recurrencePattern.NoEndDate && recurrencePattern.Occurrences > 0)
                 {
-                    writer.Write(20); // No of Occurences
+                    writer.Write((int)TaskFiled.TaskRecurrenceOccurrences); // No of Occurences
                     writer.Write((int)recurrencePattern.Occurrences);
                 }
                 if (!recurrencePattern.NoEndDate && recurrencePattern.Occurrences == 0)
                 {
                     if (recurrencePattern.PatternEndDate.HasValue == true)
                     {
-                        writer.Write(18); // Pattern End Date
+                        writer.Write((int)TaskFiled.TaskRecurrenceEndDate); // Pattern End Date
                         writer.Write(recurrencePattern.PatternEndDate.Value);
                     }
                 }
                 if (recurrencePattern.PatternStartDate.HasValue)
                 {
-                    writer.Write(15); // Pattern Start Date
+                    writer.Write((int)TaskFiled.TaskRecurrenceStartDate); // Pattern Start Date
                     writer.Write(recurrencePattern.PatternStartDate.Value);
                 }
                 if (recurrencePattern.StartTime.HasValue)
                 {
-                    writer.Write(16); // Start Time
+                    writer.Write((int)TaskFiled.TaskRecurrenceStartTime); // Start Time
                     writer.Write(recurrencePattern.StartTime.Value);
                 }
             }
@@ -303,40 +303,40 @@ namespace M8Device
             {
                 // A task that does not repeat still sends field 14, with -1 as its type, so the
                 // recurrence type is written on every save.
-                writer.Write(14); // Recurrence Type
+                writer.Write((int)TaskFiled.TaskRecurrenceType); // Recurrence Type
                 writer.Write(-1);
             }
 
             // Dates whose year is past MaxDATE are left out of the buffer instead of being sent.
             if (startDate.HasValue && startDate.Value.Year <= MaxDATE)
             {
-                writer.Write(4); // StartDate
+                writer.Write((int)TaskFiled.StartDate); // StartDate
                 writer.Write(startDate.Value);
             }
             if (dueDate.HasValue && dueDate.Value.Year <= MaxDATE)
             {
-                writer.Write(5); // dueDate
+                writer.Write((int)TaskFiled.DueDate); // dueDate
                 writer.Write(dueDate.Value);
             }
             if (dateCompleted.HasValue && dateCompleted.Value.Year <= MaxDATE)
             {
-                writer.Write(6); // Date Completed
+                writer.Write((int)TaskFiled.DateCompleted); // Date Completed
                 writer.Write(dateCompleted.Value);
             }
-            writer.Write(3); // Importance
+            writer.Write((int)TaskFiled.Importance); // Importance
             writer.Write((int)importance);
-            writer.Write(13); // Reminder Options
+            writer.Write((int)TaskFiled.ReminderOptions); // Reminder Options
             writer.Write((int)reminderOptions);
-            writer.Write(11); // Reminder Set
+            writer.Write((int)TaskFiled.ReminderSet); // Reminder Set
             writer.Write(reminderSet);
             if (reminderTime.HasValue && reminderTime.Value.Year <= MaxDATE)
             {
-                writer.Write(12); // ReminderTime
+                writer.Write((int)TaskFiled.ReminderTime); // ReminderTime
                 writer.Write(reminderTime.Value);
             }
-            writer.Write(8); // Sensitivity
+            writer.Write((int)TaskFiled.Sensitivity); // Sensitivity
             writer.Write((int)sensitivity);
-            writer.Write(9); // TeamTask
+            writer.Write((int)TaskFiled.TeamTask); // TeamTask
             writer.Write(teamTask);
             try
             {
