@@ -358,17 +358,17 @@ namespace M8Device.PocketOutlook
                         // Each record is a list of tag and value pairs, using the same tags that
                         // TryParse reads: 0 ID, 2 subject, 4 location, 3 start, 5 duration, 6 end,
                         // 17 recurrence type and so on. Tag 0 always comes first.
-                        subWriter.Write(0);
+                        subWriter.Write((int)EWMCalendarField.CalendarOID);
                         subWriter.Write(item.ItemId);
                         if (!string.IsNullOrEmpty(item.Subject))
                         {
-                            subWriter.Write(2); 
+                            subWriter.Write((int)EWMCalendarField.CalendarSubject); 
                             subWriter.Write(item.Subject);
                         }
 
                         if (!string.IsNullOrEmpty(item.Location))
                         {
-                            subWriter.Write(4); 
+                            subWriter.Write((int)EWMCalendarField.CalendarLocation); 
                             subWriter.Write(item.Location);
                         }
 
@@ -377,59 +377,59 @@ namespace M8Device.PocketOutlook
                         // the weekday mask (25).
                         if (item.IsRecurring)
                         {
-                            subWriter.Write(17);
+                            subWriter.Write((int)EWMCalendarField.CalendarRecurrenceType);
                             subWriter.Write((int)item.RecurrencePattern.RecurrenceType);
                             if (item.RecurrencePattern.RecurrenceType == RecurrenceType.olRecursDaily || item.RecurrencePattern.RecurrenceType == RecurrenceType.olRecursWeekly || item.RecurrencePattern.RecurrenceType == RecurrenceType.olRecursMonthNth || item.RecurrencePattern.RecurrenceType == RecurrenceType.olRecursYearNth)
                             {
-                                subWriter.Write(25);
+                                subWriter.Write((int)EWMCalendarField.CalendarRecurrenceDayOfWeekMask);
                                 subWriter.Write((int)item.RecurrencePattern.DayOfWeekmask);
                             }
                             if (item.RecurrencePattern.RecurrenceType == RecurrenceType.olRecursMonthly || item.RecurrencePattern.RecurrenceType == RecurrenceType.olRecursYearly)
                             {
-                                subWriter.Write(26);
+                                subWriter.Write((int)EWMCalendarField.CalendarRecurrenceDayOfMonth);
                                 subWriter.Write((int)item.RecurrencePattern.DayOfMonth);
                             }
                             if (item.RecurrencePattern.RecurrenceType == RecurrenceType.olRecursYearly)
                             {
-                                subWriter.Write(29);
+                                subWriter.Write((int)EWMCalendarField.CalendarRecurrenceMonthOfYear);
                                 subWriter.Write((int)item.RecurrencePattern.MonthOfYear);
                             }
                             if (item.RecurrencePattern.PatternStartDate != null)
                             {
-                                subWriter.Write(18);
+                                subWriter.Write((int)EWMCalendarField.CalendarRecurrenceStartDate);
                                 subWriter.Write(item.RecurrencePattern.PatternStartDate.Value);
                             }
                             if (item.StartDate != null)
                             {
-                                subWriter.Write(3); 
+                                subWriter.Write((int)EWMCalendarField.CalendarStart); 
                                 subWriter.Write(item.StartDate.Value);
                             }
                             // An end date is sent only when there is no duration, so the two never
                             // appear together in one record.
                             if (item.EndDate != null && item.Duration == 0)
                             {
-                                subWriter.Write(6); 
+                                subWriter.Write((int)EWMCalendarField.CalendarEnd); 
                                 subWriter.Write(item.EndDate.Value);
                             }
                             if (item.Duration != 0)
                             {
-                                subWriter.Write(5); 
+                                subWriter.Write((int)EWMCalendarField.CalendarDuration); 
                                 subWriter.Write(item.Duration);
                             }
                         }
                         else
                         {
-                            subWriter.Write(17);
+                            subWriter.Write((int)EWMCalendarField.CalendarRecurrenceType);
                             // -1 under tag 17 marks the record as not repeating.
                             subWriter.Write(-1);
                             if (item.StartDate != null)
                             {
-                                subWriter.Write(3); 
+                                subWriter.Write((int)EWMCalendarField.CalendarStart); 
                                 subWriter.Write(item.StartDate.Value);
                             }
                             if (item.Duration != 0)
                             {
-                                subWriter.Write(5); 
+                                subWriter.Write((int)EWMCalendarField.CalendarDuration); 
                                 subWriter.Write(item.Duration);
                             }
                             if ((item.EndDate != null && item.AllDayEvent == true) && item.Duration == 0)
@@ -439,12 +439,12 @@ namespace M8Device.PocketOutlook
                                 // StartDate must be set here or .Value throws.
                                 DateTime time = new DateTime(item.StartDate.Value.Year, item.StartDate.Value.Month, item.StartDate.Value.Day);
                                 time = time.AddDays(1);
-                                subWriter.Write(6);
+                                subWriter.Write((int)EWMCalendarField.CalendarEnd);
                                 subWriter.Write(time);
                             }
                             else if ((item.AllDayEvent == false && item.EndDate != null) && item.Duration == 0)
                             {
-                                subWriter.Write(6); 
+                                subWriter.Write((int)EWMCalendarField.CalendarEnd); 
                                 subWriter.Write(item.EndDate.Value);
                             }
                         }
@@ -453,7 +453,7 @@ namespace M8Device.PocketOutlook
                             // Code page 936 is used because TryParse decodes bodies with the same
                             // encoding; the two must match.
                             Encoding myCodePageEncoding = Encoding.GetEncoding(936);
-                            subWriter.Write(10); 
+                            subWriter.Write((int)EWMCalendarField.CalendarBody); 
                             using (MemoryStream memoryStream = new MemoryStream())
                             {
                                 Net.Sgoliver.NRtfTree.Core.RTFWriter rtfWriter = new Net.Sgoliver.NRtfTree.Core.RTFWriter(memoryStream, myCodePageEncoding);
@@ -462,13 +462,13 @@ namespace M8Device.PocketOutlook
                             }
                         }
 
-                        subWriter.Write(13); 
+                        subWriter.Write((int)EWMCalendarField.CalendarReminderSet); 
                         // Booleans go over the wire as -1 for true and 0 for false, the same form
                         // TryParse expects.
                         subWriter.Write(item.ReminderSet ? -1 : 0);
-                        subWriter.Write(15); 
+                        subWriter.Write((int)EWMCalendarField.CalendarReminderMinutesBeforeStart); 
                         subWriter.Write(item.ReminderMinutesBeforeStart); 
-                        subWriter.Write(16); 
+                        subWriter.Write((int)EWMCalendarField.CalendarReminderOptions); 
                         subWriter.Write(item.ReminderOptions);
                         
                     }
@@ -683,16 +683,16 @@ namespace M8Device.PocketOutlook
                     // value puts the rest of the record out of step.
                     switch (subReader.ReadInt32())
                     {
-                        case 0:
+                        case (int)EWMCalendarField.CalendarOID:
                             item.ItemId = subReader.ReadInt32();
                             break;
-                        case 2:
+                        case (int)EWMCalendarField.CalendarSubject:
                             item.Subject = subReader.ReadString();
                             break;
-                        case 4:
+                        case (int)EWMCalendarField.CalendarLocation:
                             item.Location = subReader.ReadString();
                             break;
-                        case 1:
+                        case (int)EWMCalendarField.CalendarCategories:
                             string categories = subReader.ReadString();
                             if (!string.IsNullOrEmpty(categories))
                             {
@@ -708,7 +708,7 @@ namespace M8Device.PocketOutlook
                                 }
                             }
                             break;
-                        case 3:
+                        case (int)EWMCalendarField.CalendarStart:
                             string start = subReader.ReadString();
                             DateTime dtStart;
                             if (DateTime.TryParse(start, out dtStart))
@@ -726,7 +726,7 @@ namespace M8Device.PocketOutlook
                             else
                                 item.StartDate = null;
                             break;
-                        case 10:
+                        case (int)EWMCalendarField.CalendarBody:
                             byte[] bodyBuffer = subReader.ReadByteArray();
                             if (bodyBuffer.Length > 0)
                             {
@@ -737,7 +737,7 @@ namespace M8Device.PocketOutlook
                                 item.Body = RtfTree.Text;
                             }
                             break;
-                        case 6:
+                        case (int)EWMCalendarField.CalendarEnd:
                             string end = subReader.ReadString();
                             DateTime dtEnd;
                             if (DateTime.TryParse(end, out dtEnd))
@@ -752,32 +752,32 @@ namespace M8Device.PocketOutlook
                             else
                                 item.EndDate = null;
                             break;
-                        case 13:
+                        case (int)EWMCalendarField.CalendarReminderSet:
                             int reminderSet = subReader.ReadInt32();
                             item.ReminderSet = reminderSet == -1 ? true : false;
                             break;
-                        case 16:
+                        case (int)EWMCalendarField.CalendarReminderOptions:
                             item.ReminderOptions = subReader.ReadInt32();
                             break;
-                        case 15:
+                        case (int)EWMCalendarField.CalendarReminderMinutesBeforeStart:
                             item.ReminderMinutesBeforeStart = subReader.ReadInt32();
                             break;
-                        case 17:
+                        case (int)EWMCalendarField.CalendarRecurrenceType:
                             item.RecurrencePattern.RecurrenceType = (RecurrenceType)Enum.ToObject(typeof(RecurrenceType), subReader.ReadInt32());
                             break;
-                        case 5:
+                        case (int)EWMCalendarField.CalendarDuration:
                             item.Duration = subReader.ReadInt32();
                             break;
-                        case 7:
+                        case (int)EWMCalendarField.CalendarAllDayEvent:
                             item.AllDayEvent = subReader.ReadInt32() == -1 ? true : false;
                             break;
-                        case 8:
+                        case (int)EWMCalendarField.CalendarBusyStatus:
                             item.BusyStatus = (olBusyStatus)Enum.ToObject(typeof(olBusyStatus), subReader.ReadInt32());
                             break;
-                        case 9:
+                        case (int)EWMCalendarField.CalendarSensitivity:
                             item.Sensitivity = (olSensitivity)Enum.ToObject(typeof(olSensitivity), subReader.ReadInt32());
                             break;
-                        case 11:
+                        case (int)EWMCalendarField.CalendarRecipients:
                             string recipient = subReader.ReadString();
                             if (recipient.Length > 0)
                                 item.Recipients = recipient.TrimEnd(';');
@@ -786,7 +786,7 @@ namespace M8Device.PocketOutlook
                             // The value is read only to move past it and is then ignored.
                             string whichMonth = subReader.ReadString();
                             break;
-                        case 18:
+                        case (int)EWMCalendarField.CalendarRecurrenceStartDate:
                             string patternStartTime = subReader.ReadString();
                             DateTime dtPatternStartTime;
                             if (DateTime.TryParse(patternStartTime, out dtPatternStartTime))
@@ -799,7 +799,7 @@ namespace M8Device.PocketOutlook
                             else
                                 item.RecurrencePattern.PatternStartDate = null;
                             break;
-                        case 19:
+                        case (int)EWMCalendarField.CalendarRecurrenceStartTime:
                             string patternStartDate = subReader.ReadString();
                             DateTime dtPatternStartDate;
                             if (DateTime.TryParse(patternStartDate, out dtPatternStartDate))
@@ -812,10 +812,10 @@ namespace M8Device.PocketOutlook
                             else
                                 item.RecurrencePattern.StartTime = null;
                             break;
-                        case 22:
+                        case (int)EWMCalendarField.CalendarRecurrenceNoEndDate:
                             item.RecurrencePattern.NoEndDate = subReader.ReadInt32() == -1 ? true : false;
                             break;
-                        case 21:
+                        case (int)EWMCalendarField.CalendarRecurrenceEndDate:
                             string patrternEndDate = subReader.ReadString();
                             DateTime dtPatternEndDate;
                             
@@ -829,31 +829,31 @@ namespace M8Device.PocketOutlook
                              else
                                  item.RecurrencePattern.PatternEndDate = null;
                             break;
-                        case 23:
+                        case (int)EWMCalendarField.CalendarRecurrenceOccurrences:
                             item.RecurrencePattern.Occurrences = subReader.ReadInt32();
                             break;
-                        case 24:
+                        case (int)EWMCalendarField.CalendarRecurrenceInterval:
                             item.RecurrencePattern.Interval = subReader.ReadInt32();
                             break;
-                        case 25:
+                        case (int)EWMCalendarField.CalendarRecurrenceDayOfWeekMask:
                             item.RecurrencePattern.DayOfWeekmask = (OlDaysOfWeek)Enum.ToObject(typeof(OlDaysOfWeek), subReader.ReadInt32());
                             break;
-                        case 29:
+                        case (int)EWMCalendarField.CalendarRecurrenceMonthOfYear:
                             item.RecurrencePattern.MonthOfYear = subReader.ReadInt32();
                             break;
-                        case 26:
+                        case (int)EWMCalendarField.CalendarRecurrenceDayOfMonth:
                             item.RecurrencePattern.DayOfMonth = subReader.ReadInt32();
                             break;
-                        case 27:
+                        case (int)EWMCalendarField.CalendarRecurrenceInstance:
                             item.RecurrencePattern.Instance = subReader.ReadInt32();
                             break;
-                        case 28:
+                        case (int)EWMCalendarField.CalendarRecurrenceDuration:
                             item.RecurrencePattern.Duration = subReader.ReadInt32();
                             break;
-                        case 30:
+                        case (int)EWMCalendarField.CalendarRecurrenceIsRecurring:
                             item.IsRecurring = subReader.ReadInt32() == -1 ? true : false;
                             break;
-                        case 20:
+                        case (int)EWMCalendarField.CalendarRecurrenceEndTime:
                             string endTime = subReader.ReadString();
                             DateTime dtEndTime;
                             if (DateTime.TryParse(endTime, out dtEndTime))
