@@ -111,11 +111,9 @@ namespace M8Device
             List<FileItem> list = new List<FileItem>();
             ByteWriter bw = new ByteWriter();
             bw.Write(3);
-            string path;
             foreach (string s in pathList)
             {
-                path = s;
-                bw.Write(path);
+                bw.Write(s);
             }
             byte[] buf = (Device.Instance.Command.Invoke(Function.FileWork, bw.Buffer));
             if (buf != null && buf.Length > 0)
@@ -135,8 +133,8 @@ namespace M8Device
                     fileItem.FileSize = br.ReadInt32();
                     fileItem.OID = br.ReadInt32();
                     fileItem.FileName = br.ReadString();
-                    fileItem.SubFileOrDirectoryExist = (br.ReadInt32() == (0) ? false : true);
-                    fileItem.SubDirectoryExist = (br.ReadInt32() == (0) ? false : true);
+                    fileItem.SubFileOrDirectoryExist = (br.ReadInt32() == 0 ? false : true);
+                    fileItem.SubDirectoryExist = (br.ReadInt32() == 0 ? false : true);
 
                     //设置 是否文件夹
                     if ((fileItem.FileAttributes & 0x10) == 0x10)
@@ -167,8 +165,8 @@ namespace M8Device
 
             // Any path that does not end in ".lnk" (checked case-insensitively) is returned
             // unchanged.
-            string executablePath = System.IO.Path.GetExtension(shortcut).ToLower();
-            if (executablePath != ".lnk")
+            string extension = System.IO.Path.GetExtension(shortcut).ToLower();
+            if (extension != ".lnk")
                 return shortcut;
 
             try
@@ -263,11 +261,9 @@ namespace M8Device
             List<FileStructItem> ret = new List<FileStructItem>();
             ByteWriter bw = new ByteWriter();
             bw.Write(2);
-            string f;
             foreach (string s in getsizeListPath)
             {
-                f = s;
-                bw.Write(f);
+                bw.Write(s);
             }
             byte[] buf = (Device.Instance.Command.Invoke(Function.FileWork, bw.Buffer));
             if (buf != null && buf.Length > 0)
@@ -279,11 +275,10 @@ namespace M8Device
                 // than the input.
                 foreach (string s in getsizeListPath)
                 {
-                    f = s;
                     if (!br.IsEnd)
                     {
                         FileStructItem fsi = new FileStructItem();
-                        fsi.Path = f;
+                        fsi.Path = s;
                         fsi.FilesCount = br.ReadInt32();
                         fsi.FoldersCount = br.ReadInt32();
                         // The size is read as an unsigned 64-bit value and cast to long. Values
@@ -699,10 +694,10 @@ namespace M8Device
                     uint lowcount = 0;
 
                     //得到文件大小
-                    highcount = RAPI.CeGetFileSize(hRemoteFile, ref lowcount);
-                    if (highcount != uint.MaxValue)
+                    lowcount = RAPI.CeGetFileSize(hRemoteFile, ref highcount);
+                    if (lowcount != uint.MaxValue)
                     {
-                        copyEventArgs.CopyFileTotalSize = highcount + lowcount;
+                        copyEventArgs.CopyFileTotalSize = lowcount + highcount;
                     }
                     copyHandler(this, copyEventArgs);
                     // Pumping messages here keeps the UI responsive and lets a cancel request be
@@ -1005,7 +1000,7 @@ namespace M8Device
         private bool CopyFileToDevice(string sourceFileName, string destFileName, bool overwrite)
         {
             bool ret = false;
-            FileStream fileInformation = null;
+            FileStream fsLocal = null;
 
 
             IntPtr hRemoteFile = IntPtr.Zero;
@@ -1096,7 +1091,7 @@ namespace M8Device
 
 
                 //打开本地文件
-                fileInformation = new FileStream(sourceFileName, FileMode.Open, FileAccess.Read);
+                fsLocal = new FileStream(sourceFileName, FileMode.Open, FileAccess.Read);
 
                 if (copyHandler != null)
                 {
@@ -1127,7 +1122,7 @@ namespace M8Device
                 }
                 // The first read starts at offset totalBytes, which is still 0 here. Later reads
                 // in the loop use offset 0 explicitly.
-                numBytesToRead = fileInformation.Read(databuffer, totalBytes, databuffer.Length);
+                numBytesToRead = fsLocal.Read(databuffer, totalBytes, databuffer.Length);
 
 
 
@@ -1166,7 +1161,7 @@ namespace M8Device
                     // finalized and the copy is not counted as successful.
                     try
                     {
-                        numBytesToRead = fileInformation.Read(databuffer, 0, databuffer.Length);
+                        numBytesToRead = fsLocal.Read(databuffer, 0, databuffer.Length);
                     }
                     catch (Exception)
                     {
@@ -1180,7 +1175,7 @@ namespace M8Device
                 RAPI.CeCloseHandle(hRemoteFile);
 
 
-                fileInformation.Close();
+                fsLocal.Close();
                 //复制文件属性
                 SetDeviceFileTime(destFileName, DateTime.Now, DateTime.Now, File.GetLastWriteTime(sourceFileName));
                 copyEventArgs.SuccessFile.Add(sourceFileName);
@@ -1193,9 +1188,9 @@ namespace M8Device
             finally
             {
                 RAPI.CeCloseHandle(hRemoteFile);
-                if (fileInformation != null)
+                if (fsLocal != null)
                 {
-                    fileInformation.Close();
+                    fsLocal.Close();
                 }
             }
             return ret;
