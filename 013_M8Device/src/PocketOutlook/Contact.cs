@@ -984,10 +984,10 @@ namespace M8Device.PocketOutlook
         public override bool Update()
         {
 
-            string filePath = Path.GetTempPath();
+            string tempPath = Path.GetTempPath();
             // Trimming the separator and adding it back gives exactly one separator before the
             // subfolder, for example C:\Temp\M8ContactPhoto\.
-            string imgTempDirectory = filePath.Trim(new char[] { Path.DirectorySeparatorChar }) +
+            string imgTempDirectory = tempPath.Trim(new char[] { Path.DirectorySeparatorChar }) +
                 Path.DirectorySeparatorChar + @"M8ContactPhoto" + Path.DirectorySeparatorChar;
             //设备上保存图片的目录
             string materialDirectory = DeviceDirectory.ContactPhotoFolder;
