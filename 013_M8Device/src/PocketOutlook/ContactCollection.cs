@@ -143,9 +143,8 @@ namespace M8Device.PocketOutlook
                 ByteWriter writer = new ByteWriter();
                 foreach (int selection in updateSelections)
                 {
-                    int index = selection;
 
-                    Contact contact = this[index] as Contact;
+                    Contact contact = this[selection] as Contact;
                     if (contact != null)
                     {
                         ByteWriter w = new ByteWriter();
@@ -227,8 +226,8 @@ namespace M8Device.PocketOutlook
                         Encoding enc = Encoding.GetEncoding(936);
                         using (MemoryStream stream = new MemoryStream())
                         {
-                            Net.Sgoliver.NRtfTree.Core.RTFWriter writer1 = new Net.Sgoliver.NRtfTree.Core.RTFWriter(stream, enc);
-                            writer1.Writer(contact.Note);
+                            Net.Sgoliver.NRtfTree.Core.RTFWriter rtfWriter = new Net.Sgoliver.NRtfTree.Core.RTFWriter(stream, enc);
+                            rtfWriter.Writer(contact.Note);
                             w.Write(stream.ToArray());
                         }
                         // Multi-valued properties are sent only when present. Each is written as
@@ -335,9 +334,8 @@ namespace M8Device.PocketOutlook
                             if (updateSelections.Count == results.Count)
                             {
                                 int r = 0;
-                                foreach (int _selection in updateSelections)
+                                foreach (int index in updateSelections)
                                 {
-                                    int index = _selection;
                                     // New IDs are matched to contacts by position: the n-th ID in
                                     // the reply belongs to the n-th record sent. This is why the
                                     // mapping runs only when both counts are equal. With 3 records
@@ -388,9 +386,9 @@ namespace M8Device.PocketOutlook
             if (deleteSelections.Count > 0)
             {
                 ByteWriter writer = new ByteWriter();
-                foreach (int index in deleteSelections)
+                foreach (int id in deleteSelections)
                 {
-                    writer.Write(index);
+                    writer.Write(id);
                 }
                 byte[] result;
                 Console.WriteLine(DateTime.Now.ToString());
@@ -830,9 +828,9 @@ namespace M8Device.PocketOutlook
                         //update groupName
                         List<GroupInfo> localGroupName = this.GetGroups();
                         bool isSameGroupName = false;
-                        foreach (GroupInfo stringg in localGroupName)
+                        foreach (GroupInfo groupInfo in localGroupName)
                         {
-                            if (stringg.GroupName == replaceGroupName)
+                            if (groupInfo.GroupName == replaceGroupName)
                             {
                                 isSameGroupName = true;
                                 break;
@@ -1617,8 +1615,7 @@ namespace M8Device.PocketOutlook
             if (string.IsNullOrEmpty(groupNames)) return new string[0];
             // The separator is exactly comma plus space. For example, "A, B, C" gives three names,
             // while "A,B" stays a single name "A,B".
-            string[] _groups = groupNames.Split(new string[] { ", " }, StringSplitOptions.None);
-            return _groups;
+            return groupNames.Split(new string[] { ", " }, StringSplitOptions.None);
         }
 
         /// <summary>
@@ -1683,8 +1680,7 @@ namespace M8Device.PocketOutlook
             // stream is not disposed here.
             MemoryStream ms = new MemoryStream(arr, 0, arr.Length);
             ms.Write(arr, 0, arr.Length);
-            Image image = Image.FromStream(ms, true);
-            return image;
+            return Image.FromStream(ms, true);
         }
         #endregion
     }
