@@ -271,9 +271,9 @@ namespace M8Device
 			byte[] outData = new byte[0];
 			ByteWriter writer=new ByteWriter();
 			// IDs are written one after another in list order.
-			foreach(int ii in oIDList)
+			foreach(int id in oIDList)
 			{
-				writer.Write(ii);
+				writer.Write(id);
 			}
 			byte[] buffer=writer.Buffer;
 			int result = RAPI.Instance.Invoke(Device.Instance.Agent.AgentDevicePath,"DeleteTask",buffer,out outData);
